@@ -52,12 +52,12 @@ public class UIChatText : MonoBehaviour
         if (GlobalData.nameCard.dbID == GlobalData.nameCard.orderData.dbIDClient)   // 如果本人是客户
         {
             txtNickname.text = GlobalData.nameCard.orderData.nicknameServer;
-            strOtherNIMAct = GlobalData.nameCard.orderData.NIMAccountServer;
+            strOtherNIMAct = GlobalTools.GetNIMLoginAct(GlobalData.nameCard.orderData.NIMActServer);
         }
         else
         {
             txtNickname.text = GlobalData.nameCard.orderData.nicknameClient;
-            strOtherNIMAct = GlobalData.nameCard.orderData.NIMAccountClient;
+            strOtherNIMAct = GlobalTools.GetNIMLoginAct(GlobalData.nameCard.orderData.NIMActClient);
         }
 
         GlobalTools.AddTriggersListener(inputFieldMsg.gameObject, EventTriggerType.Select, OnSelectInputField);
@@ -85,12 +85,6 @@ public class UIChatText : MonoBehaviour
         btnSend.onClick.RemoveListener(OnClickSendBtn);
     }
 
-    void OnApplicationPause(bool pause)
-    {
-        if (!pause)
-            transform.parent.GetComponent<ChatSceneCtl>().CheckNetwork();
-    }
-
     public void OnSelectInputField(BaseEventData arg0)
     {
         scrollRectList.verticalNormalizedPosition = 0;
@@ -98,7 +92,7 @@ public class UIChatText : MonoBehaviour
 
     void OnClickFinishChatBtn()
     {
-        transform.parent.GetComponent<ChatSceneCtl>().FinishOrder();
+        transform.parent.GetComponent<CChatMgr>().FinishOrder();
     }
 
     void OnClickThreeDotBtn()
@@ -106,29 +100,29 @@ public class UIChatText : MonoBehaviour
         bColorfulSkin = !bColorfulSkin;
         if (!bColorfulSkin)
         {
-            imgBgMask.color = ChatSceneCtl.WhiteSKin.cBgMask;
-            imgToolBar.color = ChatSceneCtl.WhiteSKin.cImgToolBar;
-            imgToolBarLine.color = ChatSceneCtl.WhiteSKin.cToolBarLine;
-            GlobalTools.GetComponentInChildrenByName<Image>("Img_FinishOrder", btnFinishChat.transform).color = ChatSceneCtl.WhiteSKin.cFinishChatBtn;
-            txtNickname.color = ChatSceneCtl.WhiteSKin.cNickname;
-            GlobalTools.GetComponentInChildrenByName<Image>("Img_ThreeDot", btnThreeDot.transform).color = ChatSceneCtl.WhiteSKin.cThreeDot;
-            imgFuncBar.color = ChatSceneCtl.WhiteSKin.cImgFuncBar;
+            imgBgMask.color = CChatMgr.WhiteSKin.cBgMask;
+            imgToolBar.color = CChatMgr.WhiteSKin.cImgToolBar;
+            imgToolBarLine.color = CChatMgr.WhiteSKin.cToolBarLine;
+            GlobalTools.GetComponentInChildrenByName<Image>("Img_FinishOrder", btnFinishChat.transform).color = CChatMgr.WhiteSKin.cFinishChatBtn;
+            txtNickname.color = CChatMgr.WhiteSKin.cNickname;
+            GlobalTools.GetComponentInChildrenByName<Image>("Img_ThreeDot", btnThreeDot.transform).color = CChatMgr.WhiteSKin.cThreeDot;
+            imgFuncBar.color = CChatMgr.WhiteSKin.cImgFuncBar;
 
-            GlobalTools.GetComponentInChildrenByName<Text>("Placeholder", inputFieldMsg.transform).color = ChatSceneCtl.WhiteSKin.cPlaceholder;
-            GlobalTools.GetComponentInChildrenByName<Text>("Text", inputFieldMsg.transform).color = ChatSceneCtl.WhiteSKin.cMsgText;
+            GlobalTools.GetComponentInChildrenByName<Text>("Placeholder", inputFieldMsg.transform).color = CChatMgr.WhiteSKin.cPlaceholder;
+            GlobalTools.GetComponentInChildrenByName<Text>("Text", inputFieldMsg.transform).color = CChatMgr.WhiteSKin.cMsgText;
         }
         else
         {
-            imgBgMask.color = ChatSceneCtl.ColorfulSKin.cBgMask;
-            imgToolBar.color = ChatSceneCtl.ColorfulSKin.cImgToolBar;
-            imgToolBarLine.color = ChatSceneCtl.ColorfulSKin.cToolBarLine;
-            GlobalTools.GetComponentInChildrenByName<Image>("Img_FinishOrder", btnFinishChat.transform).color = ChatSceneCtl.ColorfulSKin.cFinishChatBtn;
-            txtNickname.color = ChatSceneCtl.ColorfulSKin.cNickname;
-            GlobalTools.GetComponentInChildrenByName<Image>("Img_ThreeDot", btnThreeDot.transform).color = ChatSceneCtl.ColorfulSKin.cThreeDot;
-            imgFuncBar.color = ChatSceneCtl.ColorfulSKin.cImgFuncBar;
+            imgBgMask.color = CChatMgr.ColorfulSKin.cBgMask;
+            imgToolBar.color = CChatMgr.ColorfulSKin.cImgToolBar;
+            imgToolBarLine.color = CChatMgr.ColorfulSKin.cToolBarLine;
+            GlobalTools.GetComponentInChildrenByName<Image>("Img_FinishOrder", btnFinishChat.transform).color = CChatMgr.ColorfulSKin.cFinishChatBtn;
+            txtNickname.color = CChatMgr.ColorfulSKin.cNickname;
+            GlobalTools.GetComponentInChildrenByName<Image>("Img_ThreeDot", btnThreeDot.transform).color = CChatMgr.ColorfulSKin.cThreeDot;
+            imgFuncBar.color = CChatMgr.ColorfulSKin.cImgFuncBar;
 
-            GlobalTools.GetComponentInChildrenByName<Text>("Placeholder", inputFieldMsg.transform).color = ChatSceneCtl.ColorfulSKin.cPlaceholder;
-            GlobalTools.GetComponentInChildrenByName<Text>("Text", inputFieldMsg.transform).color = ChatSceneCtl.ColorfulSKin.cMsgText;
+            GlobalTools.GetComponentInChildrenByName<Text>("Placeholder", inputFieldMsg.transform).color = CChatMgr.ColorfulSKin.cPlaceholder;
+            GlobalTools.GetComponentInChildrenByName<Text>("Text", inputFieldMsg.transform).color = CChatMgr.ColorfulSKin.cMsgText;
         }
     }
 

@@ -227,10 +227,10 @@ public class UIIllegal : MonoBehaviour {
         goInstance.GetComponent<ErrorTipsCtl>().Show(sInfo);
     }
 
-    public void OnCallWatchDog(ushort uOlCnt, ushort uSpriteCnt, ushort uAvatarPoolCnt) {
-        txtOnlineCnt.text = uOlCnt.ToString();
-        txtSpriteCnt.text = uSpriteCnt.ToString();
-        txtAvatarPool.text = uAvatarPoolCnt.ToString();
+    public void OnCallWatchDog(KBEngine.WATCH_DOG oWatchDog) {
+        txtOnlineCnt.text = oWatchDog.iOlUserCnt.ToString();
+        txtSpriteCnt.text = oWatchDog.iSpriteCnt.ToString();
+        txtAvatarPool.text = oWatchDog.iAvatarPoolCnt.ToString();
 
         GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
         GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;

@@ -110,7 +110,7 @@ public class XiItemCtl : MonoBehaviour
         }
         else
         {
-            txtTime.text = "相识于" + GlobalTools.ConvertTimestampToYueAndRi((long)oItem.meetTime);
+            txtTime.text = "相识于" + GlobalTools.ConvertTimestampToYueAndRi(oItem.meetTime);
         }
     }
 
