@@ -1,0 +1,30 @@
+namespace KBEngine
+{
+	using System;
+
+	public class DATATYPE_CURRENCY_ITEM_LIST : DATATYPE_BASE
+	{
+		DATATYPE_CURRENCY_ITEM itemType = new DATATYPE_CURRENCY_ITEM();
+
+		public KBEngine.CURRENCY_ITEM_LIST createFromStreamEx(MemoryStream stream)
+		{
+			UInt32 size = stream.readUint32();
+			KBEngine.CURRENCY_ITEM_LIST v = new KBEngine.CURRENCY_ITEM_LIST();
+			while(size > 0)
+			{
+				--size;
+				v.Add(itemType.createFromStreamEx(stream));
+			}
+			return v;
+		}
+
+		public void addToStreamEx(Bundle stream, KBEngine.CURRENCY_ITEM_LIST v)
+		{
+			stream.writeUint32((UInt32)v.Count);
+			for(int i = 0; i < v.Count; i++)
+			{
+				itemType.addToStreamEx(stream, v[i]);
+			}
+		}
+	}
+}

@@ -1,0 +1,30 @@
+namespace KBEngine
+{
+	using System;
+
+	public class DATATYPE_STEP_ITEM_LIST : DATATYPE_BASE
+	{
+		DATATYPE_STEP_ITEM itemType = new DATATYPE_STEP_ITEM();
+
+		public KBEngine.STEP_ITEM_LIST createFromStreamEx(MemoryStream stream)
+		{
+			UInt32 size = stream.readUint32();
+			KBEngine.STEP_ITEM_LIST v = new KBEngine.STEP_ITEM_LIST();
+			while(size > 0)
+			{
+				--size;
+				v.Add(itemType.createFromStreamEx(stream));
+			}
+			return v;
+		}
+
+		public void addToStreamEx(Bundle stream, KBEngine.STEP_ITEM_LIST v)
+		{
+			stream.writeUint32((UInt32)v.Count);
+			for(int i = 0; i < v.Count; i++)
+			{
+				itemType.addToStreamEx(stream, v[i]);
+			}
+		}
+	}
+}

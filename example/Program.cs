@@ -1,0 +1,203 @@
+// The host's part: what Unity does for the app. It hands the engine stand-in the four scenes by
+// build index and the table of which app scripts a panel, prefab or dialog resource carries, loads
+// scene 0 with the login panel shown, then runs the commands read from standard input.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using KBEngine;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Host
+{
+    // Field or resource names whose scripts don't follow the UIX / XCtl convention.
+    static readonly Dictionary<string, string[]> Exceptions = new Dictionary<string, string[]>
+    {
+        { "panelVoice", new[] { "UIChatVoice" } },
+        { "panelFree", new[] { "UIChatFree" } },
+        { "panelFreeChatMode", new[] { "UIChatFree" } },
+        { "panelTopic", new[] { "UIChatTopic" } },
+        { "panelStory", new[] { "UIChatStory" } },
+        { "panelEmotion", new[] { "UIChatEmotion" } },
+        { "panelGame", new[] { "UIChatGame" } },
+        { "panelLover", new[] { "UIChatLover" } },
+        { "panelCustom", new[] { "UIChatCustom" } },
+        { "panelRTVoice", new[] { "UIChatRTVoice" } },
+        { "panelRTVideo", new[] { "UIChatRTVideo" } },
+        { "panelSelArea", new[] { "AreaPicker" } },
+        { "panelSelBirthday", new[] { "BirthdayPicker" } },
+        { "panelLevelAndReturnRegFee", new[] { "UILvAndRegFee" } },
+        { "panelShowProtocol", new[] { "UserProtocolCtl" } },
+        { "prefabUserProtocol", new string[0] },
+        { "prefabPrivacyProtocol", new string[0] },
+        { "PREFAB_ILLEGAL", new[] { "CIllegalMgr" } },
+        { "prefabClientApp", new[] { "KBEngine.ClientApp" } },
+        { "prefabAppMgr", new[] { "CAppMgr", "CNIM" } },
+        { "prefabXiItemLeft", new[] { "XiItemCtl" } },
+        { "prefabXiItemRight", new[] { "XiItemCtl" } },
+        { "prefabCoinListItem", new[] { "CurrencyItemCtl" } },
+        { "prefabSelTopic", new[] { "TopicBtnCtl" } },
+        { "prefabSexAndGirl", new[] { "SexAndAgeCtl" } },
+        { "prefabVoiceMsgMine", new[] { "VoiceItemCtl" } },
+        { "prefabVoiceMsgOther", new[] { "VoiceItemCtl" } },
+    };
+
+    public static readonly Type[][] Scenes =
+    {
+        new[] { Find("CStartMgr") },
+        new[] { Find("CMainMgr"), Find("UIMenu") },
+        new[] { Find("CApplyMgr"), Find("UIPact") },
+        new[] { Find("CChatMgr") },
+    };
+
+    static Type Find(string sName)
+    {
+        return typeof(CStartMgr).Assembly.GetTypes().FirstOrDefault(t => t.FullName == sName || (t.Namespace == null && string.Equals(t.Name, sName, StringComparison.OrdinalIgnoreCase)));
+    }
+
+    // The scripts a placeholder named sName carries, asked for by a script of type owner (null for Resources).
+    public static Type[] ScriptsFor(Type owner, string sName)
+    {
+        if (sName == "panelSetting")
+        {
+            return new[] { Find(owner != null && owner.Name == "UIWuS" ? "UISettingS" : "UISettingC") };
+        }
+        string[] names = null;
+        if (sName != null && !Exceptions.TryGetValue(sName, out names))
+        {
+            string sBase = sName.Substring(sName.LastIndexOf('/') + 1);
+            foreach (string sPrefix in new[] { "goEmpty", "panel", "prefab", "Prefab_", "Img_", "PREFAB_", "go" })
+            {
+                if (sBase.StartsWith(sPrefix))
+                {
+                    sBase = (sPrefix == "goEmpty" ? "Illegal" : string.Empty) + sBase.Substring(sPrefix.Length);
+                    break;
+                }
+            }
+            names = new[] { "UI" + sBase, sBase + "Ctl" }.Where(n => Find(n) != null).Take(1).ToArray();
+        }
+        return (names ?? new string[0]).Select(Find).ToArray();
+    }
+
+    // Unity's part before the first frame: the scene list, the placeholder table, the SMS server.
+    public static PRELOGIN.PreLoginServer Setup(int iSmsPort)
+    {
+        StandIn.Reset();
+        StandIn.Scenes = Scenes.ToList();
+        StandIn.ScriptsFor = ScriptsFor;
+        GameServer.instance = new GameServer();
+        PRELOGIN.PreLoginServer smsServer = new PRELOGIN.PreLoginServer(iSmsPort);
+        smsServer.Start();
+        PreLogin.iPort = smsServer.Port;
+        return smsServer;
+    }
+
+    // Loads scene 0 and shows its login panel, as the start scene opens.
+    public static void Start()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        GameObject goLogin = Active("panelLogin", true);
+        if (goLogin != null && !GlobalData.bLoadStartSceneByModifyPwd && !GameObject.Find("panelForgetPwd"))
+        {
+            goLogin.SetActive(true);
+        }
+        StandIn.Frame();
+    }
+
+    // The first live object of that name (active ones only unless bAny).
+    public static GameObject Active(string sName, bool bAny = false)
+    {
+        return StandIn.Objects().FirstOrDefault(go => go.name == sName && (bAny || go.activeInHierarchy));
+    }
+
+    public static bool Click(string sName)
+    {
+        return StandIn.Click(StandIn.Objects().FirstOrDefault(go => go.name == sName && go.activeInHierarchy && (Has<Button>(go) || Has<Toggle>(go))) ?? Active(sName));
+    }
+
+    public static bool Type(string sName, string sText)
+    {
+        return StandIn.Enter(StandIn.Objects().FirstOrDefault(go => go.name == sName && go.activeInHierarchy && Has<InputField>(go)), sText);
+    }
+
+    // Looks for a component without adding one (the engine adds a missing UI component on GetComponent).
+    static bool Has<T>(GameObject go) where T : Component
+    {
+        return Get<T>(go) != null;
+    }
+
+    static T Get<T>(GameObject go) where T : Component
+    {
+        return go.GetComponentsInChildren<T>().FirstOrDefault(c => c.gameObject == go);
+    }
+
+    // The active objects that show a text, one line each.
+    public static IEnumerable<string> Show()
+    {
+        foreach (GameObject go in StandIn.Objects().Where(g => g.activeInHierarchy))
+        {
+            InputField input = Get<InputField>(go);
+            Text txt = Get<Text>(go);
+            if (input != null)
+            {
+                yield return go.name + " [" + input.text + "]";
+            }
+            else if (txt != null && !string.IsNullOrEmpty(txt.text) && go.transform.parent != null && !Has<InputField>(go.transform.parent.gameObject))
+            {
+                yield return go.name + ": " + txt.text;
+            }
+            else if (Has<MonoBehaviour>(go) && go.name.StartsWith("panel"))
+            {
+                yield return go.name + " (" + Get<MonoBehaviour>(go).GetType().Name + ")";
+            }
+        }
+    }
+
+    public static string Run(string sLine)
+    {
+        string[] parts = sLine.Trim().Split(new[] { ' ' }, 3);
+        string sArg = parts.Length > 1 ? sLine.Trim().Substring(parts[0].Length + 1) : string.Empty;
+        switch (parts[0])
+        {
+            case "show":
+                return string.Join("\n", Show());
+            case "click":
+                return Click(sArg) ? "ok" : "no such button: " + sArg;
+            case "type":
+                return parts.Length == 3 && Type(parts[1], parts[2]) ? "ok" : "no such input field: " + sArg;
+            case "wait":
+                StandIn.Run(float.Parse(sArg, System.Globalization.CultureInfo.InvariantCulture));
+                return "ok";
+            case "calls":
+                return string.Join("\n", GameServer.instance.calls.Select(c => c.Key + " " + Newtonsoft.Json.JsonConvert.SerializeObject(c.Value)));
+            case "reply":
+                StandIn.Dispatch(() => GameServer.instance.CallClientJson(parts[1], parts.Length == 3 ? parts[2] : "[]"));
+                return "ok";
+            case "kick":
+                StandIn.Dispatch(() => GameServer.instance.Kick(ushort.Parse(sArg)));
+                return "ok";
+            default:
+                return "commands: show, click NAME, type NAME TEXT, wait SECONDS, calls, reply METHOD JSON-ARRAY, kick CODE, quit";
+        }
+    }
+}
+
+public static class Program
+{
+    public static void Main()
+    {
+        Host.Setup(PreLogin.iPort);
+        Host.Start();
+        Console.WriteLine(string.Join("\n", Host.Show()));
+        string sLine;
+        while ((sLine = Console.ReadLine()) != null && sLine.Trim() != "quit")
+        {
+            if (sLine.Trim().Length == 0)
+            {
+                continue;
+            }
+            Console.WriteLine(Host.Run(sLine));
+            StandIn.Frame();
+        }
+    }
+}

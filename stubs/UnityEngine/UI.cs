@@ -1,0 +1,251 @@
+// Stand-in for Unity's UI controls (UnityEngine.UI) with their state and events. Nothing is drawn:
+// a control made by AddComponent comes with its usual child Texts ("Text"; an InputField also
+// "Placeholder"; a Toggle "Label"), and layout sizes are estimates from the children's sizes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Graphic : MonoBehaviour
+    {
+        public Color color = new Color(1f, 1f, 1f, 1f);
+    }
+
+    public class Text : Graphic
+    {
+        public string text = string.Empty;
+        public int fontSize = 14;
+
+        // Roughly: the longest line, a full-width character per font size, tags left out.
+        public float preferredWidth
+        {
+            get
+            {
+                string s = System.Text.RegularExpressions.Regex.Replace(text ?? string.Empty, "<[^>]*>", string.Empty);
+                return s.Split('\n').Max(l => l.Length) * (float)fontSize;
+            }
+        }
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class RawImage : Graphic
+    {
+        public Texture texture;
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        public Image image
+        {
+            get { return GetComponent<Image>(); }
+        }
+
+        internal bool IsInteractable()
+        {
+            return enabled;
+        }
+
+        internal static void AddText(GameObject go, string name)
+        {
+            var child = new GameObject(name, false);
+            child.transform.Attach(go.transform);
+            child.AddComponent<Text>();
+        }
+    }
+
+    public class Button : Selectable
+    {
+        public UnityEvent onClick = new UnityEvent();
+
+        internal override void Made()
+        {
+            AddText(gameObject, "Text");
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        private string sText = string.Empty;
+        public ContentType contentType = ContentType.Standard;
+        public UnityEvent<string> onValueChanged = new UnityEvent<string>();
+        public UnityEvent<string> onEndEdit = new UnityEvent<string>();
+
+        // A new text raises onValueChanged.
+        public string text
+        {
+            get { return sText; }
+            set
+            {
+                value = value ?? string.Empty;
+                if (sText == value) return;
+                sText = value;
+                onValueChanged.Invoke(sText);
+            }
+        }
+
+        internal override void Made()
+        {
+            AddText(gameObject, "Placeholder");
+            AddText(gameObject, "Text");
+        }
+
+        public enum ContentType
+        {
+            Standard,
+            Autocorrected,
+            IntegerNumber,
+            DecimalNumber,
+            Alphanumeric,
+            Name,
+            EmailAddress,
+            Password,
+            Pin,
+            Custom
+        }
+    }
+
+    public class Toggle : Selectable
+    {
+        private bool bOn;
+        private ToggleGroup tgGroup;
+        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
+
+        // In a group the last toggle on stays on, and turning one on turns the others off. Each change
+        // raises onValueChanged.
+        public bool isOn
+        {
+            get { return bOn; }
+            set
+            {
+                bool bWas = bOn;
+                bOn = value;
+                if (tgGroup && (bOn || !tgGroup.AnyTogglesOn()))
+                {
+                    bOn = true;
+                    tgGroup.NotifyToggleOn(this);
+                }
+                if (bOn != bWas) onValueChanged.Invoke(bOn);
+            }
+        }
+
+        public ToggleGroup group
+        {
+            get { return tgGroup; }
+            set
+            {
+                if (tgGroup) tgGroup.toggles.Remove(this);
+                tgGroup = value;
+                if (!tgGroup) return;
+                tgGroup.toggles.Add(this);
+                if (bOn) tgGroup.NotifyToggleOn(this);
+            }
+        }
+
+        internal void Switch()
+        {
+            isOn = !isOn;
+        }
+
+        // A toggle made under an object with a ToggleGroup joins it, as a scene's toggles are wired.
+        internal override void Made()
+        {
+            AddText(gameObject, "Label");
+            Transform p = transform.parent;
+            var tg = p != null ? (ToggleGroup)p.gameObject.Find(typeof(ToggleGroup)) : null;
+            if (tg) group = tg;
+        }
+    }
+
+    public class ToggleGroup : MonoBehaviour
+    {
+        internal List<Toggle> toggles = new List<Toggle>();
+
+        internal void NotifyToggleOn(Toggle t)
+        {
+            foreach (Toggle other in toggles.ToArray())
+            {
+                if (other != t && other.isOn) other.isOn = false;
+            }
+        }
+
+        public bool AnyTogglesOn()
+        {
+            return toggles.Any(t => t && t.isOn);
+        }
+
+        public IEnumerable<Toggle> ActiveToggles()
+        {
+            return toggles.Where(t => t && t.isOn).ToArray();
+        }
+    }
+
+    public class Dropdown : Selectable
+    {
+        private int iValue;
+        public UnityEvent<int> onValueChanged = new UnityEvent<int>();
+
+        public int value
+        {
+            get { return iValue; }
+            set
+            {
+                if (iValue == value) return;
+                iValue = value;
+                onValueChanged.Invoke(iValue);
+            }
+        }
+    }
+
+    public class ScrollRect : MonoBehaviour
+    {
+        private float fVertical = 1f;
+        public Vector2 velocity;
+        public UnityEvent<Vector2> onValueChanged = new UnityEvent<Vector2>();
+
+        // A new position raises onValueChanged.
+        public float verticalNormalizedPosition
+        {
+            get { return fVertical; }
+            set
+            {
+                if (fVertical == value) return;
+                fVertical = value;
+                onValueChanged.Invoke(new Vector2(0f, value));
+            }
+        }
+        public MovementType movementType = MovementType.Elastic;
+
+        public enum MovementType
+        {
+            Unrestricted,
+            Elastic,
+            Clamped
+        }
+    }
+
+    public abstract class HorizontalOrVerticalLayoutGroup : MonoBehaviour
+    {
+        public bool childControlWidth = true;
+
+        // The active children's heights.
+        public float preferredHeight
+        {
+            get { return transform.children.Where(t => t.gameObject.activeSelf).Sum(t => ((RectTransform)t).sizeDelta.y); }
+        }
+    }
+
+    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
+    {
+    }
+
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
+    {
+    }
+}
