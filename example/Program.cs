@@ -40,6 +40,27 @@ public static class Host
         { "prefabSexAndGirl", new[] { "SexAndAgeCtl" } },
         { "prefabVoiceMsgMine", new[] { "VoiceItemCtl" } },
         { "prefabVoiceMsgOther", new[] { "VoiceItemCtl" } },
+        { "goProvince", new[] { "AreaPickerRoll" } },
+        { "goCity", new[] { "AreaPickerRoll" } },
+        { "goYear", new[] { "BirthdayPickerRoll" } },
+        { "goMonth", new[] { "BirthdayPickerRoll" } },
+        { "goDay", new[] { "BirthdayPickerRoll" } },
+        { "goBigRawImg", new[] { "agora_gaming_rtc.VideoSurface" } },
+        { "goSmallRawImg", new[] { "agora_gaming_rtc.VideoSurface" } },
+        { "panelNamecard", new[] { "UINamecard", "GenAvatar" } },
+        { "panelNameCard", new[] { "UINamecard", "GenAvatar" } },
+        { "panelModifyNamecard", new[] { "UIModifyNameCard", "GenAvatar" } },
+        { "goEmptyAvatarPool", new[] { "UIIllegalAvatarPool", "GenAvatar" } },
+    };
+
+    // Scene names the scripts look up with Find -> the placeholder that stands for each.
+    static readonly Dictionary<string, string> Aliases = new Dictionary<string, string>
+    {
+        { "Canvas", "CMainMgr" },
+        { "Panel_HomePage", "panelHomePage" },
+        { "Panel_BindTel", "panelBindTel" },
+        { "Panel_Wu_C2_Setting", "panelSetting" },
+        { "Panel_Wu_S2_CashAndCoin", "panelCashAndCoin" },
     };
 
     public static readonly Type[][] Scenes =
@@ -85,6 +106,11 @@ public static class Host
         StandIn.Reset();
         StandIn.Scenes = Scenes.ToList();
         StandIn.ScriptsFor = ScriptsFor;
+        StandIn.ChildrenFor = t => t.Name == "GenAvatar" ? new[] { typeof(IOSAlbumCamera) } : null;
+        foreach (KeyValuePair<string, string> alias in Aliases)
+        {
+            StandIn.Aliases[alias.Key] = alias.Value;
+        }
         GameServer.instance = new GameServer();
         PRELOGIN.PreLoginServer smsServer = new PRELOGIN.PreLoginServer(iSmsPort);
         smsServer.Start();

@@ -150,10 +150,6 @@ namespace UnityEngine
         internal bool kept;             // DontDestroyOnLoad
         internal Dictionary<string, GameObject> prefabs;   // a root's prefab placeholders by field name
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -210,7 +206,7 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(Type componentType)
+        internal Component AddComponent(Type componentType)
         {
             var c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
@@ -230,7 +226,7 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in components)
             {
@@ -349,7 +345,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
@@ -402,34 +397,16 @@ namespace UnityEngine
             return children[index];
         }
 
-        // A name or path ("A/B") below this transform; inactive children count too.
+        // A child by name, inactive ones too; else the StandIn alias of the name, anywhere in the scene.
         public Transform Find(string n)
         {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
+            foreach (Transform child in children)
             {
-                Transform next = null;
-                foreach (Transform child in t.children)
-                {
-                    if (child.name == part && !child.destroyed)
-                    {
-                        next = child;
-                        break;
-                    }
-                }
-                if (next == null)
-                {
-                    string sAlias;
-                    if (n == part && StandIn.Aliases.TryGetValue(n, out sAlias))
-                    {
-                        GameObject go = StandIn.FindInScene(sAlias);
-                        if (go) return go.transform;
-                    }
-                    return null;
-                }
-                t = next;
+                if (child.name == n && !child.destroyed) return child;
             }
-            return t;
+            string sAlias;
+            GameObject go = StandIn.Aliases.TryGetValue(n, out sAlias) ? StandIn.FindInScene(sAlias) : null;
+            return go ? go.transform : null;
         }
 
         public void SetAsLastSibling()

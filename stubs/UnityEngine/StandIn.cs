@@ -25,12 +25,16 @@ namespace UnityEngine
     // fields named `go*`/`img*` inactive unless they carry scripts (error tips, red dots, loading marks);
     // all others active. Toggles of a script with one ToggleGroup field sit in (and join) that group.
     //
-    // Timing: Destroy and a LoadScene asked for inside a frame, a Dispatch or a scene load take effect at
-    // their end; LoadScene from outside them (the host, a test) loads at once.
+    // Timing: Destroy takes effect at the end of the frame or Dispatch it is called in (from outside both,
+    // at the end of the next one). LoadScene asked for inside a frame, a Dispatch or a scene load happens
+    // at their end (a load asked for while loading: at the end of the next frame); from outside them
+    // (the host, a test) it loads at once.
     public static class StandIn
     {
         public static List<Type[]> Scenes = new List<Type[]>();
         public static Func<Type, string, Type[]> ScriptsFor;
+        // (script type) -> the scripts of the child objects (each named after its script) that the scene held under it.
+        public static Func<Type, Type[]> ChildrenFor;
         public static float FrameTime = 0.05f;
         // Names the files look up that a scene would have held (e.g. "Canvas", "Panel_HomePage") -> the
         // placeholder that stands for it; GameObject.Find and Transform.Find try it when the name is missing.
@@ -368,7 +372,7 @@ namespace UnityEngine
         // Unity keeps (and copies) a script's public fields of the kinds it can store.
         private static bool IsSerialized(FieldInfo f)
         {
-            return f.IsPublic && !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && Storable(f.FieldType);
+            return f.IsPublic && !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Storable(f.FieldType);
         }
 
         private static bool Storable(Type t)
@@ -390,7 +394,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool bEngine = IsEngineNs(b) && !f.IsInitOnly && !f.IsNotSerialized && !typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType);
+                    bool bEngine = IsEngineNs(b) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && !typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType);
                     if (bEngine || (!IsEngineNs(b) && IsSerialized(f))) list.Add(f);
                 }
             }
@@ -422,6 +426,14 @@ namespace UnityEngine
                 if (f.FieldType == typeof(GameObject)) f.SetValue(mb, go);
                 else if (typeof(Transform).IsAssignableFrom(f.FieldType)) f.SetValue(mb, go.transform);
                 else f.SetValue(mb, go.Find(f.FieldType) ?? go.AddComponent(f.FieldType));
+            }
+            // Child objects the scene held beside the script, found by name (e.g. a plugin's bridge object).
+            foreach (Type t in (ChildrenFor != null ? ChildrenFor(mb.GetType()) : null) ?? new Type[0])
+            {
+                if (mb.transform.Find(t.Name) != null) continue;
+                var child = new GameObject(t.Name);
+                child.transform.Attach(mb.transform);
+                child.AddComponent(t);
             }
         }
 

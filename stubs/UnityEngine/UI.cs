@@ -1,7 +1,6 @@
 // Stand-in for Unity's UI controls (UnityEngine.UI) with their state and events. Nothing is drawn:
 // a control made by AddComponent comes with its usual child Texts ("Text"; an InputField also
 // "Placeholder"; a Toggle "Label"), and layout sizes are estimates from the children's sizes.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -98,16 +97,8 @@ namespace UnityEngine.UI
 
         public enum ContentType
         {
-            Standard,
-            Autocorrected,
-            IntegerNumber,
-            DecimalNumber,
-            Alphanumeric,
-            Name,
-            EmailAddress,
-            Password,
-            Pin,
-            Custom
+            Standard = 0,
+            Password = 7
         }
     }
 
@@ -207,6 +198,7 @@ namespace UnityEngine.UI
     {
         private float fVertical = 1f;
         public Vector2 velocity;
+        public MovementType movementType = MovementType.Elastic;
         public UnityEvent<Vector2> onValueChanged = new UnityEvent<Vector2>();
 
         // A new position raises onValueChanged.
@@ -220,13 +212,11 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(new Vector2(0f, value));
             }
         }
-        public MovementType movementType = MovementType.Elastic;
 
         public enum MovementType
         {
             Unrestricted,
-            Elastic,
-            Clamped
+            Elastic
         }
     }
 
