@@ -192,7 +192,12 @@ public static class Host
             case "type":
                 return parts.Length == 3 && Type(parts[1], parts[2]) ? "ok" : "no such input field: " + sArg;
             case "wait":
-                StandIn.Run(float.Parse(sArg, System.Globalization.CultureInfo.InvariantCulture));
+                // Frames with a little real time between them, so network replies on other threads arrive.
+                for (float f = float.Parse(sArg, System.Globalization.CultureInfo.InvariantCulture); f > 0f; f -= StandIn.FrameTime)
+                {
+                    System.Threading.Thread.Sleep(10);
+                    StandIn.Frame();
+                }
                 return "ok";
             case "calls":
                 return string.Join("\n", GameServer.instance.calls.Select(c => c.Key + " " + Newtonsoft.Json.JsonConvert.SerializeObject(c.Value)));
