@@ -36,6 +36,11 @@ public static class Host
         { "prefabXiItemLeft", new[] { "XiItemCtl" } },
         { "prefabXiItemRight", new[] { "XiItemCtl" } },
         { "prefabCoinListItem", new[] { "CurrencyItemCtl" } },
+        { "prefabCoinCharge", new[] { "UICoinCharge", "CPay" } },
+        { "panelCashIn", new[] { "UICashIn", "CPay" } },
+        { "panelFirstCharge", new[] { "UIFirstCharge", "CPay" } },
+        { "panelLevelUp", new[] { "UILevelUp", "CPay" } },
+        { "prefabPact", new string[0] },
         { "prefabSelTopic", new[] { "TopicBtnCtl" } },
         { "prefabSexAndGirl", new[] { "SexAndAgeCtl" } },
         { "prefabVoiceMsgMine", new[] { "VoiceItemCtl" } },
@@ -106,6 +111,7 @@ public static class Host
         StandIn.Reset();
         StandIn.Scenes = Scenes.ToList();
         StandIn.ScriptsFor = ScriptsFor;
+        StandIn.Shown.Add("panelLogin");
         StandIn.ChildrenFor = t => t.Name == "GenAvatar" ? new[] { typeof(IOSAlbumCamera) } : null;
         foreach (KeyValuePair<string, string> alias in Aliases)
         {
@@ -118,15 +124,10 @@ public static class Host
         return smsServer;
     }
 
-    // Loads scene 0 and shows its login panel, as the start scene opens.
+    // Loads scene 0, which opens on its login panel.
     public static void Start()
     {
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
-        GameObject goLogin = Active("panelLogin", true);
-        if (goLogin != null && !GlobalData.bLoadStartSceneByModifyPwd && !GameObject.Find("panelForgetPwd"))
-        {
-            goLogin.SetActive(true);
-        }
         StandIn.Frame();
     }
 

@@ -30,6 +30,12 @@ namespace NIMAudio
         private static float fPlayEnd;
         private static int iPlayNo;
 
+        // STAND-IN ENTRY: the file playing now, or null.
+        public static string Playing
+        {
+            get { return sPlayPath; }
+        }
+
         private static float Now
         {
             get { return UnityEngine.Time.realtimeSinceStartup; }

@@ -21,7 +21,7 @@ namespace UnityEngine
     // Else it is made: `prefab*`/`PREFAB_*` fields get an asset (named without the prefix; its scripts never
     // run, Instantiate makes live copies), `panel*` objects go under the root (a screen beside the others),
     // the rest under the script's object. GameObject/Transform placeholders carry ScriptsFor(owner, field).
-    // Start state: `panel*`, `empty*`, `goEmpty*` inactive (shown by code or by the host); GameObject
+    // Start state: `panel*` (but those in Shown), `empty*`, `goEmpty*` inactive (shown by code); GameObject
     // fields named `go*`/`img*` inactive unless they carry scripts (error tips, red dots, loading marks);
     // all others active. Toggles of a script with one ToggleGroup field sit in (and join) that group.
     //
@@ -39,6 +39,8 @@ namespace UnityEngine
         // Names the files look up that a scene would have held (e.g. "Canvas", "Panel_HomePage") -> the
         // placeholder that stands for it; GameObject.Find and Transform.Find try it when the name is missing.
         public static Dictionary<string, string> Aliases = new Dictionary<string, string>();
+        // Panels that their scene shows when it opens (the others start hidden).
+        public static HashSet<string> Shown = new HashSet<string>();
         // Exceptions thrown by scripts during engine callbacks: logged, as Unity does, and kept here.
         public static List<Exception> Errors = new List<Exception>();
 
@@ -280,6 +282,8 @@ namespace UnityEngine
             if (!o) return;
             if (o is GameObject go)
             {
+                // As in Unity, the whole hierarchy is disabled (children still there) before anything is destroyed.
+                DisableTree(go);
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 foreach (Component c in go.components.ToArray())
                 {
@@ -308,6 +312,19 @@ namespace UnityEngine
                 c.destroyed = true;
                 c.go.components.Remove(c);
             }
+        }
+
+        private static void DisableTree(GameObject go)
+        {
+            foreach (Component c in go.components.ToArray())
+            {
+                if (c is MonoBehaviour mb && mb.live && !mb.destroyed)
+                {
+                    mb.live = false;
+                    Call(mb, "OnDisable");
+                }
+            }
+            foreach (Transform child in go.transform.children.ToArray()) DisableTree(child.gameObject);
         }
 
         // Awake/OnEnable/OnDisable for the object and its children after an activation change.
@@ -453,15 +470,16 @@ namespace UnityEngine
                 (root.prefabs ?? (root.prefabs = new Dictionary<string, GameObject>()))[name] = go;
                 return go;
             }
+            Type[] types = bScreen ? ScriptsFor?.Invoke(owner.GetType(), name) : null;
             foreach (GameObject r in bPanel ? scope : new[] { owner.gameObject })
             {
                 go = FindDeep(r, name);
-                if (go) return go;
+                // A panel of the same name that carries other scripts is another screen (panelSetting under UIWuC / UIWuS).
+                if (go && (!bPanel || types == null || types.All(t => go.Find(t) != null))) return go;
             }
-            Type[] types = bScreen ? ScriptsFor?.Invoke(owner.GetType(), name) : null;
             bool bScripts = types != null && types.Length > 0;
             go = new GameObject(name, false);
-            if (bPanel || name.StartsWith("empty") || name.StartsWith("goEmpty")) go.active = false;
+            if ((bPanel && !Shown.Contains(name)) || name.StartsWith("empty") || name.StartsWith("goEmpty")) go.active = false;
             else if (type == typeof(GameObject) && (name.StartsWith("go") || name.StartsWith("img"))) go.active = bScripts;
             go.transform.Attach(parent ?? (bPanel ? root.transform : owner.transform));
             if (bScripts)
