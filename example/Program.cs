@@ -56,9 +56,11 @@ public static class Host
         { "panelNameCard", new[] { "UINamecard", "GenAvatar" } },
         { "panelModifyNamecard", new[] { "UIModifyNameCard", "GenAvatar" } },
         { "goEmptyAvatarPool", new[] { "UIIllegalAvatarPool", "GenAvatar" } },
+        { "panelSelectLevel", new[] { "UISelectLevel", "CPay" } },
+        { "IOSAlbumCamera", new[] { "IOSAlbumCamera" } },
     };
 
-    // Scene names the scripts look up with Find -> the placeholder that stands for each.
+    // Scene names the scripts look up with Find or name a field -> the placeholder that stands for each.
     static readonly Dictionary<string, string> Aliases = new Dictionary<string, string>
     {
         { "Canvas", "CMainMgr" },
@@ -66,7 +68,28 @@ public static class Host
         { "Panel_BindTel", "panelBindTel" },
         { "Panel_Wu_C2_Setting", "panelSetting" },
         { "Panel_Wu_S2_CashAndCoin", "panelCashAndCoin" },
+        { "transPanelChooseChatMode", "panelChooseChatMode" },
+        { "panelFreeChatMode", "panelFree" },
     };
+
+    // Placeholders the scene held deeper -> the path they sit in (StandIn.Parents): a list's content sits in
+    // its scroll view; the chat-mode screens and the order panels sit in the home page's mode chooser.
+    static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
+    {
+        { "transContent", "./ScrollView/Viewport" },
+        { "panelChooseChatMode", "panelHomePage" },
+        { "panelTopic", "panelChooseChatMode" },
+        { "panelStory", "panelChooseChatMode" },
+        { "panelEmotion", "panelChooseChatMode" },
+        { "panelGame", "panelChooseChatMode" },
+        { "panelLover", "panelChooseChatMode" },
+        { "panelCustom", "panelChooseChatMode" },
+        { "panelGenOrder", "panelChooseChatMode" },
+        { "panelWait", "panelChooseChatMode" },
+    };
+
+    // The home page's mode chooser holds the seven mode screens (the first one shown), then the order panels.
+    static readonly string[] ChatModes = { "panelFree", "panelTopic", "panelStory", "panelEmotion", "panelGame", "panelLover", "panelCustom", "panelGenOrder", "panelWait" };
 
     public static readonly Type[][] Scenes =
     {
@@ -112,10 +135,14 @@ public static class Host
         StandIn.Scenes = Scenes.ToList();
         StandIn.ScriptsFor = ScriptsFor;
         StandIn.Shown.Add("panelLogin");
-        StandIn.ChildrenFor = t => t.Name == "GenAvatar" ? new[] { typeof(IOSAlbumCamera) } : null;
+        StandIn.ChildrenFor = t => t.Name == "GenAvatar" ? new[] { "IOSAlbumCamera" } : t.Name == "UIChooseChatMode" ? ChatModes : null;
         foreach (KeyValuePair<string, string> alias in Aliases)
         {
             StandIn.Aliases[alias.Key] = alias.Value;
+        }
+        foreach (KeyValuePair<string, string> holder in Parents)
+        {
+            StandIn.Parents[holder.Key] = holder.Value;
         }
         GameServer.instance = new GameServer();
         PRELOGIN.PreLoginServer smsServer = new PRELOGIN.PreLoginServer(iSmsPort);
@@ -169,7 +196,7 @@ public static class Host
             {
                 yield return go.name + " [" + input.text + "]";
             }
-            else if (txt != null && !string.IsNullOrEmpty(txt.text) && go.transform.parent != null && !Has<InputField>(go.transform.parent.gameObject))
+            else if (txt != null && !string.IsNullOrEmpty(txt.text) && (go.transform.parent == null || !Has<InputField>(go.transform.parent.gameObject)))
             {
                 yield return go.name + ": " + txt.text;
             }

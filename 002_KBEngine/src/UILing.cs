@@ -326,6 +326,7 @@ public class UILing : MonoBehaviour
         transLoading.GetChild(0).gameObject.SetActive(false);
         transLoading.GetChild(1).gameObject.SetActive(false);
         bClearOld = true;
+        bSpriteNotEnough = false;
         iLastIdx = -1;
         iDataIdx = 0;
         iNameIdx = 0;
