@@ -26,6 +26,8 @@ public abstract class AppTest : IDisposable
         GlobalData.nameCard = new NAME_CARD();
         GlobalData.spriteData = new CSprite();
         GlobalData.avatarFilePath = string.Empty;
+        AreaPicker.iCurSelProvince = 0;
+        AreaPicker.iCurSelCity = 0;
         sms = Host.Setup(0);
     }
 

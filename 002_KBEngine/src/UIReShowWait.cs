@@ -163,7 +163,7 @@ public class UIReShowWait : MonoBehaviour {
                 txtProg.text = "这可能是一个慢吞吞的精灵...";
             }
             else if (iWaitTime <= iBeginTimeStep6) {
-                txtProg.text = (10 - (iWaitTime - iBeginTimeStep6)).ToString() + "秒后下发第二次通知";
+                txtProg.text = (10 - (iWaitTime - iBeginTimeStep5)).ToString() + "秒后下发第二次通知";
             }
             else if (iWaitTime <= iBeginTimeStep7) {
                 txtProg.text = "正在下发第二次通知";

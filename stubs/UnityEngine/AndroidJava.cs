@@ -1,6 +1,6 @@
-// Stand-in for Unity's Android Java bridge (AndroidJavaClass/AndroidJavaObject). There is no Java side:
-// every call is recorded in Calls (class, method, args) and answers default values, so the payment
-// plugins never report a payment and the camera plugin never sends back a photo.
+// Stand-in for Unity's Android Java bridge (AndroidJavaClass/AndroidJavaObject). The only Java side is
+// the camera plugin's (stubs/Plugins/CameraPlugin.cs): every call is recorded in Calls (class, method,
+// args) and answers default values, so the payment plugins never report a payment.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,6 +19,7 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args)
         {
             Calls.Add((sClass, methodName, args));
+            if (sClass == CameraPlugin.CLASS) CameraPlugin.Call(methodName, args);
         }
 
         // A Java method returning an object answers a proxy of that class.

@@ -300,7 +300,7 @@ namespace UnityEngine
             string sAlias;
             if (StandIn.Aliases.TryGetValue(name, out sAlias))
             {
-                GameObject go = StandIn.FindInScene(sAlias);
+                GameObject go = StandIn.FindInScene(sAlias, true);
                 if (go) return go;
             }
             return null;
@@ -405,7 +405,7 @@ namespace UnityEngine
                 if (child.name == n && !child.destroyed) return child;
             }
             string sAlias;
-            GameObject go = StandIn.Aliases.TryGetValue(n, out sAlias) ? StandIn.FindInScene(sAlias) : null;
+            GameObject go = StandIn.Aliases.TryGetValue(n, out sAlias) ? StandIn.FindInScene(sAlias, true) : null;
             return go ? go.transform : null;
         }
 

@@ -20,7 +20,8 @@ namespace UnityEngine
     // own object, so a manager shares its screen's input field while two screens keep their own `btnBack`.
     // Else it is made: `prefab*`/`PREFAB_*` fields get an asset (named without the prefix; its scripts never
     // run, Instantiate makes live copies), `panel*` objects go under the root (a screen beside the others),
-    // the rest under the script's object. GameObject/Transform placeholders carry ScriptsFor(owner, field).
+    // the rest under the script's object, unless Parents holds them deeper; a name in Aliases is the object
+    // it stands for. GameObject/Transform placeholders carry ScriptsFor(owner, field).
     // Start state: `panel*` (but those in Shown), `empty*`, `goEmpty*` inactive (shown by code); GameObject
     // fields named `go*`/`img*` inactive unless they carry scripts (error tips, red dots, loading marks);
     // all others active. Toggles of a script with one ToggleGroup field sit in (and join) that group.
@@ -33,8 +34,12 @@ namespace UnityEngine
     {
         public static List<Type[]> Scenes = new List<Type[]>();
         public static Func<Type, string, Type[]> ScriptsFor;
-        // (script type) -> the scripts of the child objects (each named after its script) that the scene held under it.
-        public static Func<Type, Type[]> ChildrenFor;
+        // (script type) -> the names of the child objects that the scene held under it, in order (those not
+        // made by then are made before its fields, active, carrying ScriptsFor(script type, name)).
+        public static Func<Type, string[]> ChildrenFor;
+        // Placeholders that the scene held deeper: name -> the path of the object it sits in, "./a/b" below
+        // the script's object or "holder/a/b" below the placeholder named holder (missing steps are made).
+        public static Dictionary<string, string> Parents = new Dictionary<string, string>();
         public static float FrameTime = 0.05f;
         // Names the files look up that a scene would have held (e.g. "Canvas", "Panel_HomePage") -> the
         // placeholder that stands for it; GameObject.Find and Transform.Find try it when the name is missing.
@@ -247,8 +252,12 @@ namespace UnityEngine
                 var made = new List<GameObject>();
                 foreach (Type t in Scenes[index])
                 {
-                    var go = new GameObject(t.Name);
+                    // A screen (UIX) after the first script sits on its panel (panelX) under the first
+                    // script's object (the canvas), beside the panels it opens, not holding them.
+                    bool bScreen = made.Count > 0 && t.Name.StartsWith("UI");
+                    var go = new GameObject(bScreen ? "panel" + t.Name.Substring(2) : t.Name);
                     go.active = false;
+                    if (bScreen) go.transform.Attach(made[0].transform);
                     go.AddComponent(t);
                     made.Add(go);
                 }
@@ -432,6 +441,18 @@ namespace UnityEngine
                     if (IsSerialized(f) && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))) fields.Add(f);
                 }
             }
+            // Child objects the scene held under the script, in that order, found by name (e.g. a plugin's bridge object).
+            foreach (string sChild in (ChildrenFor != null ? ChildrenFor(mb.GetType()) : null) ?? new string[0])
+            {
+                Transform tChild = mb.transform.Find(sChild);
+                if (tChild == null)
+                {
+                    tChild = new GameObject(sChild).transform;
+                    tChild.Attach(mb.transform);
+                    foreach (Type t in ScriptsFor?.Invoke(mb.GetType(), sChild) ?? new Type[0]) tChild.gameObject.AddComponent(t);
+                }
+                tChild.SetAsLastSibling();
+            }
             FieldInfo[] groups = fields.Where(f => f.FieldType == typeof(ToggleGroup)).ToArray();
             IEnumerable<FieldInfo> ordered = fields.OrderBy(f => f.FieldType == typeof(GameObject) || typeof(Transform).IsAssignableFrom(f.FieldType) ? 0 : f.FieldType == typeof(ToggleGroup) ? 1 : 2);
             foreach (FieldInfo f in ordered)
@@ -443,14 +464,6 @@ namespace UnityEngine
                 if (f.FieldType == typeof(GameObject)) f.SetValue(mb, go);
                 else if (typeof(Transform).IsAssignableFrom(f.FieldType)) f.SetValue(mb, go.transform);
                 else f.SetValue(mb, go.Find(f.FieldType) ?? go.AddComponent(f.FieldType));
-            }
-            // Child objects the scene held beside the script, found by name (e.g. a plugin's bridge object).
-            foreach (Type t in (ChildrenFor != null ? ChildrenFor(mb.GetType()) : null) ?? new Type[0])
-            {
-                if (mb.transform.Find(t.Name) != null) continue;
-                var child = new GameObject(t.Name);
-                child.transform.Attach(mb.transform);
-                child.AddComponent(t);
             }
         }
 
@@ -470,6 +483,8 @@ namespace UnityEngine
                 (root.prefabs ?? (root.prefabs = new Dictionary<string, GameObject>()))[name] = go;
                 return go;
             }
+            string sPath;
+            if (Aliases.TryGetValue(name, out sPath) && FindInScene(sPath) is GameObject goAlias) return goAlias;
             Type[] types = bScreen ? ScriptsFor?.Invoke(owner.GetType(), name) : null;
             foreach (GameObject r in bPanel ? scope : new[] { owner.gameObject })
             {
@@ -481,7 +496,23 @@ namespace UnityEngine
             go = new GameObject(name, false);
             if ((bPanel && !Shown.Contains(name)) || name.StartsWith("empty") || name.StartsWith("goEmpty")) go.active = false;
             else if (type == typeof(GameObject) && (name.StartsWith("go") || name.StartsWith("img"))) go.active = bScripts;
-            go.transform.Attach(parent ?? (bPanel ? root.transform : owner.transform));
+            Transform holder = null;
+            if (Parents.TryGetValue(name, out sPath))
+            {
+                string[] steps = sPath.Split('/');
+                holder = steps[0] == "." ? owner.transform : scope.Select(r => FindDeep(r, steps[0])).FirstOrDefault(g => g)?.transform;
+                for (int i = 1; i < steps.Length && holder != null; i++)
+                {
+                    Transform next = holder.Find(steps[i]);
+                    if (next == null)
+                    {
+                        next = new GameObject(steps[i]).transform;
+                        next.Attach(holder);
+                    }
+                    holder = next;
+                }
+            }
+            go.transform.Attach(parent ?? holder ?? (bPanel ? root.transform : owner.transform));
             if (bScripts)
             {
                 foreach (Type t in types) go.AddComponent(t);
@@ -515,9 +546,12 @@ namespace UnityEngine
             return null;
         }
 
-        // A scene object by name, active or not (for Aliases).
-        internal static GameObject FindInScene(string name)
+        // A scene object by name, active or not (for Aliases); bActiveFirst (a script's Find): an active one
+        // first, as of two placeholders of that name (panelSetting of UIWuC and UIWuS) the shown screen is meant.
+        internal static GameObject FindInScene(string name, bool bActiveFirst = false)
         {
+            GameObject goActive = bActiveFirst ? Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy) : null;
+            if (goActive) return goActive;
             foreach (GameObject root in roots.ToArray())
             {
                 GameObject go = FindDeep(root, name);

@@ -1,0 +1,308 @@
+using System;
+using System.IO;
+using System.Linq;
+using KBEngine;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Scene 1 with the Wu tab shown: the start of the account and payment pages.
+public abstract class WuTest : AppTest
+{
+    // Logs in a customer (0) or a sprite (1) in good standing, with fill's changes to the card.
+    protected void OpenWu(byte bSprite = 0, string sTel = "13800138000", Action<NAME_CARD> fill = null)
+    {
+        NAME_CARD card = Card();
+        card.bSprite = bSprite;
+        card.spriteLevel = bSprite;
+        card.averageScore = 100f;
+        card.timeLastSignIn = 1u;
+        card.area = "北京-北京";
+        fill?.Invoke(card);
+        LogInWith(card, sTel);
+        Click("btnWu");
+        Run(0.1f);
+    }
+
+    // Clicks a button inside the given active panel (several panels have their own btnBack).
+    protected static void Tap(string sPanel, string sButton)
+    {
+        GameObject go = Active(sPanel).GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == sButton && g.activeInHierarchy);
+        Assert.True(go != null, "no " + sButton + " in " + sPanel);
+        StandIn.Click(go);
+    }
+
+    protected const string BTM_DLG = "Prefab_BtmDlg(Clone)";
+
+    // Taps a button of the bottom dialog once it has slid in.
+    protected void ChooseInBtmDlg(string sButton)
+    {
+        Run(0.5f);
+        Tap(BTM_DLG, sButton);
+        Run(0.5f);
+    }
+
+    protected static string NewFile(string sName, int iSize = 3)
+    {
+        string sFile = Path.Combine(Application.persistentDataPath, sName);
+        File.WriteAllBytes(sFile, new byte[iSize]);
+        return sFile;
+    }
+
+    public override void Dispose()
+    {
+        // A script's exception during the job fails it, as it would break the screen on the phone.
+        string s = string.Join("\n", StandIn.Errors);
+        base.Dispose();
+        Assert.True(s == string.Empty, s);
+    }
+}
+
+// J7 protocol and about pages, J25 edit name card, J26 customer settings, J27 sprite settings, J33 character.
+public class AccountPageTests : WuTest
+{
+    [Fact]
+    public void AboutPagesShowTheProtocolsAndTalkOpensTheWebsite()
+    {
+        OpenWu();
+        Click("btnTalkToPelveVex");
+        Click("btnWebSite");
+        Assert.Contains(GlobalData.sAppWebsite, Application.OpenedURLs);
+        Tap("panelTalkToPelveVex", "btnBack");
+        Assert.Null(Active("panelTalkToPelveVex"));
+
+        Click("btnSetting");
+        Click("btnAboutPelveVex");
+        Click("btnUserProtocol");
+        Assert.NotNull(Active("UserProtocol(Clone)"));
+        Tap("panelShowProtocol", "btnBack");
+        Run(0.1f);
+        Assert.Null(Active("UserProtocol(Clone)"));
+        Click("btnPrivacyProtocol");
+        Assert.NotNull(Active("PrivacyProtocol(Clone)"));
+        Assert.NotNull(Active("panelAboutPelveVex"));
+    }
+
+    [Fact]
+    public void SpritePactPageShowsThePact()
+    {
+        OpenWu(1);
+        Click("btnSetting");
+        Click("btnPact");
+
+        Assert.NotNull(Active("Pact(Clone)"));
+        Tap("panelViewPact", "btnBack");
+        Run(0.1f);
+        Assert.Null(Active("Pact(Clone)"));
+    }
+
+    [Fact]
+    public void NameCardEditIsSentAndShown()
+    {
+        OpenWu();
+        Click("btnModNameCard");
+        Assert.Equal("北京-北京", TextOf("btnSelArea"));
+        Type("inputFieldNickname", string.Empty);
+        Click("btnOk");
+        Assert.True(Shows("要有昵称哦~"));
+        Assert.Null(server.LastCall("ModifyNameCard"));
+
+        Type("inputFieldNickname", "新名字");
+        Type("inputFieldSign", "你好");
+        Click("btnOk");
+        Assert.Equal(new object[] { string.Empty, "新名字", (byte)0, "2000.1.1", "北京-北京", "你好" }, LastCall("ModifyNameCard"));
+        Assert.Equal("正在上传...", TextOf("btnOk"));
+
+        NAME_CARD card = Card("10001", "新名字");
+        card.averageScore = 100f;
+        Reply("OnSetNameCard", card, 1700000000u);
+        Assert.True(Shows("修改成功~"));
+        Assert.Null(Active("panelModifyNamecard"));
+        Assert.Equal("新名字", TextOf("txtNickname"));
+    }
+
+    [Fact]
+    public void PickedAvatarIsUploadedBeforeTheCard()
+    {
+        OpenWu();
+        NativeGallery.NextPickedFile = NewFile("jf-avatar.png");
+        Click("btnModNameCard");
+        Click("btnSetAvatar");
+        ChooseInBtmDlg("btn2");
+        Click("btnOk");
+        Assert.Null(server.LastCall("ModifyNameCard"));
+        Run(0.2f);
+
+        string sUrl = (string)LastCall("ModifyNameCard")[0];
+        Assert.StartsWith(new Uri(NIM.Nos.NosAPI.StoreDir).AbsoluteUri, sUrl);
+        Assert.Equal(string.Empty, GlobalData.avatarFilePath);
+    }
+
+    [Fact]
+    public void CustomerSettingsBindPhoneAndAbout()
+    {
+        OpenWu();
+        Click("btnSetting");
+        Assert.Equal("13800138000", TextOf("txtCurBindTel"));
+        Click("btnBindTel");
+        Assert.True(Shows("您已绑定手机号码"));
+        Assert.Null(Active("panelBindTel"));
+        Click("btnAboutPelveVex");
+        Assert.NotNull(Active("panelAboutPelveVex"));
+    }
+
+    [Fact]
+    public void FreeAccountSettingsOpenBindPhoneForPasswordChange()
+    {
+        OpenWu(0, "41234567890");
+        Click("btnSetting");
+        Assert.Equal("未绑定", TextOf("txtCurBindTel"));
+        Click("btnModifyPwd");
+        Assert.NotNull(Active("panelBindTel"));
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void PasswordChangeLogsOutToTheResetPanel(byte bSprite)
+    {
+        OpenWu(bSprite);
+        Click("btnSetting");
+        Click("btnModifyPwd");
+        Assert.True(Shows("修改密码将退出登录，要继续吗？"));
+        Click("btnRight");
+        Run(0.5f);
+
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.NotNull(Active("panelForgetPwd"));
+        Assert.False(GlobalPrefs.IsAutoLogin());
+        Assert.Equal("13800138000", GlobalPrefs.GetAutoLoginTelOrPwd(true));
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void LogOutForgetsTheCredentials(byte bSprite)
+    {
+        OpenWu(bSprite);
+        Click("btnSetting");
+        Click("btnExitLogin");
+        Assert.True(Shows("要退出登录吗？"));
+        Click("btnRight");
+        Run(0.5f);
+
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(string.Empty, GlobalPrefs.GetAutoLoginTelOrPwd(true));
+        Assert.NotNull(Active("panelLogin"));
+    }
+
+    [Fact]
+    public void SpriteSetsTheHomePagePhotoFromTheGallery()
+    {
+        OpenWu(1);
+        NativeGallery.NextPickedFile = NewFile("jf-photo.png", 600 * 1024);
+        Click("btnSetting");
+        Click("btnSetHomePagePhoto");
+        ChooseInBtmDlg("btn2");
+        Run(0.2f);
+
+        string sUrl = (string)LastCall("ModifyHomePagePhoto")[0];
+        Assert.StartsWith(new Uri(NIM.Nos.NosAPI.StoreDir).AbsoluteUri, sUrl);
+        Assert.True(Shows("新的主页背景墙上传成功~"));
+        Reply("OnModifyHomePagePhoto", sUrl);
+        Assert.Equal(sUrl, GlobalData.nameCard.homePagePhoto);
+    }
+
+    [Fact]
+    public void SpriteCameraWithoutPermissionOffersTheSettings()
+    {
+        OpenWu(1);
+        NativeCamera.permission = NativeCamera.Permission.Denied;
+        try
+        {
+            Click("btnSetting");
+            Click("btnSetHomePagePhoto");
+            ChooseInBtmDlg("btn1");
+            Assert.True(Shows("请在手机设置中打开与灵相机权限~"));
+            int iOpened = NativeCamera.iSettingsOpened;
+            Click("btnRight");
+            Assert.Equal(iOpened + 1, NativeCamera.iSettingsOpened);
+        }
+        finally
+        {
+            NativeCamera.permission = NativeCamera.Permission.Granted;
+        }
+    }
+
+    [Fact]
+    public void SpriteOrderNoticeTypeAndPhone()
+    {
+        OpenWu(1);
+        Click("btnSetting");
+        Assert.Equal("只短信", TextOf("txtCurNoticeType"));
+        Click("btnOrderNoticeType");
+        ChooseInBtmDlg("btn1");
+        Assert.Equal(new object[] { (byte)1 }, LastCall("ChangeOrderNoticeType"));
+        Reply("OnChangeOrderNoticeType", (byte)1);
+        Assert.Equal("电话 + 短信", TextOf("txtCurNoticeType"));
+
+        Click("btnOrderNoticeTel");
+        Type("inputFieldOrderNoticeTel", "12345");
+        Click("btnOrderNoticeTelDlgOk");
+        Assert.True(Shows("手机号码格式错误"));
+        Assert.Null(server.LastCall("SetOrderNoticeTel"));
+        Type("inputFieldOrderNoticeTel", "13900139000");
+        Click("btnOrderNoticeTelDlgOk");
+        Assert.Equal(new object[] { "13900139000" }, LastCall("SetOrderNoticeTel"));
+        Reply("OnSetOrderNoticeTel", "13900139000");
+        Assert.Equal("13900139000", TextOf("txtCurNoticeTel"));
+        Assert.Null(Active("goSetOrderNoticeTel"));
+        Assert.True(Shows("修改成功~"));
+    }
+
+    // The character prefab's tag buttons (prefab content, not in the scripts): labelled CharacterBtnCtl buttons.
+    static GameObject[] AddCharacterButtons(params string[] tags)
+    {
+        Transform trans = Active("SelCharacter(Clone)").GetComponent<SelCharacterCtl>().emptyCharacterBtns.transform;
+        GameObject goTemplate = new GameObject("btnTag");
+        goTemplate.AddComponent<Button>();
+        GameObject[] btns = tags.Select(s =>
+        {
+            GameObject go = UnityEngine.Object.Instantiate(goTemplate, trans);
+            go.GetComponentInChildren<Text>().text = s;
+            go.AddComponent<CharacterBtnCtl>();
+            return go;
+        }).ToArray();
+        UnityEngine.Object.Destroy(goTemplate);
+        return btns;
+    }
+
+    [Fact]
+    public void CharacterTakesAtMostTwoTags()
+    {
+        OpenWu(1);
+        Click("btnSetting");
+        Click("btnSelCharacter");
+        Run(2.5f);
+        Assert.Equal(string.Empty, GlobalData.nameCard.character);
+        Assert.NotNull(Active("emptyCharacterBtns"));
+        GameObject[] btns = AddCharacterButtons("温柔", "可爱", "高冷");
+
+        StandIn.Click(btns[0]);
+        StandIn.Click(btns[1]);
+        StandIn.Click(btns[2]);
+        Assert.True(Shows("最多选择两个哦~"));
+        StandIn.Click(btns[0]);
+        StandIn.Click(btns[2]);
+        Assert.Equal("可爱、高冷", GlobalData.nameCard.character);
+
+        Click("btnFinish");
+        Assert.Equal(new object[] { "可爱、高冷" }, LastCall("ModifyCharacter"));
+        Reply("OnModifyCharacter", "可爱、高冷");
+        Assert.Null(Active("SelCharacter(Clone)"));
+        Run(3f);
+        Assert.Null(Active("panelModifyCharacter"));
+        Assert.NotNull(Active("panelSetting"));
+    }
+}
