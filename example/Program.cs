@@ -91,6 +91,9 @@ public static class Host
     // The home page's mode chooser holds the seven mode screens (the first one shown), then the order panels.
     static readonly string[] ChatModes = { "panelFree", "panelTopic", "panelStory", "panelEmotion", "panelGame", "panelLover", "panelCustom", "panelGenOrder", "panelWait" };
 
+    // The chat panel's bar buttons hold the icons that a skin recolours.
+    static readonly string[] ChatIcons = { "btnFinishChat/Img_FinishOrder", "btnThreeDot/Img_ThreeDot", "btnSwitch/Img_Switch" };
+
     public static readonly Type[][] Scenes =
     {
         new[] { Find("CStartMgr") },
@@ -140,7 +143,8 @@ public static class Host
         StandIn.Scenes = Scenes.ToList();
         StandIn.ScriptsFor = ScriptsFor;
         StandIn.Shown.Add("panelLogin");
-        StandIn.ChildrenFor = t => t.Name == "GenAvatar" ? new[] { "IOSAlbumCamera" } : t.Name == "UIChooseChatMode" ? ChatModes : null;
+        StandIn.Shown.Add("goEmptyWatchDog");
+        StandIn.ChildrenFor = t => t.Name == "GenAvatar" ? new[] { "IOSAlbumCamera" } : t.Name == "UIChooseChatMode" ? ChatModes : t.Name == "UIChatVoice" ? ChatIcons : null;
         foreach (KeyValuePair<string, string> alias in Aliases)
         {
             StandIn.Aliases[alias.Key] = alias.Value;
@@ -174,8 +178,16 @@ public static class Host
         return StandIn.Click(StandIn.Objects().FirstOrDefault(go => go.name == sName && go.activeInHierarchy && (Has<Button>(go) || Has<Toggle>(go))) ?? Active(sName));
     }
 
+    // Types into an input field, or picks entry N of a drop-down.
     public static bool Type(string sName, string sText)
     {
+        Dropdown dropdown = StandIn.Objects().Where(go => go.name == sName && go.activeInHierarchy).Select(go => Get<Dropdown>(go)).FirstOrDefault(d => d != null);
+        int iValue;
+        if (dropdown != null && int.TryParse(sText, out iValue))
+        {
+            StandIn.Dispatch(() => dropdown.value = iValue);
+            return true;
+        }
         return StandIn.Enter(StandIn.Objects().FirstOrDefault(go => go.name == sName && go.activeInHierarchy && Has<InputField>(go)), sText);
     }
 

@@ -44,7 +44,7 @@ namespace UnityEngine
         // Names the files look up that a scene would have held (e.g. "Canvas", "Panel_HomePage") -> the
         // placeholder that stands for it; GameObject.Find and Transform.Find try it when the name is missing.
         public static Dictionary<string, string> Aliases = new Dictionary<string, string>();
-        // Panels that their scene shows when it opens (the others start hidden).
+        // Panels (and goEmpty pages) that their scene or prefab shows when it opens (the others start hidden).
         public static HashSet<string> Shown = new HashSet<string>();
         // Exceptions thrown by scripts during engine callbacks: logged, as Unity does, and kept here.
         public static List<Exception> Errors = new List<Exception>();
@@ -444,12 +444,18 @@ namespace UnityEngine
             // Child objects the scene held under the script, in that order, found by name (e.g. a plugin's bridge object).
             foreach (string sChild in (ChildrenFor != null ? ChildrenFor(mb.GetType()) : null) ?? new string[0])
             {
-                Transform tChild = mb.transform.Find(sChild);
-                if (tChild == null)
+                // A path "a/b" is a child b of the child a (a button's icon), each step found or made.
+                Transform tChild = mb.transform;
+                foreach (string sStep in sChild.Split('/'))
                 {
-                    tChild = new GameObject(sChild).transform;
-                    tChild.Attach(mb.transform);
-                    foreach (Type t in ScriptsFor?.Invoke(mb.GetType(), sChild) ?? new Type[0]) tChild.gameObject.AddComponent(t);
+                    Transform tNext = tChild.Find(sStep);
+                    if (tNext == null)
+                    {
+                        tNext = new GameObject(sStep).transform;
+                        tNext.Attach(tChild);
+                        foreach (Type t in ScriptsFor?.Invoke(mb.GetType(), sStep) ?? new Type[0]) tNext.gameObject.AddComponent(t);
+                    }
+                    tChild = tNext;
                 }
                 tChild.SetAsLastSibling();
             }
@@ -494,7 +500,7 @@ namespace UnityEngine
             }
             bool bScripts = types != null && types.Length > 0;
             go = new GameObject(name, false);
-            if ((bPanel && !Shown.Contains(name)) || name.StartsWith("empty") || name.StartsWith("goEmpty")) go.active = false;
+            if (!Shown.Contains(name) && (bPanel || name.StartsWith("empty") || name.StartsWith("goEmpty"))) go.active = false;
             else if (type == typeof(GameObject) && (name.StartsWith("go") || name.StartsWith("img"))) go.active = bScripts;
             Transform holder = null;
             if (Parents.TryGetValue(name, out sPath))
