@@ -1,0 +1,87 @@
+using KBEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// J34 gifts: send from a home page and in an order, receive in the main scene and in a chat.
+public class GiftTests : MainSceneTest
+{
+    void OpenSendGift()
+    {
+        LogInWith(Me());
+        OpenHomePage(Sprite());
+        Click("btnThreeDot");
+        ClickIn("Prefab_BtmDlg(Clone)", "btn1");
+    }
+
+    [Fact]
+    public void GiftFromAHomePageReachesTheServer()
+    {
+        OpenSendGift();
+        Assert.Equal("送给灵0一个小礼物叭~", TextIn("SendGift(Clone)", "txtTitle"));
+        Assert.Equal("50.00", TextIn("SendGift(Clone)", "txtCurCoin"));
+
+        ClickIn("SendGift(Clone)", "btnGift3");
+        In("SendGift(Clone)", "dropDownSelCnt").GetComponent<Dropdown>().value = 15;
+        ClickIn("SendGift(Clone)", "btnSend");
+        Assert.Equal(new object[] { 100UL, (byte)3, (ushort)2 }, LastCall("SendGift"));
+
+        Reply("OnSendGift");
+        Assert.Equal("灵0已收到您送出的<color=#ff0027><b>五彩糖 X2</b></color>", Dialog());
+        Assert.Equal("48.96", TextIn("SendGift(Clone)", "txtCurCoin"));
+        Assert.Equal(48.96f, GlobalData.nameCard.coin, 3);
+    }
+
+    [Fact]
+    public void NoGiftSelfAndTooLittleCoin()
+    {
+        OpenSendGift();
+        ClickIn("SendGift(Clone)", "btnSend");
+        Assert.Equal("请先挑选礼物~", Tip());
+
+        ClickIn("SendGift(Clone)", "btnGift3");
+        ClickIn("SendGift(Clone)", "btnSend");
+        Assert.NotNull(Active("CoinCharge(Clone)"));
+
+        GlobalData.spriteData.userID = GlobalData.nameCard.userID;
+        ClickIn("SendGift(Clone)", "btnSend");
+        Assert.Equal("不可以送自己礼物哦~", Tip());
+        Assert.Null(server.LastCall("SendGift"));
+    }
+
+    [Fact]
+    public void ReceivedGiftShowsADialogAndAddsCash()
+    {
+        NAME_CARD me = Me(1);
+        me.cash = 10f;
+        LogInWith(me);
+
+        Reply("OnRecvGift", (byte)3, (ushort)2, 0.83f, "小明", string.Empty);
+
+        Assert.Equal("小明向您赠送了<color=#ff0027><b>五彩糖 X2</b></color>，价值0.83现金，已到账请查收！", Dialog());
+        Assert.Equal(10.83f, GlobalData.nameCard.cash, 3);
+    }
+
+    // A customer in a voice call (dbID 1 with the sprite 2) sends a gift; the sprite's banner rolls in.
+    [Fact]
+    public void GiftInAnOrderAndTheChatBanner()
+    {
+        NAME_CARD me = Me(0, 10f);
+        me.orderData = new ORDER_DATA { state = 2, type = 3, price = 1f, dbIDClient = 1, dbIDServer = 2, nicknameServer = "灵儿", timeStartCharge = (uint)GlobalTools.GetUnixTimestamp10() };
+        LogInWith(me);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        Click("btnSendGift");
+        Assert.Equal("送给灵儿一个小礼物叭~", TextIn("SendGift(Clone)", "txtTitle"));
+        ClickIn("SendGift(Clone)", "btnGift1");
+        In("SendGift(Clone)", "dropDownSelCnt").GetComponent<Dropdown>().value = 16;
+        ClickIn("SendGift(Clone)", "btnSend");
+        Assert.Equal(new object[] { 2UL, (byte)1, (ushort)1 }, LastCall("SendGift"));
+        Reply("OnSendGift");
+        Assert.Equal("送出成功：小心心 X1", Tip());
+
+        Reply("OnRecvGift", (byte)3, (ushort)2, 0.83f, "小明", string.Empty);
+        Assert.Equal("五彩糖", TextIn("goRecvGift", "txtGiftName"));
+        Assert.Contains("<b>小明</b></color>向您赠送了<color=#ba76f3><b><i>五彩糖 X2</i></b></color>，价值<color=#ff4a4a><b><size=40><i>0.83</i>", TextIn("goRecvGift", "txtRollTips"));
+    }
+}
