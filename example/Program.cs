@@ -45,11 +45,12 @@ public static class Host
         { "prefabSexAndGirl", new[] { "SexAndAgeCtl" } },
         { "prefabVoiceMsgMine", new[] { "VoiceItemCtl" } },
         { "prefabVoiceMsgOther", new[] { "VoiceItemCtl" } },
-        { "goProvince", new[] { "AreaPickerRoll" } },
-        { "goCity", new[] { "AreaPickerRoll" } },
-        { "goYear", new[] { "BirthdayPickerRoll" } },
-        { "goMonth", new[] { "BirthdayPickerRoll" } },
-        { "goDay", new[] { "BirthdayPickerRoll" } },
+        { "Img_Province", new[] { "AreaPickerRoll" } },
+        { "Img_City", new[] { "AreaPickerRoll" } },
+        { "Img_Year", new[] { "BirthdayPickerRoll" } },
+        { "Img_Month", new[] { "BirthdayPickerRoll" } },
+        { "Img_Day", new[] { "BirthdayPickerRoll" } },
+        { "Img_Heart", new[] { "UnityEngine.UI.Image" } },
         { "goBigRawImg", new[] { "agora_gaming_rtc.VideoSurface" } },
         { "goSmallRawImg", new[] { "agora_gaming_rtc.VideoSurface" } },
         { "panelNamecard", new[] { "UINamecard", "GenAvatar" } },
@@ -70,6 +71,12 @@ public static class Host
         { "Panel_Wu_S2_CashAndCoin", "panelCashAndCoin" },
         { "transPanelChooseChatMode", "panelChooseChatMode" },
         { "panelFreeChatMode", "panelFree" },
+        { "panelSettingS", "panelSetting" },
+        { "goYear", "Img_Year" },
+        { "goMonth", "Img_Month" },
+        { "goDay", "Img_Day" },
+        { "goProvince", "Img_Province" },
+        { "goCity", "Img_City" },
     };
 
     // Placeholders the scene held deeper -> the path they sit in (StandIn.Parents): a list's content sits in
@@ -94,6 +101,28 @@ public static class Host
     // The chat panel's bar buttons hold the icons that a skin recolours.
     static readonly string[] ChatIcons = { "btnFinishChat/Img_FinishOrder", "btnThreeDot/Img_ThreeDot", "btnSwitch/Img_Switch" };
 
+    // Scene and prefab content under a script (StandIn.ChildrenFor): the answer toggles of the apply test's
+    // seven questions (toggle1A..toggle7D, the letter in the name), the picker wheels' nine rows named 0 to 8,
+    // the like button's heart, the first-visit guide's art (the second line shown later), the character
+    // prefab's tag buttons (shown after the cover fades).
+    static readonly Dictionary<string, string[]> Children = new Dictionary<string, string[]>
+    {
+        { "GenAvatar", new[] { "IOSAlbumCamera" } },
+        { "UIChooseChatMode", ChatModes },
+        { "UIChatVoice", ChatIcons },
+        { "UITest", Enumerable.Range(1, 7).SelectMany(q => "ABCD".Select(c => "tgQuestion" + q + "/toggle" + q + c)).ToArray() },
+        { "BirthdayPicker", Rows("Img_Year", "Img_Month", "Img_Day") },
+        { "AreaPicker", Rows("Img_Province", "Img_City") },
+        { "UIAlbum", new[] { "btnLike/Img_Heart" } },
+        { "UIWuC", new[] { "transGuide/RawImg_Line1", "transGuide/RawImg_Line2", "transGuide/RawImg_Bg2" } },
+        { "SelCharacterCtl", new[] { "温柔", "可爱", "高冷" }.Select(s => "emptyCharacterBtns/btn" + s + "=" + s).ToArray() },
+    };
+
+    static string[] Rows(params string[] wheels)
+    {
+        return wheels.SelectMany(w => Enumerable.Range(0, 9).Select(i => w + "/" + i)).ToArray();
+    }
+
     public static readonly Type[][] Scenes =
     {
         new[] { Find("CStartMgr") },
@@ -113,6 +142,14 @@ public static class Host
         if (sName == "panelSetting")
         {
             return new[] { Find(owner != null && owner.Name == "UIWuS" ? "UISettingS" : "UISettingC") };
+        }
+        if (owner != null && owner.Name == "UITest" && sName.StartsWith("t"))
+        {
+            return new[] { sName.StartsWith("tgQuestion") ? typeof(ToggleGroup) : typeof(Toggle) };
+        }
+        if (owner != null && owner.Name == "SelCharacterCtl" && sName.StartsWith("btn"))
+        {
+            return new[] { typeof(Button), Find("CharacterBtnCtl") };
         }
         if (owner != null && owner.Name == "UIIllegal" && sName.StartsWith("goEmpty"))
         {
@@ -144,7 +181,9 @@ public static class Host
         StandIn.ScriptsFor = ScriptsFor;
         StandIn.Shown.Add("panelLogin");
         StandIn.Shown.Add("goEmptyWatchDog");
-        StandIn.ChildrenFor = t => t.Name == "GenAvatar" ? new[] { "IOSAlbumCamera" } : t.Name == "UIChooseChatMode" ? ChatModes : t.Name == "UIChatVoice" ? ChatIcons : null;
+        StandIn.ChildrenFor = t => Children.TryGetValue(t.Name, out string[] children) ? children : null;
+        StandIn.Hidden.Add("RawImg_Line2");
+        StandIn.Hidden.Add("emptyCharacterBtns");
         foreach (KeyValuePair<string, string> alias in Aliases)
         {
             StandIn.Aliases[alias.Key] = alias.Value;
@@ -191,6 +230,26 @@ public static class Host
         return StandIn.Enter(StandIn.Objects().FirstOrDefault(go => go.name == sName && go.activeInHierarchy && Has<InputField>(go)), sText);
     }
 
+    // A finger pressed on the object, moved up (pixels > 0) or down 60 pixels a frame, held still a frame, lifted.
+    public static bool Drag(string sName, int iPixels)
+    {
+        GameObject go = Active(sName);
+        if (go == null)
+        {
+            return false;
+        }
+        Input.mousePosition = new Vector3(0f, 0f, 0f);
+        StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        for (int iY = 0; iY != iPixels; StandIn.Frame())
+        {
+            iY += Math.Sign(iPixels) * Math.Min(60, Math.Abs(iPixels - iY));
+            Input.mousePosition = new Vector3(0f, iY, 0f);
+        }
+        StandIn.Frame();
+        StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        return true;
+    }
+
     // Looks for a component without adding one (the engine adds a missing UI component on GetComponent).
     static bool Has<T>(GameObject go) where T : Component
     {
@@ -234,6 +293,8 @@ public static class Host
                 return string.Join("\n", Show());
             case "click":
                 return Click(sArg) ? "ok" : "no such button: " + sArg;
+            case "drag":
+                return parts.Length == 3 && Drag(parts[1], int.Parse(parts[2])) ? "ok" : "no such object: " + sArg;
             case "type":
                 return parts.Length == 3 && Type(parts[1], parts[2]) ? "ok" : "no such input field: " + sArg;
             case "wait":
@@ -253,7 +314,7 @@ public static class Host
                 StandIn.Dispatch(() => GameServer.instance.Kick(ushort.Parse(sArg)));
                 return "ok";
             default:
-                return "commands: show, click NAME, type NAME TEXT, wait SECONDS, calls, reply METHOD JSON-ARRAY, kick CODE, quit";
+                return "commands: show, click NAME, type NAME TEXT, drag NAME PIXELS, wait SECONDS, calls, reply METHOD JSON-ARRAY, kick CODE, quit";
         }
     }
 }

@@ -123,6 +123,21 @@ public class AccountPageTests : WuTest
     }
 
     [Fact]
+    public void SpriteCardEditFromSettingsClosesTheSettings()
+    {
+        OpenWu(1);
+        Click("btnSetting");
+        Click("btnModifyNameCard");
+        Click("btnOk");
+        NAME_CARD card = Card();
+        card.bSprite = 1;
+        Reply("OnSetNameCard", card, 1700000000u);
+        Assert.True(Shows("修改成功~"));
+        Assert.Null(Active("panelModifyNamecard"));
+        Assert.Null(Active("panelSetting"));
+    }
+
+    [Fact]
     public void PickedAvatarIsUploadedBeforeTheCard()
     {
         OpenWu();
@@ -261,23 +276,6 @@ public class AccountPageTests : WuTest
         Assert.True(Shows("修改成功~"));
     }
 
-    // The character prefab's tag buttons (prefab content, not in the scripts): labelled CharacterBtnCtl buttons.
-    static GameObject[] AddCharacterButtons(params string[] tags)
-    {
-        Transform trans = Active("SelCharacter(Clone)").GetComponent<SelCharacterCtl>().emptyCharacterBtns.transform;
-        GameObject goTemplate = new GameObject("btnTag");
-        goTemplate.AddComponent<Button>();
-        GameObject[] btns = tags.Select(s =>
-        {
-            GameObject go = UnityEngine.Object.Instantiate(goTemplate, trans);
-            go.GetComponentInChildren<Text>().text = s;
-            go.AddComponent<CharacterBtnCtl>();
-            return go;
-        }).ToArray();
-        UnityEngine.Object.Destroy(goTemplate);
-        return btns;
-    }
-
     [Fact]
     public void CharacterTakesAtMostTwoTags()
     {
@@ -287,14 +285,13 @@ public class AccountPageTests : WuTest
         Run(2.5f);
         Assert.Equal(string.Empty, GlobalData.nameCard.character);
         Assert.NotNull(Active("emptyCharacterBtns"));
-        GameObject[] btns = AddCharacterButtons("温柔", "可爱", "高冷");
 
-        StandIn.Click(btns[0]);
-        StandIn.Click(btns[1]);
-        StandIn.Click(btns[2]);
+        Click("btn温柔");
+        Click("btn可爱");
+        Click("btn高冷");
         Assert.True(Shows("最多选择两个哦~"));
-        StandIn.Click(btns[0]);
-        StandIn.Click(btns[2]);
+        Click("btn温柔");
+        Click("btn高冷");
         Assert.Equal("可爱、高冷", GlobalData.nameCard.character);
 
         Click("btnFinish");

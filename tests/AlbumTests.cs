@@ -40,15 +40,6 @@ public class AlbumTests : AppTest
         return card;
     }
 
-    // The heart image the scene holds in the like button.
-    static void AddHeart()
-    {
-        Transform transLike = Host.Active("panelAlbum", true).GetComponent<UIAlbum>().btnLike.transform;
-        GameObject goHeart = transLike.GetChild(transLike.Cast<Transform>().Count()).gameObject;
-        goHeart.name = "Img_Heart";
-        goHeart.AddComponent<Image>();
-    }
-
     // The text of the last error tip shown.
     static string Tip()
     {
@@ -61,7 +52,6 @@ public class AlbumTests : AppTest
     {
         File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "photo.png"), new byte[] { 1, 2, 3 });
         LogInWith(MainCard(1));
-        AddHeart();
         Click("btnWu");
         Click("btnAlbum");
         Assert.NotNull(LastCall("ReqAlbum"));
@@ -115,7 +105,6 @@ public class AlbumTests : AppTest
     {
         File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "photo.png"), new byte[] { 1, 2, 3 });
         LogInWith(MainCard(0));
-        AddHeart();
         SPRITE_ITEM sprite = new SPRITE_ITEM();
         sprite.dbID = 100;
         SPRITE_LIST list = new SPRITE_LIST();

@@ -21,22 +21,12 @@ public class ApplyTests : AppTest
         Assert.NotNull(Active("panelPact"));
     }
 
-    // Ticks one answer (A to D) per question on the toggles the scene holds under each group.
-    static void Answer(string sAnswers)
+    // Ticks one answer (A to D) per question on the toggles the scene holds under each group (toggle1A..toggle7D).
+    void Answer(string sAnswers)
     {
-        UITest test = Host.Active("panelTest").GetComponent<UITest>();
-        ToggleGroup[] groups = { test.tgQuestion1, test.tgQuestion2, test.tgQuestion3, test.tgQuestion4, test.tgQuestion5, test.tgQuestion6, test.tgQuestion7 };
-        for (int i = 0; i < groups.Length; i++)
+        for (int i = 0; i < sAnswers.Length; i++)
         {
-            for (int k = 0; k < 4; k++)
-            {
-                GameObject go = groups[i].transform.GetChild(k).gameObject;
-                go.name = "toggle" + "ABCD"[k];
-                if (sAnswers[i] == "ABCD"[k] && !go.GetComponent<Toggle>().isOn)
-                {
-                    Assert.True(StandIn.Click(go));
-                }
-            }
+            Click("toggle" + (i + 1) + sAnswers[i]);
         }
     }
 

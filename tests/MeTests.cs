@@ -17,17 +17,6 @@ public class MeTests : AppTest
         Click("btnWu");
     }
 
-    // The guide's art objects that the scene held under transGuide.
-    static void GuideArt(Transform transGuide)
-    {
-        foreach (string sName in new[] { "RawImg_Line1", "RawImg_Line2", "RawImg_Bg2" })
-        {
-            GameObject go = Object.Instantiate(new GameObject(sName), transGuide);
-            go.name = sName;
-            go.SetActive(sName != "RawImg_Line2");
-        }
-    }
-
     [Fact]
     public void CustomerMeShowsTheCardOpensEachPanelAndAppliesInSceneTwo()
     {
@@ -55,7 +44,6 @@ public class MeTests : AppTest
     {
         OpenMe(TabTests.MainCard(), false);
         UIWuC wuC = Host.Active("panelWuC").GetComponent<UIWuC>();
-        GuideArt(wuC.transGuide);
 
         Assert.False(StandIn.Click(In("btnSignIn")));
         TabTests.ClickIn("panelWuC", "btnGuideNextStep");

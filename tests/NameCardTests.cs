@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using KBEngine;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -34,48 +33,22 @@ public class NameCardTests : AppTest
         Run(0.5f);
     }
 
-    // A picker wheel as the scene holds it: named Img_X, with nine rows named 0 to 8.
-    static void NameWheel(string sField, string sName)
-    {
-        GameObject go = Host.Active(sField, true);
-        go.name = sName;
-        go.transform.GetChild(8);
-    }
-
-    // The user drags a wheel up (iTicks > 0) or down by 60 pixels a frame, holds still and lets go.
-    static void Drag(string sName, int iTicks)
-    {
-        GameObject go = Host.Active(sName);
-        Input.mousePosition = new Vector3(0f, 0f, 0f);
-        StandIn.Fire(go, EventTriggerType.PointerDown);
-        for (int i = 1; i <= Math.Abs(iTicks); i++)
-        {
-            Input.mousePosition = new Vector3(0f, 60f * i * Math.Sign(iTicks), 0f);
-            StandIn.Frame();
-        }
-        StandIn.Frame();
-        StandIn.Fire(go, EventTriggerType.PointerUp);
-    }
-
     [Fact]
     public void FilledCardWithRandomAvatarIsSetAndLoadsMainScene()
     {
         OpenNameCard();
-        NameWheel("goYear", "Img_Year");
-        NameWheel("goProvince", "Img_Province");
-        NameWheel("goCity", "Img_City");
         Type("inputFieldNickname", "小灵");
         Click("btnSelSex");
         ChooseInBtmDlg("btn1");
         Click("btnSelBirthday");
         Run(0.1f);
-        Drag("Img_Year", -2);
+        Assert.True(Host.Drag("Img_Year", -120));
         Assert.Equal((DateTime.Now.Year - 2) + "年", TextOf("4"));
         Click("btnPanelSelBirthdayFinish");
         Click("btnSelArea");
         Run(0.1f);
-        Drag("Img_Province", 4);
-        Drag("Img_City", 1);
+        Assert.True(Host.Drag("Img_Province", 240));
+        Assert.True(Host.Drag("Img_City", 60));
         Click("btnPanelSelAreaFinish");
         Type("inputFieldSign", "你好");
         Click("btnSetAvatar");

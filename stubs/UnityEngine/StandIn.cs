@@ -35,8 +35,11 @@ namespace UnityEngine
         public static List<Type[]> Scenes = new List<Type[]>();
         public static Func<Type, string, Type[]> ScriptsFor;
         // (script type) -> the names of the child objects that the scene held under it, in order (those not
-        // made by then are made before its fields, active, carrying ScriptsFor(script type, name)).
+        // made by then are made before its fields, active unless in Hidden, carrying ScriptsFor(script type,
+        // name)); "a/b=text" sets the text of b's first Text (a button's label).
         public static Func<Type, string[]> ChildrenFor;
+        // Objects made for ChildrenFor that the scene held hidden (shown by code).
+        public static HashSet<string> Hidden = new HashSet<string>();
         // Placeholders that the scene held deeper: name -> the path of the object it sits in, "./a/b" below
         // the script's object or "holder/a/b" below the placeholder named holder (missing steps are made).
         public static Dictionary<string, string> Parents = new Dictionary<string, string>();
@@ -446,18 +449,21 @@ namespace UnityEngine
             {
                 // A path "a/b" is a child b of the child a (a button's icon), each step found or made.
                 Transform tChild = mb.transform;
-                foreach (string sStep in sChild.Split('/'))
+                string[] parts = sChild.Split(new[] { '=' }, 2);
+                foreach (string sStep in parts[0].Split('/'))
                 {
                     Transform tNext = tChild.Find(sStep);
                     if (tNext == null)
                     {
                         tNext = new GameObject(sStep).transform;
+                        tNext.gameObject.active = !Hidden.Contains(sStep);
                         tNext.Attach(tChild);
                         foreach (Type t in ScriptsFor?.Invoke(mb.GetType(), sStep) ?? new Type[0]) tNext.gameObject.AddComponent(t);
                     }
                     tChild = tNext;
                 }
                 tChild.SetAsLastSibling();
+                if (parts.Length == 2) tChild.GetComponentInChildren<Text>().text = parts[1];
             }
             FieldInfo[] groups = fields.Where(f => f.FieldType == typeof(ToggleGroup)).ToArray();
             IEnumerable<FieldInfo> ordered = fields.OrderBy(f => f.FieldType == typeof(GameObject) || typeof(Transform).IsAssignableFrom(f.FieldType) ? 0 : f.FieldType == typeof(ToggleGroup) ? 1 : 2);
