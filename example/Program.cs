@@ -15,7 +15,6 @@ public static class Host
     {
         { "panelVoice", new[] { "UIChatVoice" } },
         { "panelFree", new[] { "UIChatFree" } },
-        { "panelFreeChatMode", new[] { "UIChatFree" } },
         { "panelTopic", new[] { "UIChatTopic" } },
         { "panelStory", new[] { "UIChatStory" } },
         { "panelEmotion", new[] { "UIChatEmotion" } },
@@ -333,7 +332,14 @@ public static class Program
             {
                 continue;
             }
-            Console.WriteLine(Host.Run(sLine));
+            try
+            {
+                Console.WriteLine(Host.Run(sLine));
+            }
+            catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is OverflowException)
+            {
+                Console.WriteLine("bad arguments: " + sLine);
+            }
             StandIn.Frame();
         }
     }

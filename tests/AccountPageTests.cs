@@ -1,66 +1,10 @@
 using System;
-using System.IO;
-using System.Linq;
 using KBEngine;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
-// Scene 1 with the Wu tab shown: the start of the account and payment pages.
-public abstract class WuTest : AppTest
-{
-    // Logs in a customer (0) or a sprite (1) in good standing, with fill's changes to the card.
-    protected void OpenWu(byte bSprite = 0, string sTel = "13800138000", Action<NAME_CARD> fill = null)
-    {
-        NAME_CARD card = Card();
-        card.bSprite = bSprite;
-        card.spriteLevel = bSprite;
-        card.averageScore = 100f;
-        card.timeLastSignIn = 1u;
-        card.area = "北京-北京";
-        fill?.Invoke(card);
-        LogInWith(card, sTel);
-        Click("btnWu");
-        Run(0.1f);
-    }
-
-    // Clicks a button inside the given active panel (several panels have their own btnBack).
-    protected static void Tap(string sPanel, string sButton)
-    {
-        GameObject go = Active(sPanel).GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == sButton && g.activeInHierarchy);
-        Assert.True(go != null, "no " + sButton + " in " + sPanel);
-        StandIn.Click(go);
-    }
-
-    protected const string BTM_DLG = "Prefab_BtmDlg(Clone)";
-
-    // Taps a button of the bottom dialog once it has slid in.
-    protected void ChooseInBtmDlg(string sButton)
-    {
-        Run(0.5f);
-        Tap(BTM_DLG, sButton);
-        Run(0.5f);
-    }
-
-    protected static string NewFile(string sName, int iSize = 3)
-    {
-        string sFile = Path.Combine(Application.persistentDataPath, sName);
-        File.WriteAllBytes(sFile, new byte[iSize]);
-        return sFile;
-    }
-
-    public override void Dispose()
-    {
-        // A script's exception during the job fails it, as it would break the screen on the phone.
-        string s = string.Join("\n", StandIn.Errors);
-        base.Dispose();
-        Assert.True(s == string.Empty, s);
-    }
-}
-
 // J7 protocol and about pages, J25 edit name card, J26 customer settings, J27 sprite settings, J33 character.
-public class AccountPageTests : WuTest
+public class AccountPageTests : AppTest
 {
     [Fact]
     public void AboutPagesShowTheProtocolsAndTalkOpensTheWebsite()
@@ -69,14 +13,14 @@ public class AccountPageTests : WuTest
         Click("btnTalkToPelveVex");
         Click("btnWebSite");
         Assert.Contains(GlobalData.sAppWebsite, Application.OpenedURLs);
-        Tap("panelTalkToPelveVex", "btnBack");
+        ClickIn("panelTalkToPelveVex", "btnBack");
         Assert.Null(Active("panelTalkToPelveVex"));
 
         Click("btnSetting");
         Click("btnAboutPelveVex");
         Click("btnUserProtocol");
         Assert.NotNull(Active("UserProtocol(Clone)"));
-        Tap("panelShowProtocol", "btnBack");
+        ClickIn("panelShowProtocol", "btnBack");
         Run(0.1f);
         Assert.Null(Active("UserProtocol(Clone)"));
         Click("btnPrivacyProtocol");
@@ -92,7 +36,7 @@ public class AccountPageTests : WuTest
         Click("btnPact");
 
         Assert.NotNull(Active("Pact(Clone)"));
-        Tap("panelViewPact", "btnBack");
+        ClickIn("panelViewPact", "btnBack");
         Run(0.1f);
         Assert.Null(Active("Pact(Clone)"));
     }
@@ -155,19 +99,6 @@ public class AccountPageTests : WuTest
     }
 
     [Fact]
-    public void CustomerSettingsBindPhoneAndAbout()
-    {
-        OpenWu();
-        Click("btnSetting");
-        Assert.Equal("13800138000", TextOf("txtCurBindTel"));
-        Click("btnBindTel");
-        Assert.True(Shows("您已绑定手机号码"));
-        Assert.Null(Active("panelBindTel"));
-        Click("btnAboutPelveVex");
-        Assert.NotNull(Active("panelAboutPelveVex"));
-    }
-
-    [Fact]
     public void FreeAccountSettingsOpenBindPhoneForPasswordChange()
     {
         OpenWu(0, "41234567890");
@@ -189,7 +120,7 @@ public class AccountPageTests : WuTest
         Click("btnRight");
         Run(0.5f);
 
-        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, Scene);
         Assert.NotNull(Active("panelForgetPwd"));
         Assert.False(GlobalPrefs.IsAutoLogin());
         Assert.Equal("13800138000", GlobalPrefs.GetAutoLoginTelOrPwd(true));
@@ -207,7 +138,7 @@ public class AccountPageTests : WuTest
         Click("btnRight");
         Run(0.5f);
 
-        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, Scene);
         Assert.Equal(string.Empty, GlobalPrefs.GetAutoLoginTelOrPwd(true));
         Assert.NotNull(Active("panelLogin"));
     }

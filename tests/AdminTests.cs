@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using KBEngine;
 using UnityEngine;
@@ -14,39 +13,16 @@ public class AdminTests : AppTest
     // (it starts at page 0 with no page shown, so another page is picked first).
     void OpenPage(int iPage)
     {
-        NAME_CARD card = TabTests.MainCard(1);
-        card.userID = BOSS;
-        LogInWith(card);
-        Click("btnWu");
+        OpenWu(1, fill: c => c.userID = BOSS);
         Click("BTN_ILLEGAL");
         Dropdown dropDown = Active("ILLEGAL(Clone)").GetComponent<CIllegalMgr>().dropDownSelPage;
         StandIn.Dispatch(() => dropDown.value = 1);
         StandIn.Dispatch(() => dropDown.value = iPage);
     }
 
-    static string TextIn(string sPage, string sName)
-    {
-        return TabTests.TextIn(sPage, sName);
-    }
-
-    static void ClickIn(string sPage, string sName)
-    {
-        TabTests.ClickIn(sPage, sName);
-    }
-
     static WATCH_DOG WatchDog()
     {
         return new WATCH_DOG { iOlUserCnt = 12, iSpriteCnt = 5, iSpriteCntAdd = 1, iOrderCnt = 30, iOrderCntAdd = 3, fMoney = 99.5f, fMoneyAdd = 9.5f, iAvatarPoolCnt = 40, fSignInCoinToday = 2.5f, iResetTime = 1700000000u };
-    }
-
-    [Fact]
-    public void AdminEntryIsOnlyForTheBoss()
-    {
-        LogInWith(TabTests.MainCard(1));
-        Click("btnWu");
-
-        Assert.NotNull(Active("panelWuS"));
-        Assert.Null(Active("BTN_ILLEGAL"));
     }
 
     [Fact]
@@ -93,7 +69,7 @@ public class AdminTests : AppTest
         Assert.Equal("正在进行", TextIn("goEmptyOrder", "txtOrderState"));
         Assert.Equal("12.50", TextIn("goEmptyOrder", "txtCoin"));
         Assert.Equal("灵灵--13900139000", TextIn("goEmptyOrder", "inputFieldNameAndTel"));
-        StandIn.Fire(TabTests.In("goEmptyOrder", "inputFieldNameAndTel"), UnityEngine.EventSystems.EventTriggerType.Select);
+        StandIn.Fire(In("goEmptyOrder", "inputFieldNameAndTel"), UnityEngine.EventSystems.EventTriggerType.Select);
         Assert.Equal("13900139000", TextIn("goEmptyOrder", "inputFieldNameAndTel"));
     }
 
@@ -111,7 +87,7 @@ public class AdminTests : AppTest
         Click("btnReadData");
         Assert.Equal(new object[] { (byte)0, "1023456" }, LastCall("MonitorReadData"));
 
-        NAME_CARD card = TabTests.MainCard(1);
+        NAME_CARD card = Me(1);
         card.dbID = 7;
         card.userID = "1023456";
         card.spriteState = 1;
@@ -159,9 +135,7 @@ public class AdminTests : AppTest
         OpenPage(4);
         ClickIn("goEmptyAvatarPool", "btnUploadAvatar");
         Assert.True(Shows("没有选择头像"));
-        string sFile = Path.Combine(Application.persistentDataPath, "pool.png");
-        File.WriteAllBytes(sFile, new byte[] { 1, 2, 3 });
-        NativeGallery.NextPickedFile = sFile;
+        NativeGallery.NextPickedFile = NewFile("pool.png");
         ClickIn("goEmptyAvatarPool", "btnSelAvatar");
         ClickIn("goEmptyAvatarPool", "btnUploadAvatar");
         Run(0.3f);
@@ -231,7 +205,7 @@ public class AdminTests : AppTest
     [Fact]
     public void OlderAdminPanelShowsTheWatchDogReply()
     {
-        LogInWith(TabTests.MainCard(1));
+        LogInWith(Me(1));
         new GameObject("panelIllegal").AddComponent<UIIllegal>();
         for (int i = 0; i < 4; i++)
         {

@@ -1,23 +1,11 @@
-using System;
 using System.IO;
-using System.Linq;
-using System.Threading;
 using KBEngine;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // J15 album: a sprite's own album from UIWuS (browse, delete, upload) and another's from a home page (like).
 public class AlbumTests : AppTest
 {
-    // No script threw along the way.
-    public override void Dispose()
-    {
-        string sErrors = string.Join("\n", StandIn.Errors);
-        base.Dispose();
-        Assert.True(sErrors == string.Empty, sErrors);
-    }
-
     static ALBUM_ITEM_LIST Album(params string[] contents)
     {
         ALBUM_ITEM_LIST list = new ALBUM_ITEM_LIST();
@@ -32,26 +20,11 @@ public class AlbumTests : AppTest
         return list;
     }
 
-    static NAME_CARD MainCard(byte bSprite)
-    {
-        NAME_CARD card = Card();
-        card.bSprite = bSprite;
-        card.averageScore = 100f;
-        return card;
-    }
-
-    // The text of the last error tip shown.
-    static string Tip()
-    {
-        GameObject go = StandIn.Objects().LastOrDefault(g => g.name == "Img_ErrorTips(Clone)" && g.activeInHierarchy);
-        return go == null ? null : go.GetComponentsInChildren<Text>().First().text;
-    }
-
     [Fact]
     public void OwnAlbumBrowsesDeletesAndUploadsAGalleryPhoto()
     {
-        File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "photo.png"), new byte[] { 1, 2, 3 });
-        LogInWith(MainCard(1));
+        NewFile("photo.png");
+        LogInWith(Me(1));
         Click("btnWu");
         Click("btnAlbum");
         Assert.NotNull(LastCall("ReqAlbum"));
@@ -79,17 +52,12 @@ public class AlbumTests : AppTest
         Click("btnUpload");
         Click("btnPublish");
         Assert.Equal("还没有选择照片", Tip());
-        NativeGallery.NextPickedFile = Path.Combine(Application.persistentDataPath, "photo.png");
+        NativeGallery.NextPickedFile = NewFile("photo.png");
         Click("btnSelPhoto");
-        Run(0.5f);
-        Click("btn2");
+        ChooseInBtmDlg("btn2");
         Type("inputFieldAddDesc", "新照片");
         Click("btnPublish");
-        for (int i = 0; i < 150 && server.LastCall("UploadOnePhoto") == null; i++)
-        {
-            StandIn.Frame();
-            Thread.Sleep(20);
-        }
+        Assert.True(WaitFor(() => server.LastCall("UploadOnePhoto") != null));
         object[] args = LastCall("UploadOnePhoto");
         Assert.StartsWith("file://", (string)args[0]);
         Assert.Equal("新照片", args[1]);
@@ -103,19 +71,9 @@ public class AlbumTests : AppTest
     [Fact]
     public void OthersAlbumFromAHomePageTakesOneLikePerPhoto()
     {
-        File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "photo.png"), new byte[] { 1, 2, 3 });
-        LogInWith(MainCard(0));
-        SPRITE_ITEM sprite = new SPRITE_ITEM();
-        sprite.dbID = 100;
-        SPRITE_LIST list = new SPRITE_LIST();
-        list.Add(sprite);
-        Reply("OnReqSpriteList", 1, list);
-        Run(0.1f);
-        Click("btnViewHomePage");
-        NAME_CARD card = MainCard(1);
-        card.dbID = 100;
-        card.userID = "20001";
-        Reply("OnReqSpriteHomePage", card, new STEP_ITEM_LIST(), Album("风景"), new SPRITE_COMMENT_LIST());
+        NewFile("photo.png");
+        LogInWith(Me());
+        OpenHomePage(Sprite(), null, Album("风景"));
         Click("btnAlbum");
         Run(0.1f);
 

@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using KBEngine;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -28,13 +33,18 @@ public abstract class AppTest : IDisposable
         GlobalData.avatarFilePath = string.Empty;
         AreaPicker.iCurSelProvince = 0;
         AreaPicker.iCurSelCity = 0;
+        // Main-thread work that the last test's transfers left queued.
+        ((List<Action>)typeof(Loom).GetField("listQueued", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         sms = Host.Setup(0);
     }
 
-    public virtual void Dispose()
+    public void Dispose()
     {
+        // A script's exception during the job fails it, as it would break the screen on the phone.
+        string sErrors = string.Join("\n", StandIn.Errors);
         StandIn.Reset();
         sms.Stop();
+        Assert.True(sErrors.Length == 0, sErrors);
     }
 
     // Scene 0 with the login panel, as the app opens.
@@ -74,6 +84,87 @@ public abstract class AppTest : IDisposable
         return card;
     }
 
+    // A card in good standing that signed in on another day: scene 1 opens with no dialog. Level 0 is a customer.
+    protected static NAME_CARD Me(byte iSpriteLevel = 0, float fCoin = 0f)
+    {
+        NAME_CARD card = Card();
+        card.bSprite = (byte)(iSpriteLevel > 0 ? 1 : 0);
+        card.spriteLevel = iSpriteLevel;
+        card.averageScore = 100f;
+        card.timeLastSignIn = 1u;
+        card.coin = fCoin;
+        return card;
+    }
+
+    // The sprite 灵0 (dbID 100, level 2) with its serve fees.
+    protected static NAME_CARD Sprite()
+    {
+        NAME_CARD card = Me(2);
+        card.dbID = 100;
+        card.userID = "20001";
+        card.nickname = "灵0";
+        card.feeText = 10f;
+        card.feeVoice = 20f;
+        card.feeRTVoice = 30f;
+        card.feeRTVideo = 40f;
+        return card;
+    }
+
+    // Logs in a customer (0) or a sprite in good standing, with fill's changes to the card, and opens the Wu tab.
+    protected void OpenWu(byte iSpriteLevel = 0, string sTel = "13800138000", Action<NAME_CARD> fill = null)
+    {
+        NAME_CARD card = Me(iSpriteLevel);
+        card.area = "北京-北京";
+        fill?.Invoke(card);
+        LogInWith(card, sTel);
+        Click("btnWu");
+        Run(0.1f);
+    }
+
+    // In scene 1, the sprite list's only item opens the sprite's home page, answered with these.
+    protected void OpenHomePage(NAME_CARD sprite, STEP_ITEM_LIST steps = null, ALBUM_ITEM_LIST album = null, SPRITE_COMMENT_LIST comments = null)
+    {
+        SPRITE_LIST list = new SPRITE_LIST();
+        list.Add(new SPRITE_ITEM { dbID = sprite.dbID, nickname = sprite.nickname, birthday = "2000.1.1", spriteLevel = 2, spriteState = 1, averageScore = 90f });
+        Reply("OnReqSpriteList", 1, list);
+        Run(0.1f);
+        Click("btnViewHomePage");
+        Reply("OnReqSpriteHomePage", sprite, steps ?? new STEP_ITEM_LIST(), album ?? new ALBUM_ITEM_LIST(), comments ?? new SPRITE_COMMENT_LIST());
+        Run(0.1f);
+    }
+
+    // Me (dbID 1) in an order of that type with dbID 2, started iAgo seconds before; a customer unless bSprite.
+    protected static NAME_CARD InOrder(byte iType, bool bSprite = false, byte iState = 2, float fCoin = 10f, uint iAgo = 0)
+    {
+        NAME_CARD card = Me((byte)(bSprite ? 1 : 0), fCoin);
+        ORDER_DATA order = card.orderData;
+        order.state = iState;
+        order.type = iType;
+        order.price = 1f;
+        order.dbIDClient = bSprite ? 2u : 1u;
+        order.dbIDServer = bSprite ? 1u : 2u;
+        order.NIMActClient = (ushort)order.dbIDClient;
+        order.NIMActServer = (ushort)order.dbIDServer;
+        order.nicknameClient = "客户2";
+        order.nicknameServer = "灵儿";
+        order.timeStartCharge = (uint)GlobalTools.GetUnixTimestamp10() - iAgo;
+        order.timeStopCharge = iState == 3 ? order.timeStartCharge + 600 : 0;
+        return card;
+    }
+
+    // Logs in with that card; the main scene finds the order and loads the chat scene.
+    protected void EnterChat(NAME_CARD card)
+    {
+        LogInWith(card);
+        Assert.Equal(3, Scene);
+    }
+
+    // The first object of that name, active or not.
+    protected static GameObject Only(string sName)
+    {
+        return StandIn.Objects().Where(go => go.name == sName).First();
+    }
+
     protected void Click(string sName)
     {
         Assert.True(Host.Click(sName), "no active button " + sName);
@@ -104,8 +195,116 @@ public abstract class AppTest : IDisposable
     {
         GameObject go = Host.Active(sName);
         Assert.True(go != null, "nothing active named " + sName);
+        return TextOf(go);
+    }
+
+    static string TextOf(GameObject go)
+    {
         InputField input = go.GetComponentsInChildren<InputField>().FirstOrDefault();
         return input != null ? input.text : go.GetComponentsInChildren<Text>().First().text;
+    }
+
+    // The object of that name below the panel, an active one first (the same names recur in list items and panels).
+    protected static GameObject In(string sPanel, string sName)
+    {
+        GameObject goPanel = Host.Active(sPanel, true);
+        Assert.True(goPanel != null, "no " + sPanel);
+        GameObject[] found = goPanel.GetComponentsInChildren<Transform>().Select(t => t.gameObject).Where(go => go.name == sName).ToArray();
+        return found.FirstOrDefault(go => go.activeInHierarchy) ?? found.FirstOrDefault();
+    }
+
+    protected static void ClickIn(string sPanel, string sName)
+    {
+        Assert.True(StandIn.Click(In(sPanel, sName)), "no active button " + sName + " in " + sPanel);
+    }
+
+    protected static string TextIn(string sPanel, string sName)
+    {
+        GameObject go = In(sPanel, sName);
+        Assert.True(go != null, "nothing named " + sName + " in " + sPanel);
+        return TextOf(go);
+    }
+
+    // The text of the last error tip shown (a tip may sit at the top of the scene).
+    protected static string Tip()
+    {
+        GameObject go = StandIn.Objects().LastOrDefault(g => g.name == "Img_ErrorTips(Clone)" && g.activeInHierarchy);
+        return go == null ? null : go.GetComponentsInChildren<Text>().First().text;
+    }
+
+    // The text of the last message dialog shown.
+    protected static string Dialog()
+    {
+        GameObject go = StandIn.Objects().LastOrDefault(g => g.name.StartsWith("Prefab_MdlDlg") && g.activeInHierarchy);
+        return go == null ? null : go.GetComponentsInChildren<Text>().First(t => t.name == "txtContent").text;
+    }
+
+    protected const string BTM_DLG = "Prefab_BtmDlg(Clone)";
+
+    // Taps a button of the bottom dialog once it has slid in.
+    protected void ChooseInBtmDlg(string sButton)
+    {
+        Run(0.5f);
+        ClickIn(BTM_DLG, sButton);
+        Run(0.5f);
+    }
+
+    // Runs that long, answering the app's Hello heartbeat as a live server does.
+    protected void Live(float fSeconds)
+    {
+        for (; fSeconds > 0f; fSeconds -= 1f)
+        {
+            Run(fSeconds < 1f ? fSeconds : 1f);
+            Reply("OnHello");
+        }
+    }
+
+    // The server kicks the client with that code; the dialog that says so is confirmed.
+    protected void Kick(ushort iCode, string sMessage)
+    {
+        StandIn.Dispatch(() => server.Kick(iCode));
+        Assert.True(Shows(sMessage));
+        Click("btnOK");
+        Run(0.2f);
+    }
+
+    // Runs frames until the network banner shows; its text.
+    protected static string Banner(float fMax)
+    {
+        for (float f = 0f; f < fMax && !Active("imgNetworkError"); f += StandIn.FrameTime)
+        {
+            StandIn.Frame();
+        }
+        return TextOf("imgNetworkError");
+    }
+
+    // Frames with a little real time until bDone holds (an answer that arrives on a background thread).
+    protected static bool WaitFor(Func<bool> bDone)
+    {
+        for (int i = 0; i < 150 && !bDone(); i++)
+        {
+            StandIn.Frame();
+            Thread.Sleep(20);
+        }
+        return bDone();
+    }
+
+    protected static int Scene
+    {
+        get { return SceneManager.GetActiveScene().buildIndex; }
+    }
+
+    protected int Count(string sMethod)
+    {
+        return server.calls.Count(c => c.Key == sMethod);
+    }
+
+    // A file of iSize zero bytes in the app's data folder.
+    protected static string NewFile(string sName, int iSize = 3)
+    {
+        string sFile = Path.Combine(Application.persistentDataPath, sName);
+        File.WriteAllBytes(sFile, new byte[iSize]);
+        return sFile;
     }
 
     protected static bool Shows(string sText)

@@ -1,8 +1,5 @@
-using System.Linq;
 using KBEngine;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 // J36 apply to be a sprite (scene 2): UIPact, UITest, UICharacter, UISelectLevel, UIApplySuccess; CApplyMgr.
@@ -13,11 +10,10 @@ public class ApplyTests : AppTest
     // Logged in as a customer, the Wu tab's apply button loads scene 2 with the pact panel.
     void OpenApplyScene()
     {
-        LogInWith(TabTests.MainCard());
-        Click("btnWu");
+        OpenWu();
         Click("btnApplyForSprite");
         Run(0.1f);
-        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(2, Scene);
         Assert.NotNull(Active("panelPact"));
     }
 
@@ -70,16 +66,16 @@ public class ApplyTests : AppTest
         Click("btnNextStep");
 
         Assert.Equal(new object[] { string.Empty, "张三", "zs@example.com", (byte)1, (byte)1 }, LastCall("ApplyForSpriteFree"));
-        Reply("OnApplyForSprite", TabTests.MainCard(1));
+        Reply("OnApplyForSprite", Me(1));
         Assert.Equal((byte)1, GlobalData.nameCard.bSprite);
         Assert.NotNull(Active("panelApplySuccess"));
-        int iLogins = server.calls.Count(c => c.Key == "ReqNameCard");
+        int iLogins = Count("ReqNameCard");
         Click("btnNextStep");
         Run(0.5f);
 
         // Logged out: scene 0 logs in again with the saved account and opens scene 1.
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-        Assert.Equal(iLogins + 1, server.calls.Count(c => c.Key == "ReqNameCard"));
+        Assert.Equal(1, Scene);
+        Assert.Equal(iLogins + 1, Count("ReqNameCard"));
     }
 
     [Fact]
@@ -107,7 +103,7 @@ public class ApplyTests : AppTest
         StartApp();
         Click("btnFreeRegLogin");
         Run(0.3f);
-        Reply("OnReqNameCard", TabTests.MainCard(), 1700000000u);
+        Reply("OnReqNameCard", Me(), 1700000000u);
         Run(0.2f);
         Click("btnWu");
         Click("btnApplyForSprite");
@@ -124,13 +120,9 @@ public class ApplyTests : AppTest
     public void KickInApplySceneWarnsThenLogsOutToStart()
     {
         OpenApplyScene();
-        StandIn.Dispatch(() => server.Kick(9));
-        Assert.True(Shows("您的帐号已在其它设备登录，如非本人操作，密码可能已泄露，请立即修改！"));
+        Kick(9, "您的帐号已在其它设备登录，如非本人操作，密码可能已泄露，请立即修改！");
 
-        Click("btnOK");
-        Run(0.2f);
-
-        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, Scene);
         Assert.False(GlobalPrefs.IsAutoLogin());
     }
 
@@ -148,17 +140,11 @@ public class ApplyTests : AppTest
     public void NoHelloReplyInApplySceneShowsReconnectingAndLogsInAgain()
     {
         OpenApplyScene();
-        int iLogins = server.calls.Count(c => c.Key == "ReqNameCard");
-        string sBanner = null;
-        for (int i = 0; i < 200 && sBanner == null; i++)
-        {
-            Run(0.05f);
-            sBanner = Active("imgNetworkError") ? TextOf("imgNetworkError") : null;
-        }
-        Assert.Equal("断线重连中...", sBanner);
+        int iLogins = Count("ReqNameCard");
+        Assert.Equal("断线重连中...", Banner(10f));
         Run(0.5f);
 
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-        Assert.Equal(iLogins + 1, server.calls.Count(c => c.Key == "ReqNameCard"));
+        Assert.Equal(1, Scene);
+        Assert.Equal(iLogins + 1, Count("ReqNameCard"));
     }
 }

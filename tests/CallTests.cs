@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using agora_gaming_rtc;
 using KBEngine;
 using UnityEngine;
@@ -7,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // J39 voice call and video call (UIChatRTVoice, UIChatRTVideo) on the Agora stand-in.
-public class CallTests : ChatSceneTest
+public class CallTests : AppTest
 {
     static IRtcEngine Engine
     {
@@ -60,7 +59,7 @@ public class CallTests : ChatSceneTest
         Assert.Equal("1&2", Engine.channel);
         Assert.Equal("灵儿", TextOf("txtNickname"));
         Assert.Equal(avatar, ((Texture2D)Only("rawImgAvatar").GetComponent<RawImage>().texture).EncodeToPNG());
-        Talk(1f);
+        Live(1f);
         Assert.Matches("^01:0[6-8]$", TextOf("txtTime"));
 
         Click("btnSilence");
@@ -88,7 +87,7 @@ public class CallTests : ChatSceneTest
         Assert.True(Engine.bMuteLocalVideo);
         Assert.Equal("打开摄像头", Label("btnCloseCamera"));
         Assert.Null(Active("goSmallRawImg"));
-        Talk(1f);
+        Live(1f);
         Assert.Matches("^01:0[6-8]$", TextOf("txtTime"));
 
         StandIn.Dispatch(() => Engine.OnUserJoined(7, 0));
@@ -114,7 +113,7 @@ public class CallTests : ChatSceneTest
         EnterChat(Call(3, 0.3f));
         Assert.Equal("1&2", Engine.channel);
 
-        Talk(5.1f);
+        Live(5.1f);
         Assert.True(Shows("没有与灵币了，要继续本次聊天吗？"));
         Assert.Null(Engine.channel);
         Click("btnRight");

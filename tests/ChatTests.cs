@@ -4,68 +4,11 @@ using KBEngine;
 using NIM;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Scene 3 reached as the app does: a login whose card holds an order, which the main scene finds.
-public abstract class ChatSceneTest : AppTest
-{
-    // Me (dbID 1) in an order of that type with dbID 2, started iAgo seconds before; a customer unless bSprite.
-    protected static NAME_CARD InOrder(byte iType, bool bSprite = false, byte iState = 2, float fCoin = 10f, uint iAgo = 0)
-    {
-        NAME_CARD card = Card();
-        card.averageScore = 100f;
-        card.timeLastSignIn = 1700000000;
-        card.coin = fCoin;
-        card.bSprite = (byte)(bSprite ? 1 : 0);
-        ORDER_DATA order = card.orderData;
-        order.state = iState;
-        order.type = iType;
-        order.price = 1f;
-        order.dbIDClient = bSprite ? 2u : 1u;
-        order.dbIDServer = bSprite ? 1u : 2u;
-        order.NIMActClient = (ushort)order.dbIDClient;
-        order.NIMActServer = (ushort)order.dbIDServer;
-        order.nicknameClient = "客户2";
-        order.nicknameServer = "灵儿";
-        order.timeStartCharge = (uint)GlobalTools.GetUnixTimestamp10() - iAgo;
-        order.timeStopCharge = iState == 3 ? order.timeStartCharge + 600 : 0;
-        return card;
-    }
-
-    // Logs in with that card; the main scene finds the order and loads the chat scene.
-    protected void EnterChat(NAME_CARD card)
-    {
-        LogInWith(card);
-        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
-    }
-
-    public override void Dispose()
-    {
-        string sErrors = string.Join("\n", StandIn.Errors);
-        base.Dispose();
-        Assert.True(sErrors.Length == 0, sErrors);
-    }
-
-    // Runs that long, answering the app's Hello heartbeat as a live server does.
-    protected void Talk(float fSeconds)
-    {
-        for (; fSeconds > 0f; fSeconds -= 1f)
-        {
-            Run(fSeconds < 1f ? fSeconds : 1f);
-            Reply("OnHello");
-        }
-    }
-
-    protected static GameObject Only(string sName)
-    {
-        return StandIn.Objects().Where(go => go.name == sName).First();
-    }
-}
-
 // J37 chat scene (CChatMgr, UIComment), J38 text and voice chat (UIChatVoice, VoiceItemCtl).
-public class ChatTests : ChatSceneTest
+public class ChatTests : AppTest
 {
     static string[] Messages()
     {
@@ -99,8 +42,8 @@ public class ChatTests : ChatSceneTest
         Assert.True(Shows("灵儿已经收到了你想告诉Ta的话"));
         Click("btnOK");
         Run(0.2f);
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-        Assert.Equal(2, server.calls.Count(c => c.Key == "ReqNameCard"));
+        Assert.Equal(1, Scene);
+        Assert.Equal(2, Count("ReqNameCard"));
     }
 
     [Fact]
@@ -118,7 +61,7 @@ public class ChatTests : ChatSceneTest
         Click("btnSubmit");
         Assert.True(Shows("还没有输入评分哦~"));
 
-        Talk(10f);
+        Live(10f);
         Type("inputFieldScore", "80");
         Click("btnSubmit");
         Assert.True(Shows("由于您未及时评价，系统已默认好评！"));
@@ -132,7 +75,7 @@ public class ChatTests : ChatSceneTest
 
         Run(4.5f);
         Assert.False(Shows("没有与灵币了"));
-        Talk(0.6f);
+        Live(0.6f);
         Assert.True(Shows("没有与灵币了，要继续本次聊天吗？"));
 
         Click("btnRight");
@@ -143,7 +86,7 @@ public class ChatTests : ChatSceneTest
         Reply("OnCoinChange", 10.3f);
         Assert.True(Shows("恭喜，您已成功充值10.00与灵币"));
         Click("btnOK");
-        Talk(10f);
+        Live(10f);
         Assert.False(Shows("没有与灵币了"));
         Assert.Null(server.LastCall("FinishOrder"));
     }
@@ -155,9 +98,9 @@ public class ChatTests : ChatSceneTest
         card.orderData.iTryChatMinu = 1;
         EnterChat(card);
 
-        Talk(45f);
+        Live(45f);
         Assert.False(Shows("试聊结束"));
-        Talk(5.1f);
+        Live(5.1f);
         Assert.True(Shows("试聊结束，要继续本次聊天吗？"));
         Click("btnLeft");
         Assert.NotNull(LastCall("FinishOrder"));
@@ -168,7 +111,7 @@ public class ChatTests : ChatSceneTest
     {
         EnterChat(InOrder(2, true, 2, 0f));
         Assert.Equal("客户2", TextOf("txtNickname"));
-        Talk(10f);
+        Live(10f);
         Assert.False(Shows("要继续本次聊天吗"));
         Reply("OnRecvGift", (byte)1, (ushort)2, 3f, "客户2", string.Empty);
         Assert.True(Shows("<b>客户2</b></color>向您赠送了"));
@@ -186,7 +129,7 @@ public class ChatTests : ChatSceneTest
         Assert.True(Shows("收益：8.50现金"));
         Click("btnOK");
         Run(0.2f);
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(1, Scene);
     }
 
     [Fact]
@@ -207,8 +150,7 @@ public class ChatTests : ChatSceneTest
         Assert.Equal(string.Empty, TextOf("inputFieldMsg"));
 
         TalkAPI.Deliver(new NIMTextMessage { SenderID = GlobalTools.GetNIMLoginAct(2), TextContent = "在的" });
-        string sVoice = Path.Combine(Path.GetTempPath(), "jd-voice.aac");
-        File.WriteAllBytes(sVoice, new byte[6000]);
+        string sVoice = NewFile("jd-voice.aac", 6000);
         TalkAPI.Deliver(new NIMAudioMessage { SenderID = GlobalTools.GetNIMLoginAct(2), AudioAttachment = new NIMAudioAttachment { RemoteUrl = "file://" + sVoice, Duration = 3000 } });
         Run(0.1f);
         Assert.Equal(new[] { "你好\u00A0呀", "在的", "3''" }, Messages());

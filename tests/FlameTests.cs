@@ -2,7 +2,7 @@ using KBEngine;
 using Xunit;
 
 // J19 flame ranking: list, search by ID, buy a slot.
-public class FlameTests : MainSceneTest
+public class FlameTests : AppTest
 {
     // Ten slots: the first taken by 灵0 (dbID 100) for two more hours, the rest free.
     static FLAME_ITEM_LIST Flames()

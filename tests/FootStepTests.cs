@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using KBEngine;
 using NIMAudio;
 using UnityEngine;
@@ -11,9 +10,7 @@ public class FootStepTests : AppTest
     // A stored voice of iMs milliseconds (the audio stand-in plays 2 bytes a millisecond); its URL.
     static string Voice(string sName, int iMs)
     {
-        string sFile = Path.Combine(Path.GetTempPath(), "ja-" + sName + ".aac");
-        File.WriteAllBytes(sFile, new byte[iMs * 2]);
-        return new Uri(sFile).AbsoluteUri;
+        return new Uri(NewFile("ja-" + sName + ".aac", iMs * 2)).AbsoluteUri;
     }
 
     static STEP_ITEM Step(string sContent, string sVoiceUrl)
@@ -29,22 +26,12 @@ public class FootStepTests : AppTest
     // Logs in, opens the sprite's home page from the Ling list with these footsteps, and views them all.
     void OpenFootSteps(STEP_ITEM_LIST steps)
     {
-        NAME_CARD me = Card();
-        me.averageScore = 100f;
-        me.timeLastSignIn = 1;
-        LogInWith(me);
-        SPRITE_ITEM item = new SPRITE_ITEM();
-        item.dbID = 7;
-        item.nickname = "小精灵";
-        item.birthday = "2000.1.1";
-        Reply("OnReqSpriteList", 0, new SPRITE_LIST { item });
-        Run(0.1f);
-        Click("btnViewHomePage");
-        Assert.Equal(new object[] { 7ul }, LastCall("ReqSpriteHomePage"));
-        NAME_CARD sprite = Card("20002", "小精灵");
+        LogInWith(Me());
+        NAME_CARD sprite = Sprite();
         sprite.dbID = 7;
-        sprite.spriteLevel = 2;
-        Reply("OnReqSpriteHomePage", sprite, steps, new ALBUM_ITEM_LIST(), new SPRITE_COMMENT_LIST());
+        sprite.nickname = "小精灵";
+        OpenHomePage(sprite, steps);
+        Assert.Equal(new object[] { 7ul }, LastCall("ReqSpriteHomePage"));
         Click("btnViewAllFootStep");
         Run(0.2f);
     }

@@ -1,34 +1,41 @@
 using KBEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 // J34 gifts: send from a home page and in an order, receive in the main scene and in a chat.
-public class GiftTests : MainSceneTest
+public class GiftTests : AppTest
 {
     void OpenSendGift()
     {
-        LogInWith(Me());
+        LogInWith(Me(0, 50f));
         OpenHomePage(Sprite());
         Click("btnThreeDot");
-        ClickIn("Prefab_BtmDlg(Clone)", "btn1");
+        ClickIn(BTM_DLG, "btn1");
+    }
+
+    const string GIFT = "SendGift(Clone)";
+
+    // Picks the gift and entry iCnt of the count list and sends; the arguments that reached the server.
+    object[] Send(string sGift, int iCnt)
+    {
+        ClickIn(GIFT, sGift);
+        In(GIFT, "dropDownSelCnt").GetComponent<Dropdown>().value = iCnt;
+        ClickIn(GIFT, "btnSend");
+        return LastCall("SendGift");
     }
 
     [Fact]
     public void GiftFromAHomePageReachesTheServer()
     {
         OpenSendGift();
-        Assert.Equal("送给灵0一个小礼物叭~", TextIn("SendGift(Clone)", "txtTitle"));
-        Assert.Equal("50.00", TextIn("SendGift(Clone)", "txtCurCoin"));
+        Assert.Equal("送给灵0一个小礼物叭~", TextIn(GIFT, "txtTitle"));
+        Assert.Equal("50.00", TextIn(GIFT, "txtCurCoin"));
 
-        ClickIn("SendGift(Clone)", "btnGift3");
-        In("SendGift(Clone)", "dropDownSelCnt").GetComponent<Dropdown>().value = 15;
-        ClickIn("SendGift(Clone)", "btnSend");
-        Assert.Equal(new object[] { 100UL, (byte)3, (ushort)2 }, LastCall("SendGift"));
+        Assert.Equal(new object[] { 100UL, (byte)3, (ushort)2 }, Send("btnGift3", 15));
 
         Reply("OnSendGift");
         Assert.Equal("灵0已收到您送出的<color=#ff0027><b>五彩糖 X2</b></color>", Dialog());
-        Assert.Equal("48.96", TextIn("SendGift(Clone)", "txtCurCoin"));
+        Assert.Equal("48.96", TextIn(GIFT, "txtCurCoin"));
         Assert.Equal(48.96f, GlobalData.nameCard.coin, 3);
     }
 
@@ -36,15 +43,15 @@ public class GiftTests : MainSceneTest
     public void NoGiftSelfAndTooLittleCoin()
     {
         OpenSendGift();
-        ClickIn("SendGift(Clone)", "btnSend");
+        ClickIn(GIFT, "btnSend");
         Assert.Equal("请先挑选礼物~", Tip());
 
-        ClickIn("SendGift(Clone)", "btnGift3");
-        ClickIn("SendGift(Clone)", "btnSend");
+        ClickIn(GIFT, "btnGift3");
+        ClickIn(GIFT, "btnSend");
         Assert.NotNull(Active("CoinCharge(Clone)"));
 
         GlobalData.spriteData.userID = GlobalData.nameCard.userID;
-        ClickIn("SendGift(Clone)", "btnSend");
+        ClickIn(GIFT, "btnSend");
         Assert.Equal("不可以送自己礼物哦~", Tip());
         Assert.Null(server.LastCall("SendGift"));
     }
@@ -66,17 +73,11 @@ public class GiftTests : MainSceneTest
     [Fact]
     public void GiftInAnOrderAndTheChatBanner()
     {
-        NAME_CARD me = Me(0, 10f);
-        me.orderData = new ORDER_DATA { state = 2, type = 3, price = 1f, dbIDClient = 1, dbIDServer = 2, nicknameServer = "灵儿", timeStartCharge = (uint)GlobalTools.GetUnixTimestamp10() };
-        LogInWith(me);
-        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+        EnterChat(InOrder(3));
 
         Click("btnSendGift");
-        Assert.Equal("送给灵儿一个小礼物叭~", TextIn("SendGift(Clone)", "txtTitle"));
-        ClickIn("SendGift(Clone)", "btnGift1");
-        In("SendGift(Clone)", "dropDownSelCnt").GetComponent<Dropdown>().value = 16;
-        ClickIn("SendGift(Clone)", "btnSend");
-        Assert.Equal(new object[] { 2UL, (byte)1, (ushort)1 }, LastCall("SendGift"));
+        Assert.Equal("送给灵儿一个小礼物叭~", TextIn(GIFT, "txtTitle"));
+        Assert.Equal(new object[] { 2UL, (byte)1, (ushort)1 }, Send("btnGift1", 16));
         Reply("OnSendGift");
         Assert.Equal("送出成功：小心心 X1", Tip());
 

@@ -5,14 +5,10 @@ using Xunit;
 // J13 home page: card, fees by level, footsteps, album, comments, one-time notices, report, chat mode.
 public class HomePageTests : AppTest
 {
-    // Opens the first sprite of the list and answers its home page with this card.
-    void OpenHomePage(NAME_CARD page, STEP_ITEM_LIST steps, int iPhotos, int iComments)
+    // Opens the sprite's home page from the list with that many photos and comments.
+    void OpenPage(NAME_CARD page, STEP_ITEM_LIST steps, int iPhotos, int iComments)
     {
-        LogInWith(TabTests.MainCard());
-        Reply("OnReqSpriteList", 20, TabTests.Sprites(0, 20));
-        Reply("OnReqSpriteList", 40, TabTests.Sprites(20, 20));
-        Run(0.1f);
-        TabTests.ClickIn("panelLing", "btnViewHomePage");
+        LogInWith(Me());
         ALBUM_ITEM_LIST album = new ALBUM_ITEM_LIST();
         for (int i = 0; i < iPhotos; i++)
         {
@@ -23,19 +19,13 @@ public class HomePageTests : AppTest
         {
             comments.Add(new SPRITE_COMMENT { nickname = "客" + i, content = "好评" + i, date = 1700000000u });
         }
-        Reply("OnReqSpriteHomePage", page, steps, album, comments);
-        Run(0.1f);
+        OpenHomePage(page, steps, album, comments);
     }
 
     static NAME_CARD Page(byte iLevel)
     {
-        NAME_CARD page = TabTests.MainCard(iLevel);
-        page.userID = "20001";
-        page.nickname = "灵0";
-        page.feeText = 10f;
-        page.feeVoice = 20f;
-        page.feeRTVoice = 30f;
-        page.feeRTVideo = 40f;
+        NAME_CARD page = Sprite();
+        page.spriteLevel = iLevel;
         page.totalServeCount = 3;
         page.totalOrderCount = 4;
         return page;
@@ -45,69 +35,69 @@ public class HomePageTests : AppTest
     public void HomePageShowsTheCardFeesByLevelFootStepsAlbumAndComments()
     {
         STEP_ITEM_LIST steps = new STEP_ITEM_LIST();
-        steps.Add(new STEP_ITEM { content = "早的脚印" });
-        steps.Add(new STEP_ITEM { content = "最近的脚印" });
+        steps.Add(new STEP_ITEM { content = "早的脚印", birthday = "2000.1.1" });
+        steps.Add(new STEP_ITEM { content = "最近的脚印", birthday = "2000.1.1" });
 
-        OpenHomePage(Page(2), steps, 3, 2);
+        OpenPage(Page(2), steps, 3, 2);
 
-        Assert.Equal("ID: 20001", TabTests.TextIn("panelHomePage", "txtUserID"));
-        Assert.Equal("5与灵币/半小时", TabTests.TextIn("panelHomePage", "txtFeeText"));
-        Assert.Equal("10与灵币/半小时", TabTests.TextIn("panelHomePage", "txtFeeVoice"));
-        Assert.Equal("--", TabTests.TextIn("panelHomePage", "txtFeeRTVoice"));
-        Assert.Equal("接单数: 3         接通率: 75%", TabTests.TextIn("panelHomePage", "txtOrder"));
-        Assert.Equal("最近的脚印", TabTests.TextIn("panelHomePage", "txtLastFootStep"));
-        Assert.Equal("3张照片", TabTests.TextIn("panelHomePage", "txtAlbumPreview"));
-        Assert.Equal("对Ta的评价(2)", TabTests.TextIn("panelHomePage", "txtTotalComment"));
+        Assert.Equal("ID: 20001", TextIn("panelHomePage", "txtUserID"));
+        Assert.Equal("5与灵币/半小时", TextIn("panelHomePage", "txtFeeText"));
+        Assert.Equal("10与灵币/半小时", TextIn("panelHomePage", "txtFeeVoice"));
+        Assert.Equal("--", TextIn("panelHomePage", "txtFeeRTVoice"));
+        Assert.Equal("接单数: 3         接通率: 75%", TextIn("panelHomePage", "txtOrder"));
+        Assert.Equal("最近的脚印", TextIn("panelHomePage", "txtLastFootStep"));
+        Assert.Equal("3张照片", TextIn("panelHomePage", "txtAlbumPreview"));
+        Assert.Equal("对Ta的评价(2)", TextIn("panelHomePage", "txtTotalComment"));
         Assert.Equal(2, Host.Active("panelHomePage").GetComponentsInChildren<CommentItemCtl>().Length);
-        Assert.NotNull(TabTests.In("panelHomePage", "btnVoice"));
-        Assert.Null(TabTests.In("panelHomePage", "btnRTVoice"));
+        Assert.NotNull(In("panelHomePage", "btnVoice"));
+        Assert.Null(In("panelHomePage", "btnRTVoice"));
 
-        TabTests.ClickIn("panelHomePage", "btnViewAllFootStep");
+        ClickIn("panelHomePage", "btnViewAllFootStep");
         Assert.NotNull(Active("panelFootStepList"));
     }
 
     [Fact]
     public void PromiseNoticeCountsDownAndStaysAwayOnceDismissedForGood()
     {
-        OpenHomePage(Page(1), new STEP_ITEM_LIST(), 0, 0);
+        OpenPage(Page(1), new STEP_ITEM_LIST(), 0, 0);
         Assert.NotNull(Active("panelShowOnce"));
-        Assert.Null(TabTests.In("panelShowOnce", "btnIKnow"));
+        Assert.Null(In("panelShowOnce", "btnIKnow"));
         Run(3.1f);
 
         Click("tgDontShow");
-        TabTests.ClickIn("panelShowOnce", "btnIKnow");
+        ClickIn("panelShowOnce", "btnIKnow");
         Assert.Null(Active("panelShowOnce"));
         Assert.False(GlobalPrefs.IsShowOnceTips(2, "10001"));
-        TabTests.ClickIn("panelHomePage", "btnBack");
-        TabTests.ClickIn("panelLing", "btnViewHomePage");
+        ClickIn("panelHomePage", "btnBack");
+        ClickIn("panelLing", "btnViewHomePage");
         Assert.Null(Active("panelShowOnce"));
     }
 
     [Fact]
     public void EmptyFootStepsAndPrivateAlbumGiveTips()
     {
-        OpenHomePage(Page(1), new STEP_ITEM_LIST(), 0, 0);
+        OpenPage(Page(1), new STEP_ITEM_LIST(), 0, 0);
 
-        Assert.Equal("这是一个小心翼翼的精灵，没有留下任何足迹哦~", TabTests.TextIn("panelHomePage", "txtLastFootStep"));
-        Assert.Equal("已设为私密", TabTests.TextIn("panelHomePage", "txtAlbumPreview"));
-        TabTests.ClickIn("panelHomePage", "btnViewAllFootStep");
-        Assert.Equal("Ta没有留下任何足迹~", TabTests.Tip());
-        TabTests.ClickIn("panelHomePage", "btnAlbum");
-        Assert.Equal("你没有查看权限哦~", TabTests.Tip());
+        Assert.Equal("这是一个小心翼翼的精灵，没有留下任何足迹哦~", TextIn("panelHomePage", "txtLastFootStep"));
+        Assert.Equal("已设为私密", TextIn("panelHomePage", "txtAlbumPreview"));
+        ClickIn("panelHomePage", "btnViewAllFootStep");
+        Assert.Equal("Ta没有留下任何足迹~", Tip());
+        ClickIn("panelHomePage", "btnAlbum");
+        Assert.Equal("你没有查看权限哦~", Tip());
         Assert.Null(Active("panelAlbum"));
     }
 
     [Fact]
     public void ReportFromTheMenuShowsItsToast()
     {
-        OpenHomePage(Page(1), new STEP_ITEM_LIST(), 0, 0);
+        OpenPage(Page(1), new STEP_ITEM_LIST(), 0, 0);
 
-        TabTests.ClickIn("panelHomePage", "btnThreeDot");
+        ClickIn("panelHomePage", "btnThreeDot");
         Run(0.3f);
-        Assert.Equal("举报", TabTests.TextIn("panelHomePage", "btn2"));
-        TabTests.ClickIn("panelHomePage", "btn2");
+        Assert.Equal("举报", TextIn("panelHomePage", "btn2"));
+        ClickIn("panelHomePage", "btn2");
 
-        Assert.Equal("举报成功，已提交管理员审核！", TabTests.Tip());
+        Assert.Equal("举报成功，已提交管理员审核！", Tip());
     }
 
     // The chooser hides the page's list through transContent.parent.parent, the list's scroll view in the
@@ -115,11 +105,11 @@ public class HomePageTests : AppTest
     [Fact]
     public void ChatModeButtonsOpenTheChooserAndVideoWarnsOfTheCamera()
     {
-        OpenHomePage(Page(4), new STEP_ITEM_LIST(), 0, 0);
+        OpenPage(Page(4), new STEP_ITEM_LIST(), 0, 0);
         Run(4f);
-        TabTests.ClickIn("panelShowOnce", "btnIKnow");
+        ClickIn("panelShowOnce", "btnIKnow");
 
-        TabTests.ClickIn("panelHomePage", "btnRTVideo");
+        ClickIn("panelHomePage", "btnRTVideo");
 
         GameObject chooser = Host.Active("panelChooseChatMode", true);
         Assert.True(chooser.activeSelf);

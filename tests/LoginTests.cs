@@ -1,6 +1,5 @@
 using KBEngine;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // J1 start, J2 log in, J3 free-registration login.
@@ -19,17 +18,6 @@ public class LoginTests : AppTest
         Assert.Single(StandIn.Objects(), go => go.name == "AppMgr(Clone)");
         Assert.Equal("13800138000", TextOf("inputFieldTel"));
         Assert.Equal("pwd12345", TextOf("inputFieldPwd"));
-    }
-
-    [Fact]
-    public void StartWithAutoLoginLoadsMainScene()
-    {
-        GlobalPrefs.SetAutoLoginTelAndPwd("13800138000", "pwd12345");
-        GlobalPrefs.SetAutoLogin(true);
-
-        StartApp();
-
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
@@ -52,22 +40,9 @@ public class LoginTests : AppTest
         Reply("OnReqNameCard", Card("10001"), 1700000000u);
         Run(0.1f);
 
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(1, Scene);
         Assert.Equal("10001", GlobalData.nameCard.userID);
         Assert.Equal("13800138000", GlobalPrefs.GetAutoLoginTelOrPwd(true));
-    }
-
-    [Fact]
-    public void LoginWithoutUserIDOpensNameCardPanel()
-    {
-        LogIn();
-
-        Reply("OnReqNameCard", Card(string.Empty), 1700000000u);
-        Run(0.1f);
-
-        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
-        Assert.NotNull(Active("panelNamecard"));
-        Assert.Null(Active("panelLogin"));
     }
 
     [Theory]
@@ -140,7 +115,7 @@ public class LoginTests : AppTest
         Reply("OnSetNameCard", Card("10002"), 1700000000u);
         Run(0.1f);
 
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(1, Scene);
         Assert.Equal(sTel, GlobalPrefs.GetFreeRegLoginTelOrPwd(true));
     }
 

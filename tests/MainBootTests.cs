@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using KBEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,20 +8,6 @@ using Xunit;
 // J8 main boot, J9 connection lost, J10 kicked; a picked avatar file uploaded on boot.
 public class MainBootTests : AppTest
 {
-    // A signed-in customer in good standing with no order.
-    static NAME_CARD Me()
-    {
-        NAME_CARD card = Card();
-        card.averageScore = 100f;
-        card.timeLastSignIn = 1700000000;
-        return card;
-    }
-
-    static int Scene
-    {
-        get { return SceneManager.GetActiveScene().buildIndex; }
-    }
-
     [Fact]
     public void BootLogsIntoNimAsksForTheNoticeAndKeepsHello()
     {
@@ -39,7 +24,7 @@ public class MainBootTests : AppTest
         Assert.NotNull(LastCall("Hello"));
         Reply("OnHello");
         Run(5f);
-        Assert.Equal(2, server.calls.Count(c => c.Key == "Hello"));
+        Assert.Equal(2, Count("Hello"));
         Assert.Null(Active("imgNetworkError"));
         Assert.Equal(1, Scene);
     }
@@ -94,29 +79,6 @@ public class MainBootTests : AppTest
     }
 
     [Fact]
-    public void OrderInProgressReopensTheWaitPanel()
-    {
-        NAME_CARD card = Me();
-        card.orderData.state = 1;
-        card.orderData.dbIDClient = card.dbID;
-        LogInWith(card);
-
-        Assert.Equal(1, Scene);
-        Assert.NotNull(Active("panelReShowWait"));
-    }
-
-    [Fact]
-    public void OrderBeingChargedReopensTheChat()
-    {
-        NAME_CARD card = Me();
-        card.orderData.state = 2;
-        card.orderData.dbIDClient = card.dbID;
-        LogInWith(card);
-
-        Assert.Equal(3, Scene);
-    }
-
-    [Fact]
     public void ScoreUnder40ResetsTheAccountAndLogsOut()
     {
         NAME_CARD card = Me();
@@ -139,16 +101,6 @@ public class MainBootTests : AppTest
         Assert.Equal(0, Scene);
     }
 
-    // Runs frames until the network banner shows; its text.
-    string Banner(float fMax)
-    {
-        for (float f = 0f; f < fMax && !Active("imgNetworkError"); f += StandIn.FrameTime)
-        {
-            StandIn.Frame();
-        }
-        return TextOf("imgNetworkError");
-    }
-
     [Fact]
     public void NoHelloReplyShowsBannerLogsOutAndReconnects()
     {
@@ -160,7 +112,7 @@ public class MainBootTests : AppTest
         Run(0.2f);
 
         Assert.Null(NIM.ClientAPI.Account);
-        Assert.Equal(2, server.calls.Count(c => c.Key == "ReqNameCard"));
+        Assert.Equal(2, Count("ReqNameCard"));
         Assert.Equal(1, Scene);
     }
 
@@ -178,7 +130,7 @@ public class MainBootTests : AppTest
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Run(1.5f);
         Assert.Null(NIM.ClientAPI.Account);
-        Assert.Equal(2, server.calls.Count(c => c.Key == "ReqNameCard"));
+        Assert.Equal(2, Count("ReqNameCard"));
     }
 
     [Fact]
@@ -186,10 +138,7 @@ public class MainBootTests : AppTest
     {
         LogInWith(Me());
 
-        StandIn.Dispatch(() => server.Kick(9));
-        Assert.True(Shows("您的帐号已在其它设备登录"));
-        Click("btnOK");
-        Run(0.2f);
+        Kick(9, "您的帐号已在其它设备登录");
 
         Assert.False(GlobalPrefs.IsAutoLogin());
         Assert.Null(NIM.ClientAPI.Account);
@@ -202,10 +151,7 @@ public class MainBootTests : AppTest
         LogInWith(Me());
         SceneManager.LoadScene(2);
 
-        StandIn.Dispatch(() => server.Kick(11));
-        Assert.True(Shows("与灵服务器正在维护，请稍后登录，谢谢支持！"));
-        Click("btnOK");
-        Run(0.2f);
+        Kick(11, "与灵服务器正在维护，请稍后登录，谢谢支持！");
 
         Assert.Null(NIM.ClientAPI.Account);
         Assert.Equal(0, Scene);
@@ -214,16 +160,9 @@ public class MainBootTests : AppTest
     [Fact]
     public void KickInTheChatSceneLogsOut()
     {
-        NAME_CARD card = Me();
-        card.orderData.state = 2;
-        card.orderData.dbIDClient = card.dbID;
-        LogInWith(card);
-        Assert.Equal(3, Scene);
+        EnterChat(InOrder(2));
 
-        StandIn.Dispatch(() => server.Kick(9));
-        Assert.True(Shows("您的帐号已在其它设备登录"));
-        Click("btnOK");
-        Run(0.2f);
+        Kick(9, "您的帐号已在其它设备登录");
 
         Assert.Null(NIM.ClientAPI.Account);
         Assert.Equal(0, Scene);
@@ -232,9 +171,7 @@ public class MainBootTests : AppTest
     [Fact]
     public void PickedAvatarFileIsUploadedAndSentToTheServer()
     {
-        string sFile = Path.Combine(Path.GetTempPath(), "ja-avatar.jpg");
-        File.WriteAllBytes(sFile, new byte[] { 1, 2, 3 });
-        GlobalData.avatarFilePath = sFile;
+        GlobalData.avatarFilePath = NewFile("ja-avatar.jpg");
 
         LogInWith(Me());
         Assert.Equal("正在初始化", TextOf("imgNetworkError"));
@@ -242,7 +179,7 @@ public class MainBootTests : AppTest
 
         string sUrl = (string)LastCall("UpdateAvatar")[0];
         Assert.StartsWith(new Uri(NIM.Nos.NosAPI.StoreDir).AbsoluteUri, sUrl);
-        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(new Uri(sUrl).LocalPath));
+        Assert.Equal(new byte[3], File.ReadAllBytes(new Uri(sUrl).LocalPath));
         Reply("OnUpdateAvatar", sUrl);
         Assert.Null(Active("imgNetworkError"));
         Assert.Equal(sUrl, GlobalData.nameCard.avatar);

@@ -2,20 +2,11 @@ using System;
 using System.IO;
 using KBEngine;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // J6 first name card: UINamecard with GenAvatar, the pickers and the bottom dialog.
 public class NameCardTests : AppTest
 {
-    // No script threw along the way.
-    public override void Dispose()
-    {
-        string sErrors = string.Join("\n", StandIn.Errors);
-        base.Dispose();
-        Assert.True(sErrors == string.Empty, sErrors);
-    }
-
     // Logs in with an account that has no card yet: the name-card panel opens.
     void OpenNameCard()
     {
@@ -23,14 +14,7 @@ public class NameCardTests : AppTest
         Reply("OnReqNameCard", Card(string.Empty), 1700000000u);
         Run(0.1f);
         Assert.NotNull(Active("panelNamecard"));
-    }
-
-    // Taps a button of the bottom dialog once it has slid in.
-    void ChooseInBtmDlg(string sButton)
-    {
-        Run(0.5f);
-        Click(sButton);
-        Run(0.5f);
+        Assert.Null(Active("panelLogin"));
     }
 
     [Fact]
@@ -65,7 +49,7 @@ public class NameCardTests : AppTest
         Assert.Equal(new object[] { "小灵", (byte)1, now.Year + "." + now.Month + "." + now.Day, sArea, "你好" }, LastCall("SetNameCard"));
         Reply("OnSetNameCard", Card("10001"), 1700000000u);
         Run(0.1f);
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(1, Scene);
         Assert.Equal("10001", GlobalData.nameCard.userID);
     }
 
@@ -91,9 +75,7 @@ public class NameCardTests : AppTest
     [Fact]
     public void AvatarFromTheGalleryIsUploadedOnceInMainScene()
     {
-        string sFile = Path.Combine(Application.persistentDataPath, "picked.png");
-        File.WriteAllBytes(sFile, new byte[] { 1, 2, 3 });
-        NativeGallery.NextPickedFile = sFile;
+        NativeGallery.NextPickedFile = NewFile("picked.png");
         OpenNameCard();
         Click("btnSetAvatar");
         ChooseInBtmDlg("btn2");
@@ -107,7 +89,7 @@ public class NameCardTests : AppTest
         Reply("OnSetNameCard", card, 1700000000u);
         Run(3f);
 
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(1, Scene);
         Assert.StartsWith("file://", (string)LastCall("UpdateAvatar")[0]);
     }
 }

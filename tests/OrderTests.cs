@@ -1,97 +1,27 @@
-using System.Linq;
 using KBEngine;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Scene 1 after logging in, with a sprite's home page a tap away (J16-J19, J34).
-public abstract class MainSceneTest : AppTest
-{
-    // A card in good standing that signed in on another day: scene 1 opens with no dialog.
-    protected static NAME_CARD Me(byte bSprite = 0, float fCoin = 50f)
-    {
-        NAME_CARD card = Card();
-        card.bSprite = bSprite;
-        card.averageScore = 100f;
-        card.timeLastSignIn = 1u;
-        card.coin = fCoin;
-        return card;
-    }
-
-    protected static NAME_CARD Sprite()
-    {
-        NAME_CARD card = Me(1);
-        card.dbID = 100;
-        card.userID = "20001";
-        card.nickname = "灵0";
-        card.spriteLevel = 2;
-        card.feeText = 60f;
-        return card;
-    }
-
-    // The sprite list's first sprite, opened from its item as the user does.
-    protected void OpenHomePage(NAME_CARD sprite)
-    {
-        SPRITE_LIST list = new SPRITE_LIST();
-        list.Add(new SPRITE_ITEM { dbID = sprite.dbID, nickname = sprite.nickname, birthday = "2000.1.1", spriteLevel = 2, spriteState = 1, averageScore = 90f });
-        Reply("OnReqSpriteList", 1, list);
-        Run(0.1f);
-        Click("btnViewHomePage");
-        Reply("OnReqSpriteHomePage", sprite, new STEP_ITEM_LIST(), new ALBUM_ITEM_LIST(), new SPRITE_COMMENT_LIST());
-        Run(0.1f);
-    }
-
-    // Runs that long, answering the app's Hello heartbeat as a live server does.
-    protected void Live(float fSeconds)
-    {
-        for (; fSeconds > 0f; fSeconds -= 1f)
-        {
-            Run(fSeconds < 1f ? fSeconds : 1f);
-            Reply("OnHello");
-        }
-    }
-
-    protected static GameObject In(string sPanel, string sName)
-    {
-        GameObject goPanel = Host.Active(sPanel);
-        Assert.True(goPanel != null, "nothing active named " + sPanel);
-        return goPanel.GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(go => go.name == sName);
-    }
-
-    protected static void ClickIn(string sPanel, string sName)
-    {
-        Assert.True(StandIn.Click(In(sPanel, sName)), "no active button " + sName + " in " + sPanel);
-    }
-
-    protected static string TextIn(string sPanel, string sName)
-    {
-        return In(sPanel, sName).GetComponentsInChildren<Text>().First().text;
-    }
-
-    // The last error tip or dialog text shown.
-    protected static string Tip()
-    {
-        GameObject go = StandIn.Objects().LastOrDefault(g => g.name == "Img_ErrorTips(Clone)" && g.activeInHierarchy);
-        return go == null ? null : go.GetComponentsInChildren<Text>().First().text;
-    }
-
-    protected static string Dialog()
-    {
-        GameObject go = StandIn.Objects().LastOrDefault(g => g.name.StartsWith("Prefab_MdlDlg") && g.activeInHierarchy);
-        return go == null ? null : go.GetComponentsInChildren<Text>().First(t => t.name == "txtContent").text;
-    }
-}
-
 // J16 order a chat, J17 wait for the sprite, J18 take an order.
-public class OrderTests : MainSceneTest
+public class OrderTests : AppTest
 {
     void OpenChooser()
     {
-        LogInWith(Me());
-        OpenHomePage(Sprite());
+        LogInWith(Me(0, 50f));
+        NAME_CARD sprite = Sprite();
+        sprite.feeText = 60f;
+        OpenHomePage(sprite);
         Click("btnText");
         Run(1f);
+    }
+
+    // Goes on from the mode's panel and places the order; the arguments that reached the server.
+    object[] GenOrder(string sPanel)
+    {
+        ClickIn(sPanel, "btnNext");
+        ClickIn("panelGenOrder", "btnGenOrder");
+        return LastCall("GenPelveVexOrder");
     }
 
     [Fact]
@@ -114,7 +44,7 @@ public class OrderTests : MainSceneTest
         Assert.Equal("01:59", TextIn("panelWait", "txtCountDown"));
 
         Reply("OnSpriteAcceptOrder", new ORDER_DATA { state = 2, dbIDClient = 1, dbIDServer = 100, argv = "x" });
-        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(3, Scene);
         Assert.Equal(100UL, GlobalData.nameCard.orderData.dbIDServer);
     }
 
@@ -131,9 +61,7 @@ public class OrderTests : MainSceneTest
         Type("inputFieldTime", "清晨&");
         Type("inputFieldScene", "海边");
         Type("inputFieldRole", "渔夫");
-        ClickIn("panelStory", "btnNext");
-        ClickIn("panelGenOrder", "btnGenOrder");
-        Assert.Equal(new object[] { 100UL, (byte)1, (byte)3, "清晨 &海边&渔夫" }, LastCall("GenPelveVexOrder"));
+        Assert.Equal(new object[] { 100UL, (byte)1, (byte)3, "清晨 &海边&渔夫" }, GenOrder("panelStory"));
         Reply("OnGenPelveVexOrder", (byte)2);
         Assert.Equal("灵0现在正忙哦~", Tip());
         ClickIn("panelGenOrder", "btnCancel");
@@ -143,26 +71,20 @@ public class OrderTests : MainSceneTest
         Button topic = In("panelTopic", "SelTopic(Clone)").GetComponent<Button>();
         topic.GetComponentInChildren<Text>().text = "旅行";
         Assert.True(StandIn.Click(topic.gameObject));
-        ClickIn("panelTopic", "btnNext");
-        ClickIn("panelGenOrder", "btnGenOrder");
-        Assert.Equal(new object[] { 100UL, (byte)1, (byte)2, "旅行" }, LastCall("GenPelveVexOrder"));
+        Assert.Equal(new object[] { 100UL, (byte)1, (byte)2, "旅行" }, GenOrder("panelTopic"));
         Reply("OnGenPelveVexOrder", (byte)0);
         ClickIn("panelGenOrder", "btnCancel");
 
         ClickIn("panelTopic", "btnLast");
         ClickIn("panelFree", "btn4");
         ClickIn("panelEmotion", "btn6");
-        ClickIn("panelEmotion", "btnNext");
-        ClickIn("panelGenOrder", "btnGenOrder");
-        Assert.Equal(new object[] { 100UL, (byte)1, (byte)4, "你的伤口，我来治愈" }, LastCall("GenPelveVexOrder"));
+        Assert.Equal(new object[] { 100UL, (byte)1, (byte)4, "你的伤口，我来治愈" }, GenOrder("panelEmotion"));
         Reply("OnGenPelveVexOrder", (byte)0);
         ClickIn("panelGenOrder", "btnCancel");
 
         ClickIn("panelEmotion", "btnLast");
         ClickIn("panelFree", "btn7");
-        ClickIn("panelCustom", "btnNext");
-        ClickIn("panelGenOrder", "btnGenOrder");
-        Assert.Equal(new object[] { 100UL, (byte)1, (byte)7, string.Empty }, LastCall("GenPelveVexOrder"));
+        Assert.Equal(new object[] { 100UL, (byte)1, (byte)7, string.Empty }, GenOrder("panelCustom"));
     }
 
     [Fact]
@@ -201,8 +123,7 @@ public class OrderTests : MainSceneTest
     {
         OpenChooser();
         ClickIn("panelFree", "btn5");
-        ClickIn("panelGame", "btnNext");
-        ClickIn("panelGenOrder", "btnGenOrder");
+        GenOrder("panelGame");
         Reply("OnGenPelveVexOrder", (byte)1);
 
         NAME_CARD after = Me(0, 52.5f);
@@ -226,7 +147,7 @@ public class OrderTests : MainSceneTest
     [Fact]
     public void ReShownWaitCountsDownToTheSecondNotice()
     {
-        NAME_CARD me = Me();
+        NAME_CARD me = Me(0, 50f);
         me.orderData = new ORDER_DATA { state = 1, dbIDClient = 1, dbIDServer = 100, timeGenOrder = (uint)GlobalTools.GetUnixTimestamp10() - 51 };
         LogInWith(me);
         Run(0.5f);
@@ -263,7 +184,7 @@ public class OrderTests : MainSceneTest
         Assert.NotNull(LastCall("SpriteAcceptOrder"));
 
         Reply("OnSpriteAcceptOrder", new ORDER_DATA { state = 2, dbIDClient = 7, dbIDServer = 1 });
-        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(3, Scene);
     }
 
     [Fact]

@@ -1,11 +1,10 @@
 using System.Linq;
 using KBEngine;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // J29 cash and coin, J30 first charge, J31 invite page, J32 level and fee refund. Payments stay unpaid.
-public class PayTests : WuTest
+public class PayTests : AppTest
 {
     const string PAY_PLUGIN = "com.OBBERIO.PelveVex.CYLPlugins";
 
@@ -32,7 +31,7 @@ public class PayTests : WuTest
         Click("btnRight");
         Run(0.1f);
 
-        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(2, Scene);
     }
 
     [Fact]
@@ -46,16 +45,16 @@ public class PayTests : WuTest
         Assert.Equal("真实姓名：张三", TextOf("txtRealName"));
         Assert.Equal("到账支付宝：zs@pay", TextOf("txtAlipayAct"));
 
-        Tap("panelCashOut", "btnPay");
+        ClickIn("panelCashOut", "btnPay");
         Assert.True(Shows("请输入提现金额"));
-        Tap("panelCashOut", "btn2");
-        Tap("panelCashOut", "btn0");
-        Tap("panelCashOut", "btn0");
-        Tap("panelCashOut", "btnPay");
+        ClickIn("panelCashOut", "btn2");
+        ClickIn("panelCashOut", "btn0");
+        ClickIn("panelCashOut", "btn0");
+        ClickIn("panelCashOut", "btnPay");
         Assert.True(Shows("没有这么多现金"));
-        Tap("panelCashOut", "btnDelete");
+        ClickIn("panelCashOut", "btnDelete");
         Assert.Equal("￥20", TextOf("txtCashCount"));
-        Tap("panelCashOut", "btnPay");
+        ClickIn("panelCashOut", "btnPay");
         Assert.Equal(new object[] { 20f }, LastCall("CashOut"));
         Reply("OnCashOut", 80f);
         Assert.True(Shows("现金将于24h内到账，请注意查收！"));
@@ -97,11 +96,11 @@ public class PayTests : WuTest
         OpenWu(1, fill: c => c.cash = 7f);
         Click("btnCashAndCoin");
         Click("btnCashIn");
-        Tap("panelCashIn", "btnPay");
+        ClickIn("panelCashIn", "btnPay");
         Assert.True(Shows("还没有输入充值金额哦~"));
-        Tap("panelCashIn", "btn5");
+        ClickIn("panelCashIn", "btn5");
         Assert.Equal("立即支付 ￥5", TextOf("btnPay"));
-        Tap("panelCashIn", "btnPay");
+        ClickIn("panelCashIn", "btnPay");
         ChooseInBtmDlg("btn1");
         Assert.Equal(new object[] { 5f, (byte)1 }, LastCall("CashIn"));
 
@@ -133,7 +132,7 @@ public class PayTests : WuTest
         Assert.Equal(new[] { "3.00", "+10.00" }, items.Select(i => i.txtMoney.text));
         Assert.Equal(GlobalTools.ConvertStringToDateTime("1700000000"), items[1].txtTime.text);
 
-        Tap("panelCoinLog", "btnBack");
+        ClickIn("panelCoinLog", "btnBack");
         Click("btnCashLog");
         Reply("OnReqCurrencyList", list);
         Assert.Equal("现金记录", Active("panelCoinLog").GetComponent<UICoinLog>().txtTitle.text);
@@ -193,7 +192,7 @@ public class PayTests : WuTest
         Assert.Null(Active(BTM_DLG));
         Click("btnRight");
         Assert.NotNull(Active("panelBindTel"));
-        Tap("panelBindTel", "btnBack");
+        ClickIn("panelBindTel", "btnBack");
 
         GlobalPrefs.SetAutoLoginTelAndPwd("13800138000", "pwd12345");
         Click("btnDelete");
@@ -250,7 +249,7 @@ public class PayTests : WuTest
         OpenWu();
         Click("btnInviteForCash");
         Assert.NotNull(Active("panelInviteForCash"));
-        Tap("panelInviteForCash", "btnBack");
+        ClickIn("panelInviteForCash", "btnBack");
         Assert.Null(Active("panelInviteForCash"));
     }
 

@@ -1,5 +1,3 @@
-using System;
-using System.Threading;
 using KBEngine;
 using UnityEngine;
 using Xunit;
@@ -8,25 +6,6 @@ using Xunit;
 public class SmsTests : AppTest
 {
     const string TEL = "13800138000";
-
-    // No script threw along the way.
-    public override void Dispose()
-    {
-        string sErrors = string.Join("\n", StandIn.Errors);
-        base.Dispose();
-        Assert.True(sErrors == string.Empty, sErrors);
-    }
-
-    // Frames with a little real time until bDone holds (the SMS answer arrives on a background thread).
-    static bool WaitFor(Func<bool> bDone)
-    {
-        for (int i = 0; i < 150 && !bDone(); i++)
-        {
-            StandIn.Frame();
-            Thread.Sleep(20);
-        }
-        return bDone();
-    }
 
     // Asks for a code on the open panel and types the one the SMS server texted.
     void GetCode(string sTel, bool bRight = true)
@@ -120,9 +99,7 @@ public class SmsTests : AppTest
     // The free-registered customer binds a phone from the settings panel.
     void OpenBindTel()
     {
-        NAME_CARD card = Card();
-        card.averageScore = 100f;
-        LogInWith(card, "41234567890", "abcdefgh");
+        LogInWith(Me(), "41234567890", "abcdefgh");
         Click("btnWu");
         Click("btnSetting");
         Assert.Equal("未绑定", TextOf("txtCurBindTel"));

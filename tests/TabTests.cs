@@ -7,18 +7,7 @@ using Xunit;
 // J11 tabs, J12 sprite list, J20 messages, J21 Jin feed and footsteps.
 public class TabTests : AppTest
 {
-    // A card in good standing that signed in on another day: scene 1 opens with no dialog.
-    internal static NAME_CARD MainCard(byte iSpriteLevel = 0)
-    {
-        NAME_CARD card = Card();
-        card.bSprite = (byte)(iSpriteLevel > 0 ? 1 : 0);
-        card.spriteLevel = iSpriteLevel;
-        card.averageScore = 100f;
-        card.timeLastSignIn = 1u;
-        return card;
-    }
-
-    internal static SPRITE_LIST Sprites(int iFrom, int iCount)
+    static SPRITE_LIST Sprites(int iFrom, int iCount)
     {
         SPRITE_LIST list = new SPRITE_LIST();
         for (int i = iFrom; i < iFrom + iCount; i++)
@@ -26,37 +15,6 @@ public class TabTests : AppTest
             list.Add(new SPRITE_ITEM { dbID = (ulong)(100 + i), nickname = "灵" + i, birthday = "2000.1.1", spriteLevel = 2, spriteState = 1, averageScore = 90f });
         }
         return list;
-    }
-
-    // The active object of that name below the panel (the same names recur in list items and panels).
-    internal static GameObject In(string sPanel, string sName)
-    {
-        return Host.Active(sPanel, true).GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(go => go.name == sName);
-    }
-
-    internal static string TextIn(string sPanel, string sName)
-    {
-        GameObject go = In(sPanel, sName);
-        Assert.True(go != null, "nothing active named " + sName + " in " + sPanel);
-        InputField input = go.GetComponentsInChildren<InputField>().FirstOrDefault();
-        return input != null ? input.text : go.GetComponentsInChildren<Text>().First().text;
-    }
-
-    internal static void ClickIn(string sPanel, string sName)
-    {
-        Assert.True(StandIn.Click(In(sPanel, sName)), "no active button " + sName + " in " + sPanel);
-    }
-
-    // The text of the last error tip shown (a tip may sit at the top of the scene).
-    internal static string Tip()
-    {
-        GameObject go = StandIn.Objects().LastOrDefault(g => g.name == "Img_ErrorTips(Clone)" && g.activeInHierarchy);
-        return go == null ? null : go.GetComponentsInChildren<Text>().First().text;
-    }
-
-    int Count(string sMethod)
-    {
-        return server.calls.Count(c => c.Key == sMethod);
     }
 
     // The user drags the sprite list to y; the layout sizes the content by its rows.
@@ -79,7 +37,7 @@ public class TabTests : AppTest
     [Fact]
     public void TabsShowTheirPanelsAndIgnoreTapsWhileJinLoads()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
 
         Click("btnWu");
         Assert.NotNull(Active("panelWuC"));
@@ -98,7 +56,7 @@ public class TabTests : AppTest
     [Fact]
     public void WuTabOfASpriteShowsTheSpritePanel()
     {
-        LogInWith(MainCard(1));
+        LogInWith(Me(1));
 
         Click("btnWu");
 
@@ -111,7 +69,7 @@ public class TabTests : AppTest
     [Fact]
     public void SpriteListLoadsTwoBatchesAndOpensAHomePage()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
         Assert.Equal(new object[] { -1 }, LastCall("ReqSpriteList"));
         Click("btnLing");
         Assert.Equal(1, Count("ReqSpriteList"));
@@ -122,17 +80,14 @@ public class TabTests : AppTest
         ClickIn("panelLing", "btnViewHomePage");
 
         Assert.Equal(new object[] { 100UL }, LastCall("ReqSpriteHomePage"));
-        NAME_CARD card = MainCard(1);
-        card.nickname = "灵0";
-        card.userID = "20001";
-        Reply("OnReqSpriteHomePage", card, new STEP_ITEM_LIST(), new ALBUM_ITEM_LIST(), new SPRITE_COMMENT_LIST());
+        Reply("OnReqSpriteHomePage", Sprite(), new STEP_ITEM_LIST(), new ALBUM_ITEM_LIST(), new SPRITE_COMMENT_LIST());
         Assert.Equal("ID: 20001", TextIn("panelHomePage", "txtUserID"));
     }
 
     [Fact]
     public void PullingTheListLoadsMoreAtTheEndAndRefreshesAtTheTop()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
         LoadTwoBatches();
 
         DragLingTo(-150f);
@@ -149,7 +104,7 @@ public class TabTests : AppTest
     [Fact]
     public void AShortListStopsPullingOnlyUntilTheNextRefresh()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
         Reply("OnReqSpriteList", 5, Sprites(0, 5));
         Reply("OnReqSpriteList", 5, new SPRITE_LIST());
         Click("btnLing");
@@ -163,7 +118,7 @@ public class TabTests : AppTest
     [Fact]
     public void MessagesListMetSpritesAndOpenTheirHomePage()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
         Click("btnXi");
         Assert.NotNull(LastCall("ReqMsgList"));
 
@@ -181,7 +136,7 @@ public class TabTests : AppTest
         StandIn.Click(items[0]);
         Assert.Equal(new object[] { 8UL }, LastCall("SearchSomeOneByDBID"));
         Assert.NotNull(Active("panelHomePage"));
-        NAME_CARD card = MainCard(3);
+        NAME_CARD card = Me(3);
         card.userID = "20008";
         Reply("OnSearchSomeOneSuccess", card, new STEP_ITEM_LIST(), new ALBUM_ITEM_LIST(), new SPRITE_COMMENT_LIST());
         Assert.Equal("ID: 20008", TextIn("panelHomePage", "txtUserID"));
@@ -190,7 +145,7 @@ public class TabTests : AppTest
     [Fact]
     public void NoMessagesShowTheEmptyNote()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
         Click("btnXi");
 
         Reply("OnReqMsgList", new MESSAGE_ITEM_LIST());
@@ -201,7 +156,7 @@ public class TabTests : AppTest
     [Fact]
     public void AHomePageOfAResetAccountClosesWithANote()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
         Click("btnXi");
         MESSAGE_ITEM_LIST list = new MESSAGE_ITEM_LIST();
         list.Add(new MESSAGE_ITEM { dbID = 8, nickname = "小灵", meetTime = 1700000000u, totalChatMinute = 60, spriteLevel = 3 });
@@ -217,17 +172,16 @@ public class TabTests : AppTest
     }
 
     // A footstep with a one-second voice stored in the NIM cloud.
-    internal static STEP_ITEM Step(ulong dbID, string sNickname, string sContent, uint iTime)
+    static STEP_ITEM Step(ulong dbID, string sNickname, string sContent, uint iTime)
     {
-        string sPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "step" + dbID + ".aac");
-        System.IO.File.WriteAllBytes(sPath, new byte[2000]);
+        string sPath = NewFile("step" + dbID + ".aac", 2000);
         return new STEP_ITEM { dbID = dbID, nickname = sNickname, birthday = "2000.1.1", spriteLevel = 2, content = sContent, time = iTime, voiceUrl = new System.Uri(sPath).AbsoluteUri };
     }
 
     [Fact]
     public void JinFeedPlaysStepsInTurnAndOpensTheirHomePage()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
         Click("btnJin");
         Run(0.1f);
         Assert.Equal(new object[] { (ushort)0 }, LastCall("GetFootSteps"));
@@ -247,7 +201,7 @@ public class TabTests : AppTest
 
         ClickIn("panelJin", "btnViewHomePage");
         Assert.Equal(new object[] { 31UL }, LastCall("SearchSomeOneByDBID"));
-        Reply("OnSearchSomeOneSuccess", MainCard(2), new STEP_ITEM_LIST(), new ALBUM_ITEM_LIST(), new SPRITE_COMMENT_LIST());
+        Reply("OnSearchSomeOneSuccess", Me(2), new STEP_ITEM_LIST(), new ALBUM_ITEM_LIST(), new SPRITE_COMMENT_LIST());
         Assert.Null(Active("panelJin"));
         ClickIn("panelHomePage", "btnBack");
         Assert.NotNull(Active("panelJin"));
@@ -256,7 +210,7 @@ public class TabTests : AppTest
     [Fact]
     public void AnEmptyFeedShowsTheEasterEgg()
     {
-        LogInWith(MainCard());
+        LogInWith(Me());
         Click("btnJin");
         Run(0.1f);
 
@@ -269,7 +223,7 @@ public class TabTests : AppTest
     [Fact]
     public void ASpriteLeavesAFootStepWithTextAndVoice()
     {
-        NAME_CARD card = MainCard(2);
+        NAME_CARD card = Me(2);
         LogInWith(card);
         Click("btnJin");
         Run(0.1f);
