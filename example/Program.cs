@@ -181,6 +181,8 @@ public static class Host
         StandIn.Shown.Add("panelLogin");
         StandIn.Shown.Add("goEmptyWatchDog");
         StandIn.ChildrenFor = t => Children.TryGetValue(t.Name, out string[] children) ? children : null;
+        StandIn.InScene.Add("prefabSexAndAge");
+        StandIn.InScene.Add("prefabSexAndGirl");
         StandIn.Hidden.Add("RawImg_Line2");
         StandIn.Hidden.Add("emptyCharacterBtns");
         foreach (KeyValuePair<string, string> alias in Aliases)

@@ -47,6 +47,8 @@ namespace UnityEngine
         // Names the files look up that a scene would have held (e.g. "Canvas", "Panel_HomePage") -> the
         // placeholder that stands for it; GameObject.Find and Transform.Find try it when the name is missing.
         public static Dictionary<string, string> Aliases = new Dictionary<string, string>();
+        // Fields named like a prefab that the scene held as an object of its own (used in place, never instantiated).
+        public static HashSet<string> InScene = new HashSet<string>();
         // Panels (and goEmpty pages) that their scene or prefab shows when it opens (the others start hidden).
         public static HashSet<string> Shown = new HashSet<string>();
         // Exceptions thrown by scripts during engine callbacks: logged, as Unity does, and kept here.
@@ -485,7 +487,7 @@ namespace UnityEngine
             bool bPanel = name.StartsWith("panel"), bScreen = type == typeof(GameObject) || typeof(Transform).IsAssignableFrom(type);
             IEnumerable<GameObject> scope = root.asset ? new[] { root } : new[] { root }.Concat(roots.Where(r => r != root && !r.kept && !r.destroyed).ToArray());
             GameObject go;
-            if (name.StartsWith("prefab") || name.StartsWith("PREFAB_"))
+            if ((name.StartsWith("prefab") || name.StartsWith("PREFAB_")) && !InScene.Contains(name))
             {
                 foreach (GameObject r in scope)
                 {
