@@ -31,9 +31,6 @@ namespace agora_gaming_rtc
         private static IRtcEngine engine;
         private static uint uLastUid;
 
-        public string appId;
-        public LOG_FILTER logFilter;
-        public CHANNEL_PROFILE channelProfile;
         public string channel;              // null while not in a channel
         public uint uid;
         public bool bMuteLocalAudio, bMuteLocalVideo, bSpeakerphone, bVideoEnabled, bVideoObserver;
@@ -54,7 +51,7 @@ namespace agora_gaming_rtc
         {
             if (engine == null)
             {
-                engine = new IRtcEngine { appId = appId };
+                engine = new IRtcEngine();
             }
             return engine;
         }
@@ -81,12 +78,10 @@ namespace agora_gaming_rtc
 
         public void SetLogFilter(LOG_FILTER filter)
         {
-            logFilter = filter;
         }
 
         public void SetChannelProfile(CHANNEL_PROFILE profile)
         {
-            channelProfile = profile;
         }
 
         // uid 0 lets the engine give one.
@@ -166,7 +161,6 @@ namespace agora_gaming_rtc
     public class VideoSurface : MonoBehaviour
     {
         public uint uid;
-        public bool bEnable;
 
         public void SetForUser(uint uid)
         {
@@ -175,7 +169,6 @@ namespace agora_gaming_rtc
 
         public void SetEnable(bool enable)
         {
-            bEnable = enable;
         }
     }
 }

@@ -103,13 +103,11 @@ namespace KBEngine
             return bundle;
         }
 
+        // Sends the packet that newCall started (the callers pass null).
         public void sendCall(Bundle inbundle)
         {
-            if (inbundle == null)
-                inbundle = bundle;
-            inbundle.send(KBEngineApp.app.networkInterface());
-            if (inbundle == bundle)
-                bundle = null;
+            bundle.send(KBEngineApp.app.networkInterface());
+            bundle = null;
         }
     }
 }

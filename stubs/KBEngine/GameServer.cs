@@ -83,8 +83,7 @@ namespace KBEngine
         // The arguments of the last call of that base method, or null.
         public object[] LastCall(string method)
         {
-            KeyValuePair<string, object[]> call = calls.FindLast(c => c.Key == method);
-            return call.Key == null ? null : call.Value;
+            return calls.FindLast(c => c.Key == method).Value;
         }
 
         public void CallClient(string method, params object[] args)

@@ -7,7 +7,6 @@ namespace KBEngine
 
     public class ScriptModule
     {
-        public string name;
         public Type script;
         public bool usePropertyDescrAlias;
         public bool useMethodDescrAlias;
@@ -20,7 +19,6 @@ namespace KBEngine
 
         public ScriptModule(string modulename)
         {
-            name = modulename;
             // The client's entity class of the same name, e.g. KBEngine.Account.
             script = Type.GetType("KBEngine." + modulename);
         }

@@ -37,7 +37,6 @@ namespace NIM
     {
         private static bool bInit;
         private static string sDataDir;
-        private static NIMLoginState eState = NIMLoginState.kNIMLoginStateUnLogin;
 
         // The logged-in account, or null.
         public static string Account { get; private set; }
@@ -76,7 +75,7 @@ namespace NIM
 
         public static NIMLoginState GetLoginState(string jsonExtension)
         {
-            return eState;
+            return Account != null ? NIMLoginState.kNIMLoginStateLogin : NIMLoginState.kNIMLoginStateUnLogin;
         }
 
         public static void Login(string appKey, string account, string password, LoginResultDelegate cb)
@@ -90,7 +89,6 @@ namespace NIM
             if (bOk)
             {
                 Account = account;
-                eState = NIMLoginState.kNIMLoginStateLogin;
             }
             cb(new NIMLoginResult { LoginStep = NIMLoginStep.kNIMLoginStepLogin, Code = bOk ? ResponseCode.kNIMResSuccess : ResponseCode.kNIMResUidPassError });
             if (bOk)
@@ -102,7 +100,6 @@ namespace NIM
         public static void Logout(NIMLogoutType type, LogoutResultDelegate cb)
         {
             Account = null;
-            eState = NIMLoginState.kNIMLoginStateUnLogin;
             if (cb != null)
             {
                 cb(new NIMLogoutResult());

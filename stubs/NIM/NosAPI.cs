@@ -30,13 +30,13 @@ namespace NIM.Nos
         // STAND-IN ENTRY: the cloud's storage folder.
         public static readonly string StoreDir = Path.Combine(Path.GetTempPath(), "nim-nos");
 
-        private static readonly Dictionary<string, NosTagInfo> dictTags = new Dictionary<string, NosTagInfo>();
+        private static readonly HashSet<string> setTags = new HashSet<string>();
 
         public static void InitNosTags(List<NosTagInfo> tags)
         {
             foreach (NosTagInfo tag in tags)
             {
-                dictTags[tag.Name] = tag;
+                setTags.Add(tag.Name);
             }
         }
 
@@ -44,7 +44,7 @@ namespace NIM.Nos
         {
             Loom.QueueOnMainThread(() =>
             {
-                string url = tag != null && dictTags.ContainsKey(tag) ? Store(filePath, tag, progressCb) : null;
+                string url = tag != null && setTags.Contains(tag) ? Store(filePath, tag, progressCb) : null;
                 cb(url == null ? 404 : 200, url);
             });
         }

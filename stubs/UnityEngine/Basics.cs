@@ -131,14 +131,9 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
-
+        // Only handed to Sprite.Create, which needs nothing of it.
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
@@ -180,12 +175,6 @@ namespace UnityEngine
         {
             return min + (float)rd.NextDouble() * (max - min);
         }
-
-        // max exclusive, as Unity's int overload.
-        public static int Range(int min, int max)
-        {
-            return max <= min ? min : rd.Next(min, max);
-        }
     }
 
     // The host's simulated clock: StandIn.Frame advances it; realtimeSinceStartup is the same clock.
@@ -225,16 +214,14 @@ namespace UnityEngine
         Escape = 27
     }
 
-    // No keyboard or touch: the host presses keys by KeysDown (cleared after each frame), and
-    // mousePosition is where the host puts it.
+    // No keyboard or touch: no key is ever down, and mousePosition is where the host puts it.
     public static class Input
     {
-        public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
         public static Vector3 mousePosition;
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return KeysDown.Contains(key);
+            return false;
         }
     }
 
@@ -242,11 +229,6 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         internal static readonly Dictionary<string, string> prefs = new Dictionary<string, string>();
-
-        public static string GetString(string key)
-        {
-            return GetString(key, string.Empty);
-        }
 
         public static string GetString(string key, string defaultValue)
         {
@@ -322,7 +304,6 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            if (systemTypeInstance == typeof(Object)) systemTypeInstance = typeof(GameObject);
             string sKey = systemTypeInstance.Name + ":" + path;
             Object o;
             if (StandIn.resources.TryGetValue(sKey, out o) && o) return o;
@@ -341,8 +322,8 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; protected set; }
-        public virtual int height { get; protected set; }
+        public int width { get; protected set; }
+        public int height { get; protected set; }
     }
 
     // A texture keeps the image bytes it was made from (WWW, LoadImage) and encodes as those bytes; a
@@ -372,11 +353,6 @@ namespace UnityEngine
         public byte[] EncodeToJPG(int quality)
         {
             return bytes ?? new byte[0];
-        }
-
-        public byte[] EncodeToJPG()
-        {
-            return EncodeToJPG(75);
         }
 
         private void ReadSize(byte[] b)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's script life (Behaviour, MonoBehaviour): Awake, OnEnable/OnDisable, Start,
 // Update, LateUpdate, OnDestroy found by name (private too); Invoke by method name; coroutines
-// with null, WaitForSeconds, WWW, nested IEnumerator and Coroutine yields.
+// (what they yield, null or a WWW, waits for the next frame).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -74,11 +74,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.sMethod == methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return invokes.Exists(i => i.sMethod == methodName);
-        }
-
         // Runs the calls that are due by now; a repeating call catches up when its rate is shorter
         // than a frame.
         internal void RunInvokes()
@@ -115,7 +110,7 @@ namespace UnityEngine
 
         public void StopAllCoroutines()
         {
-            foreach (Coroutine c in coroutines) c.Stop();
+            foreach (Coroutine c in coroutines) c.done = true;
             coroutines.Clear();
         }
 
@@ -130,83 +125,37 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float fSeconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            fSeconds = seconds;
-        }
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal bool done;
         private readonly MonoBehaviour owner;
-        private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        private object wait;
+        private readonly IEnumerator routine;
         private int iYieldFrame;
-        private float fResumeAt;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            stack.Push(routine);
-        }
-
-        internal void Stop()
-        {
-            done = true;
-            stack.Clear();
+            this.routine = routine;
         }
 
         internal bool Ready()
         {
-            if (done || Time.frameCount <= iYieldFrame) return false;
-            if (wait is WaitForSeconds) return Time.time >= fResumeAt - 1e-4f;
-            if (wait is Coroutine c) return c.done;
-            return true;
+            return !done && Time.frameCount > iYieldFrame;
         }
 
-        // Runs until the routine yields something to wait for, or ends; an exception ends it, logged.
+        // Runs the routine to its next yield, or its end; an exception ends it, logged.
         internal void Step()
         {
-            while (!done && stack.Count > 0)
+            try
             {
-                IEnumerator e = stack.Peek();
-                bool bMore;
-                try
-                {
-                    bMore = e.MoveNext();
-                }
-                catch (Exception ex)
-                {
-                    StandIn.Report(ex, owner);
-                    Stop();
-                    break;
-                }
-                if (done) return;
-                if (!bMore)
-                {
-                    stack.Pop();
-                    continue;
-                }
-                if (e.Current is IEnumerator nested)
-                {
-                    stack.Push(nested);
-                    continue;
-                }
-                wait = e.Current;
-                iYieldFrame = Time.frameCount;
-                if (wait is WaitForSeconds w) fResumeAt = Time.time + w.fSeconds;
-                return;
+                if (routine.MoveNext()) iYieldFrame = Time.frameCount;
+                else done = true;
             }
-            done = true;
+            catch (Exception ex)
+            {
+                StandIn.Report(ex, owner);
+                done = true;
+            }
         }
     }
 }

@@ -60,7 +60,7 @@ namespace UnityEngine
         // hierarchy point at the copies. The copy's scripts wake at once when it is active.
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            GameObject goSrc = original as GameObject ?? (original as Component)?.gameObject;
+            GameObject goSrc = original as GameObject;
             if (!goSrc) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>();
             GameObject goCopy = Clone(goSrc, map);
@@ -136,8 +136,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go) go.transform.root.gameObject.kept = true;
+            ((GameObject)target).transform.root.gameObject.kept = true;
         }
     }
 
@@ -165,11 +164,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return rectTransform; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -223,16 +217,7 @@ namespace UnityEngine
         // a missing app script stays missing.
         public T GetComponent<T>()
         {
-            return (T)(object)GetComponent(typeof(T));
-        }
-
-        internal Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c)) return c;
-            }
-            return StandIn.IsEngineType(type) && !destroyed ? AddComponent(type) : null;
+            return (T)(object)(Find(typeof(T)) ?? Missing(typeof(T)));
         }
 
         internal Component Find(Type type)
@@ -249,7 +234,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             T[] found = GetComponentsInChildren<T>();
-            return found.Length > 0 ? found[0] : Missing<T>();
+            return found.Length > 0 ? found[0] : (T)(object)Missing(typeof(T));
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -280,12 +265,12 @@ namespace UnityEngine
                     if (c is T found) return found;
                 }
             }
-            return Missing<T>();
+            return (T)(object)Missing(typeof(T));
         }
 
-        private T Missing<T>()
+        private Component Missing(Type type)
         {
-            return StandIn.IsEngineType(typeof(T)) && !destroyed ? (T)(object)AddComponent(typeof(T)) : default(T);
+            return StandIn.IsEngineType(type) && !destroyed ? AddComponent(type) : null;
         }
 
         // Finds an active object by name.

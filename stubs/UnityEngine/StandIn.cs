@@ -87,7 +87,6 @@ namespace UnityEngine
             finally
             {
                 inFrame = false;
-                Input.KeysDown.Clear();
                 EndOfFrame();
             }
         }
@@ -143,7 +142,7 @@ namespace UnityEngine
                 Fire(go, EventTriggerType.PointerDown);
                 Fire(go, EventTriggerType.PointerUp);
                 if (btn) btn.onClick.Invoke();
-                if (tg) tg.Switch();
+                if (tg) tg.isOn = !tg.isOn;
                 Fire(go, EventTriggerType.PointerClick);
             });
             return true;
@@ -185,18 +184,6 @@ namespace UnityEngine
             });
         }
 
-        // The app goes to the background (true) or comes back (false): OnApplicationPause on live scripts.
-        public static void Pause(bool paused)
-        {
-            Dispatch(() =>
-            {
-                foreach (MonoBehaviour mb in scripts.ToArray())
-                {
-                    if (mb.live) Call(mb, "OnApplicationPause", false, paused);
-                }
-            });
-        }
-
         // Destroys every object (kept ones too), clears PlayerPrefs and the opened-URL list, time back to 0.
         public static void Reset()
         {
@@ -212,7 +199,6 @@ namespace UnityEngine
             Time.time = 0f;
             Time.deltaTime = 0f;
             Time.frameCount = 0;
-            Input.KeysDown.Clear();
             pendingScene = -1;
             inFrame = loading = false;
             SceneManager.active = new Scene(-1);
@@ -359,20 +345,20 @@ namespace UnityEngine
             for (Type b = t; b != null && m == null; b = b.BaseType)
             {
                 m = b.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
             }
             methods[(t, name)] = m;
             return m;
         }
 
         // Calls a script's message method by name; a Start that returns IEnumerator runs as a coroutine.
-        internal static bool Call(MonoBehaviour mb, string name, bool bInvoke = false, object arg = null)
+        internal static bool Call(MonoBehaviour mb, string name, bool bInvoke = false)
         {
             MethodInfo m = Method(mb.GetType(), name);
             if (m == null) return false;
             try
             {
-                object r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
+                object r = m.Invoke(mb, null);
                 if (r is System.Collections.IEnumerator e && !bInvoke) mb.StartCoroutine(e);
             }
             catch (Exception ex)
@@ -447,7 +433,7 @@ namespace UnityEngine
                 }
             }
             // Child objects the scene held under the script, in that order, found by name (e.g. a plugin's bridge object).
-            foreach (string sChild in (ChildrenFor != null ? ChildrenFor(mb.GetType()) : null) ?? new string[0])
+            foreach (string sChild in ChildrenFor?.Invoke(mb.GetType()) ?? new string[0])
             {
                 // A path "a/b" is a child b of the child a (a button's icon), each step found or made.
                 Transform tChild = mb.transform;

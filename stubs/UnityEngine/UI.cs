@@ -126,31 +126,13 @@ namespace UnityEngine.UI
             }
         }
 
-        public ToggleGroup group
-        {
-            get { return tgGroup; }
-            set
-            {
-                if (tgGroup) tgGroup.toggles.Remove(this);
-                tgGroup = value;
-                if (!tgGroup) return;
-                tgGroup.toggles.Add(this);
-                if (bOn) tgGroup.NotifyToggleOn(this);
-            }
-        }
-
-        internal void Switch()
-        {
-            isOn = !isOn;
-        }
-
         // A toggle made under an object with a ToggleGroup joins it, as a scene's toggles are wired.
         internal override void Made()
         {
             AddText(gameObject, "Label");
             Transform p = transform.parent;
-            var tg = p != null ? (ToggleGroup)p.gameObject.Find(typeof(ToggleGroup)) : null;
-            if (tg) group = tg;
+            tgGroup = p != null ? (ToggleGroup)p.gameObject.Find(typeof(ToggleGroup)) : null;
+            if (tgGroup) tgGroup.toggles.Add(this);
         }
     }
 

@@ -3,19 +3,16 @@
 // The read is done when the WWW is made, so a coroutine that yields it goes on at the next frame.
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
     public class WWW
     {
-        public string url { get; private set; }
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
 
         public WWW(string url)
         {
-            this.url = url;
             string sPath = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
@@ -45,11 +42,6 @@ namespace UnityEngine
         public float progress
         {
             get { return 1f; }
-        }
-
-        public string text
-        {
-            get { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes); }
         }
 
         // A new texture of the downloaded image each time; after an error, a blank 8x8 one.
