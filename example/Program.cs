@@ -150,11 +150,6 @@ public static class Host
         {
             return new[] { typeof(Button), Find("CharacterBtnCtl") };
         }
-        if (owner != null && owner.Name == "UIIllegal" && sName.StartsWith("goEmpty"))
-        {
-            // The older all-in-one admin panel's pages hold its own controls, not the newer page scripts.
-            return sName == "goEmptyAvatarPool" ? new[] { Find("GenAvatar") } : new Type[0];
-        }
         string[] names = null;
         if (sName != null && !Exceptions.TryGetValue(sName, out names))
         {

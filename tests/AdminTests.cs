@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J35 admin back office: CIllegalMgr and its pages, reached by the boss from UIWuS; the older UIIllegal panel.
+// J35 admin back office: CIllegalMgr and its pages, reached by the boss from UIWuS.
 public class AdminTests : AppTest
 {
     const string BOSS = "1023457";
@@ -199,27 +199,5 @@ public class AdminTests : AppTest
         Assert.Equal(new[] { 0f, 30f, 60f, 90f, 0f, 0f, 0f, 15f, 20f, 30f, 40f, 0f, 0f, 0f }, ((APPLY_FEE_LIST)LastCall("SetApplyFee")[0]).ToArray());
         Reply("OnSetApplyFee");
         Assert.True(Shows("修改成功"));
-    }
-
-    // Nothing opens the older all-in-one panel; set up as the host would, it takes the watchdog reply.
-    [Fact]
-    public void OlderAdminPanelShowsTheWatchDogReply()
-    {
-        LogInWith(Me(1));
-        new GameObject("panelIllegal").AddComponent<UIIllegal>();
-        for (int i = 0; i < 4; i++)
-        {
-            Click("btnSwitch");
-        }
-        Assert.NotNull(Active("goEmptyWatchDog"));
-        Click("btnRefreshWatchDog");
-        Assert.NotNull(LastCall("CallWatchDog"));
-
-        Reply("OnCallWatchDog", WatchDog());
-
-        Assert.Equal("12", TextOf("txtOnlineCnt"));
-        Assert.Equal("5", TextOf("txtSpriteCnt"));
-        Assert.Equal("40", TextOf("txtAvatarPool"));
-        Assert.True(Shows("刷新成功"));
     }
 }
