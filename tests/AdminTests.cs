@@ -181,6 +181,25 @@ public class AdminTests : AppTest
     }
 
     [Fact]
+    public void CommentPageBrushesACommentForASprite()
+    {
+        OpenPage(7);
+        Type("inputFieldUserID", "1123456");
+        Type("inputFieldNickname", "小明");
+        Type("inputFieldTime", "1700000000");
+        Type("inputFieldContent", "声音好听");
+        Click("btnBrushComment");
+        Assert.True(Shows("与灵ID不合法"));
+        Assert.Null(server.LastCall("BrushCommentForSprite"));
+        Type("inputFieldUserID", "1023456");
+        Click("btnBrushComment");
+
+        Assert.Equal(new object[] { "1023456", "小明", "1700000000", "声音好听" }, LastCall("BrushCommentForSprite"));
+        Reply("OnBrushCommentForSprite", (byte)1);
+        Assert.True(Shows("添加成功"));
+    }
+
+    [Fact]
     public void ApplyFeesAreReadAndWritten()
     {
         OpenPage(8);
