@@ -76,6 +76,7 @@ public static class Host
         { "goDay", "Img_Day" },
         { "goProvince", "Img_Province" },
         { "goCity", "Img_City" },
+        { "scrollViewLing", "ScrollView" },
     };
 
     // Placeholders the scene held deeper -> the path they sit in (StandIn.Parents): a list's content sits in
@@ -180,6 +181,7 @@ public static class Host
         StandIn.InScene.Add("prefabSexAndGirl");
         StandIn.Hidden.Add("RawImg_Line2");
         StandIn.Hidden.Add("emptyCharacterBtns");
+        StandIn.Heights["prefabLingItem"] = 237f;
         foreach (KeyValuePair<string, string> alias in Aliases)
         {
             StandIn.Aliases[alias.Key] = alias.Value;
@@ -188,7 +190,7 @@ public static class Host
         {
             StandIn.Parents[holder.Key] = holder.Value;
         }
-        GameServer.instance = new GameServer();
+        GameServer.instance = server = new GameServer();
         PRELOGIN.PreLoginServer smsServer = new PRELOGIN.PreLoginServer(iSmsPort);
         smsServer.Start();
         PreLogin.iPort = smsServer.Port;
@@ -202,31 +204,47 @@ public static class Host
         StandIn.Frame();
     }
 
-    // The first live object of that name (active ones only unless bAny).
+    // The game server, also while the app can't reach it.
+    static GameServer server;
+
+    // The live objects of that name, or at that path ("PARENT/NAME": below an object named PARENT).
+    static IEnumerable<GameObject> Named(string sPath)
+    {
+        string[] steps = sPath.Split('/');
+        IEnumerable<Transform> found = StandIn.Objects().Where(go => go.name == steps[0]).Select(go => go.transform);
+        foreach (string sStep in steps.Skip(1))
+        {
+            found = found.SelectMany(t => t.Cast<Transform>().Where(c => c.name == sStep)).ToArray();
+        }
+        return found.Select(t => t.gameObject);
+    }
+
+    // The first live object of that name or path (active ones only unless bAny).
     public static GameObject Active(string sName, bool bAny = false)
     {
-        return StandIn.Objects().FirstOrDefault(go => go.name == sName && (bAny || go.activeInHierarchy));
+        return Named(sName).FirstOrDefault(go => bAny || go.activeInHierarchy);
     }
 
     public static bool Click(string sName)
     {
-        return StandIn.Click(StandIn.Objects().FirstOrDefault(go => go.name == sName && go.activeInHierarchy && (Has<Button>(go) || Has<Toggle>(go))) ?? Active(sName));
+        return StandIn.Click(Named(sName).FirstOrDefault(go => go.activeInHierarchy && (Has<Button>(go) || Has<Toggle>(go))) ?? Active(sName));
     }
 
     // Types into an input field, or picks entry N of a drop-down.
     public static bool Type(string sName, string sText)
     {
-        Dropdown dropdown = StandIn.Objects().Where(go => go.name == sName && go.activeInHierarchy).Select(go => Get<Dropdown>(go)).FirstOrDefault(d => d != null);
+        Dropdown dropdown = Named(sName).Where(go => go.activeInHierarchy).Select(go => Get<Dropdown>(go)).FirstOrDefault(d => d != null);
         int iValue;
         if (dropdown != null && int.TryParse(sText, out iValue))
         {
             StandIn.Dispatch(() => dropdown.value = iValue);
             return true;
         }
-        return StandIn.Enter(StandIn.Objects().FirstOrDefault(go => go.name == sName && go.activeInHierarchy && Has<InputField>(go)), sText);
+        return StandIn.Enter(Named(sName).FirstOrDefault(go => go.activeInHierarchy && Has<InputField>(go)), sText);
     }
 
-    // A finger pressed on the object, moved up (pixels > 0) or down 60 pixels a frame, held still a frame, lifted.
+    // A finger pressed on the object, dragged up (pixels > 0) or down 60 pixels a frame (10 ms each, as the
+    // app times a flick by the clock), held still a frame, lifted.
     public static bool Drag(string sName, int iPixels)
     {
         GameObject go = Active(sName);
@@ -236,14 +254,26 @@ public static class Host
         }
         Input.mousePosition = new Vector3(0f, 0f, 0f);
         StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.BeginDrag);
         for (int iY = 0; iY != iPixels; StandIn.Frame())
         {
+            System.Threading.Thread.Sleep(10);
             iY += Math.Sign(iPixels) * Math.Min(60, Math.Abs(iPixels - iY));
             Input.mousePosition = new Vector3(0f, iY, 0f);
+            StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.Drag);
         }
         StandIn.Frame();
         StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.EndDrag);
         return true;
+    }
+
+    // An IM message from the current order's other party reaches the app.
+    static void Deliver(NIM.NIMIMMessage message)
+    {
+        ORDER_DATA order = GlobalData.nameCard.orderData;
+        message.SenderID = GlobalTools.GetNIMLoginAct(GlobalData.nameCard.dbID == order.dbIDClient ? order.NIMActServer : order.NIMActClient);
+        StandIn.Dispatch(() => NIM.TalkAPI.Deliver(message));
     }
 
     // Looks for a component without adding one (the engine adds a missing UI component on GetComponent).
@@ -292,7 +322,40 @@ public static class Host
             case "drag":
                 return parts.Length == 3 && Drag(parts[1], int.Parse(parts[2])) ? "ok" : "no such object: " + sArg;
             case "type":
-                return parts.Length == 3 && Type(parts[1], parts[2]) ? "ok" : "no such input field: " + sArg;
+                return Type(parts[1], parts.Length == 3 ? parts[2] : string.Empty) ? "ok" : "no such input field: " + sArg;
+            case "back":
+                StandIn.Press(KeyCode.Escape);
+                return "ok";
+            case "pause":
+                StandIn.Pause(float.Parse(sArg, System.Globalization.CultureInfo.InvariantCulture));
+                return "ok";
+            case "network":
+                Application.internetReachability = sArg == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                return "ok";
+            case "photo":
+                if (!System.IO.File.Exists(sArg))
+                {
+                    return "no such file: " + sArg;
+                }
+                NativeGallery.NextPickedFile = NativeCamera.NextPhotoFile = System.IO.Path.GetFullPath(sArg);
+                return "ok";
+            case "text":
+                Deliver(new NIM.NIMTextMessage { TextContent = sArg });
+                return "ok";
+            case "voice":
+                if (!System.IO.File.Exists(sArg))
+                {
+                    return "no such file: " + sArg;
+                }
+                long lSize = new System.IO.FileInfo(sArg).Length;
+                Deliver(new NIM.NIMAudioMessage { AudioAttachment = new NIM.NIMAudioAttachment { RemoteUrl = "file://" + System.IO.Path.GetFullPath(sArg), Size = lSize, Duration = (int)(lSize / NIMAudio.AudioAPI.BYTES_PER_MS) } });
+                return "ok";
+            case "version":
+                StandIn.Dispatch(() => server.ScriptVersionMismatch());
+                return "ok";
+            case "server":
+                GameServer.instance = sArg == "off" ? null : server;
+                return "ok";
             case "wait":
                 // Frames with a little real time between them, so network replies on other threads arrive.
                 for (float f = float.Parse(sArg, System.Globalization.CultureInfo.InvariantCulture); f > 0f; f -= StandIn.FrameTime)
@@ -302,15 +365,15 @@ public static class Host
                 }
                 return "ok";
             case "calls":
-                return string.Join("\n", GameServer.instance.calls.Select(c => c.Key + " " + Newtonsoft.Json.JsonConvert.SerializeObject(c.Value)));
+                return string.Join("\n", server.calls.Select(c => c.Key + " " + Newtonsoft.Json.JsonConvert.SerializeObject(c.Value)));
             case "reply":
-                StandIn.Dispatch(() => GameServer.instance.CallClientJson(parts[1], parts.Length == 3 ? parts[2] : "[]"));
+                StandIn.Dispatch(() => server.CallClientJson(parts[1], parts.Length == 3 ? parts[2] : "[]"));
                 return "ok";
             case "kick":
-                StandIn.Dispatch(() => GameServer.instance.Kick(ushort.Parse(sArg)));
+                StandIn.Dispatch(() => server.Kick(ushort.Parse(sArg)));
                 return "ok";
             default:
-                return "commands: show, click NAME, type NAME TEXT, drag NAME PIXELS, wait SECONDS, calls, reply METHOD JSON-ARRAY, kick CODE, quit";
+                return "commands: show, click NAME, type NAME [TEXT], drag NAME PIXELS, wait SECONDS, back, pause SECONDS, network off|on, photo FILE, text TEXT, voice FILE, calls, reply METHOD JSON-ARRAY, kick CODE, version, server off|on, quit";
         }
     }
 }

@@ -2,7 +2,7 @@
 // by handing it an Account entity, records every base call it receives (decoded by the argument
 // types in EntityDef), and calls client methods of the logged-in Account with the arguments encoded
 // by those types. It holds no game rules: replies come from whoever drives it (a test, or the
-// example's commands).
+// example's commands); a bind it answers as done (OnBindTel 1) moves the account to the bound phone.
 namespace KBEngine
 {
     using System;
@@ -23,6 +23,7 @@ namespace KBEngine
         public string scriptVersion = "0.1.0";
 
         private KBEngineApp client;
+        private string tel;
         private Int32 playerId;
         private Int32 lastEntityId;
 
@@ -49,6 +50,7 @@ namespace KBEngine
             }
 
             client = app;
+            this.tel = tel;
             playerId = ++lastEntityId;
             app.onCreatedProxies((UInt64)System.Random.Shared.NextInt64(), playerId, ENTITY_TYPE);
             return 0;
@@ -93,6 +95,17 @@ namespace KBEngine
                 throw new InvalidOperationException("GameServer: no client is logged in");
             if (args.Length != m.args.Count)
                 throw new ArgumentException(method + " takes " + m.args.Count + " arguments");
+
+            object[] bind = LastCall("BindTel");
+            if (method == "OnBindTel" && bind != null && Convert.ToInt32(args[0]) == 1)
+            {
+                lock (accounts)
+                {
+                    accounts.Remove(tel);
+                    tel = (string)bind[0];
+                    accounts[tel] = (string)bind[1];
+                }
+            }
 
             Bundle bundle = new Bundle();
             bundle.writeInt32(playerId);

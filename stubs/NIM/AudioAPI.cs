@@ -18,7 +18,7 @@ namespace NIMAudio
 
     public static class AudioAPI
     {
-        private const int BYTES_PER_MS = 2;
+        public const int BYTES_PER_MS = 2;
         private static string sDir;
         private static StartCaptureHandler onStartCapture;
         private static StopCaptureHandler onStopCapture;

@@ -177,16 +177,18 @@ namespace UnityEngine
         }
     }
 
-    // The host's simulated clock: StandIn.Frame advances it; realtimeSinceStartup is the same clock.
+    // The host's simulated clock: StandIn.Frame advances it; realtimeSinceStartup is the same clock
+    // plus the time the app spent paused (StandIn.Pause), when no frames ran.
     public static class Time
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         internal static int frameCount { get; set; }
+        internal static float fPaused;
 
         public static float realtimeSinceStartup
         {
-            get { return time; }
+            get { return time + fPaused; }
         }
     }
 
@@ -214,14 +216,16 @@ namespace UnityEngine
         Escape = 27
     }
 
-    // No keyboard or touch: no key is ever down, and mousePosition is where the host puts it.
+    // No keyboard or touch: a key is down only in the frame the host presses it (StandIn.Press), and
+    // mousePosition is where the host puts it.
     public static class Input
     {
         public static Vector3 mousePosition;
+        internal static KeyCode? keyDown;
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return false;
+            return keyDown == key;
         }
     }
 

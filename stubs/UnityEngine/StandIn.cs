@@ -21,7 +21,7 @@ namespace UnityEngine
     // Else it is made: `prefab*`/`PREFAB_*` fields get an asset (named without the prefix; its scripts never
     // run, Instantiate makes live copies), `panel*` objects go under the root (a screen beside the others),
     // the rest under the script's object, unless Parents holds them deeper; a name in Aliases is the object
-    // it stands for. GameObject/Transform placeholders carry ScriptsFor(owner, field).
+    // it stands for (below the script's own object first). GameObject/Transform placeholders carry ScriptsFor(owner, field).
     // Start state: `panel*` (but those in Shown), `empty*`, `goEmpty*` inactive (shown by code); GameObject
     // fields named `go*`/`img*` inactive unless they carry scripts (error tips, red dots, loading marks);
     // all others active. Toggles of a script with one ToggleGroup field sit in (and join) that group.
@@ -51,6 +51,8 @@ namespace UnityEngine
         public static HashSet<string> InScene = new HashSet<string>();
         // Panels (and goEmpty pages) that their scene or prefab shows when it opens (the others start hidden).
         public static HashSet<string> Shown = new HashSet<string>();
+        // Placeholders (by field name) whose height the scene or prefab set (a list's row).
+        public static Dictionary<string, float> Heights = new Dictionary<string, float>();
         // Exceptions thrown by scripts during engine callbacks: logged, as Unity does, and kept here.
         public static List<Exception> Errors = new List<Exception>();
 
@@ -129,6 +131,29 @@ namespace UnityEngine
             }
         }
 
+        // The user presses a key (the phone's back key is Escape): GetKeyDown reports it for one frame.
+        public static void Press(KeyCode key)
+        {
+            Input.keyDown = key;
+            try
+            {
+                Frame();
+            }
+            finally
+            {
+                Input.keyDown = null;
+            }
+        }
+
+        // The user leaves the app for that long and comes back: OnApplicationPause(true) to every live
+        // script, the real clock moves on with no frames run (a paused app runs none), then OnApplicationPause(false).
+        public static void Pause(float seconds)
+        {
+            Dispatch(() => Each(mb => { if (mb.live) Call(mb, "OnApplicationPause", false, true); }));
+            Time.fPaused += seconds;
+            Dispatch(() => Each(mb => { if (mb.live) Call(mb, "OnApplicationPause", false, false); }));
+        }
+
         // A tap on the object: pointer down/up, then the Button's onClick or the Toggle's switch (when
         // active and interactable), then pointer click. False when the object cannot be tapped.
         public static bool Click(GameObject go)
@@ -163,7 +188,7 @@ namespace UnityEngine
             return true;
         }
 
-        // Fires the object's EventTrigger entries of that type, and its scripts' pointer handlers.
+        // Fires the object's EventTrigger entries of that type, its scripts' pointer handlers and its scroll view's drag.
         public static void Fire(GameObject go, EventTriggerType id)
         {
             Dispatch(() =>
@@ -171,6 +196,7 @@ namespace UnityEngine
                 var data = new PointerEventData();
                 foreach (Component c in go.components.ToArray())
                 {
+                    if (c is ScrollRect sr) sr.Dragged(id);
                     if (c is EventTrigger et)
                     {
                         foreach (EventTrigger.Entry e in et.triggers.ToArray())
@@ -199,6 +225,7 @@ namespace UnityEngine
             Time.time = 0f;
             Time.deltaTime = 0f;
             Time.frameCount = 0;
+            Time.fPaused = 0f;
             pendingScene = -1;
             inFrame = loading = false;
             SceneManager.active = new Scene(-1);
@@ -338,27 +365,27 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToArray()) Refresh(child.gameObject);
         }
 
-        internal static MethodInfo Method(Type t, string name)
+        internal static MethodInfo Method(Type t, string name, int iArgs = 0)
         {
             MethodInfo m;
             if (methods.TryGetValue((t, name), out m)) return m;
             for (Type b = t; b != null && m == null; b = b.BaseType)
             {
                 m = b.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == iArgs);
             }
             methods[(t, name)] = m;
             return m;
         }
 
         // Calls a script's message method by name; a Start that returns IEnumerator runs as a coroutine.
-        internal static bool Call(MonoBehaviour mb, string name, bool bInvoke = false)
+        internal static bool Call(MonoBehaviour mb, string name, bool bInvoke = false, params object[] args)
         {
-            MethodInfo m = Method(mb.GetType(), name);
+            MethodInfo m = Method(mb.GetType(), name, args.Length);
             if (m == null) return false;
             try
             {
-                object r = m.Invoke(mb, null);
+                object r = m.Invoke(mb, args.Length == 0 ? null : args);
                 if (r is System.Collections.IEnumerator e && !bInvoke) mb.StartCoroutine(e);
             }
             catch (Exception ex)
@@ -480,11 +507,13 @@ namespace UnityEngine
                     if (r.prefabs != null && r.prefabs.TryGetValue(name, out go)) return go;
                 }
                 go = NewAsset(name.StartsWith("prefab") ? name.Substring(6) : name.Substring(7), ScriptsFor?.Invoke(owner.GetType(), name));
+                float fHeight;
+                if (Heights.TryGetValue(name, out fHeight)) go.rectTransform.sizeDelta = new Vector2(go.rectTransform.sizeDelta.x, fHeight);
                 (root.prefabs ?? (root.prefabs = new Dictionary<string, GameObject>()))[name] = go;
                 return go;
             }
             string sPath;
-            if (Aliases.TryGetValue(name, out sPath) && FindInScene(sPath) is GameObject goAlias) return goAlias;
+            if (Aliases.TryGetValue(name, out sPath) && (FindDeep(owner.gameObject, sPath) ?? FindInScene(sPath)) is GameObject goAlias) return goAlias;
             Type[] types = bScreen ? ScriptsFor?.Invoke(owner.GetType(), name) : null;
             foreach (GameObject r in bPanel ? scope : new[] { owner.gameObject })
             {

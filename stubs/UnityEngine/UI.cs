@@ -176,9 +176,15 @@ namespace UnityEngine.UI
         }
     }
 
+    // A drag moves the content with the pointer; each frame, as Unity's, the content fits its rows (the
+    // scene's layout), an elastic view pulls it back within its bounds once let go, and a move raises onValueChanged.
     public class ScrollRect : MonoBehaviour
     {
         private float fVertical = 1f;
+        private bool bDragging;
+        private float fPointerY;
+        private Vector3 v3Last;
+        public RectTransform content;
         public Vector2 velocity;
         public MovementType movementType = MovementType.Elastic;
         public UnityEvent<Vector2> onValueChanged = new UnityEvent<Vector2>();
@@ -192,6 +198,38 @@ namespace UnityEngine.UI
                 if (fVertical == value) return;
                 fVertical = value;
                 onValueChanged.Invoke(new Vector2(0f, value));
+            }
+        }
+
+        // The scene's content, or the viewport's first child as a scroll view is laid out.
+        private RectTransform Content()
+        {
+            Transform viewport = content == null ? transform.Find("Viewport") : null;
+            if (viewport != null && viewport.children.Count > 0) content = (RectTransform)viewport.children[0];
+            return content;
+        }
+
+        // StandIn.Fire hands over the drag events; the pointer is Input.mousePosition.
+        internal void Dragged(EventSystems.EventTriggerType id)
+        {
+            RectTransform rt = Content();
+            if (rt != null && bDragging && id == EventSystems.EventTriggerType.Drag) rt.localPosition += new Vector3(0f, Input.mousePosition.y - fPointerY, 0f);
+            bDragging = id == EventSystems.EventTriggerType.BeginDrag || (bDragging && id != EventSystems.EventTriggerType.EndDrag);
+            fPointerY = Input.mousePosition.y;
+        }
+
+        void LateUpdate()
+        {
+            RectTransform rt = Content();
+            if (rt == null) return;
+            rt.sizeDelta = new Vector2(rt.sizeDelta.x, rt.children.Where(t => t.gameObject.activeSelf).Sum(t => ((RectTransform)t).sizeDelta.y));
+            float fY = rt.localPosition.y, fMax = Mathf.Max(0f, rt.sizeDelta.y - ((RectTransform)transform).sizeDelta.y);
+            float fOver = fY < 0f ? fY : fY > fMax ? fY - fMax : 0f;
+            if (!bDragging && movementType == MovementType.Elastic && fOver != 0f) rt.localPosition -= new Vector3(0f, Mathf.Abs(fOver) < 1f ? fOver : fOver / 2f, 0f);
+            if (!rt.localPosition.Equals(v3Last))
+            {
+                v3Last = rt.localPosition;
+                onValueChanged.Invoke(new Vector2(0f, fVertical));
             }
         }
 
