@@ -82,6 +82,8 @@ namespace KBEngine
         {
             requests.Add(() =>
             {
+                if (GameServer.instance == null)
+                    return;     // no server: no answer
                 UInt16 code = GameServer.instance.CreateAccount(username, password);
                 Event.fireOut("onCreateAccountResult", code, new byte[0]);
             });
