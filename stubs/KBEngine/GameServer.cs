@@ -96,8 +96,8 @@ namespace KBEngine
             if (args.Length != m.args.Count)
                 throw new ArgumentException(method + " takes " + m.args.Count + " arguments");
 
-            object[] bind = LastCall("BindTel");
-            if (method == "OnBindTel" && bind != null && Convert.ToInt32(args[0]) == 1)
+            object[] bind = method == "OnBindTel" ? LastCall("BindTel") : null;
+            if (bind != null && Convert.ToInt32(args[0]) == 1)
             {
                 lock (accounts)
                 {

@@ -51,7 +51,7 @@ namespace UnityEngine
         public static HashSet<string> InScene = new HashSet<string>();
         // Panels (and goEmpty pages) that their scene or prefab shows when it opens (the others start hidden).
         public static HashSet<string> Shown = new HashSet<string>();
-        // Placeholders (by field name) whose height the scene or prefab set (a list's row).
+        // Prefab fields whose prefab has a height of its own (a list's row), by field name.
         public static Dictionary<string, float> Heights = new Dictionary<string, float>();
         // Exceptions thrown by scripts during engine callbacks: logged, as Unity does, and kept here.
         public static List<Exception> Errors = new List<Exception>();

@@ -222,7 +222,7 @@ namespace UnityEngine.UI
         {
             RectTransform rt = Content();
             if (rt == null) return;
-            rt.sizeDelta = new Vector2(rt.sizeDelta.x, rt.children.Where(t => t.gameObject.activeSelf).Sum(t => ((RectTransform)t).sizeDelta.y));
+            rt.sizeDelta = new Vector2(rt.sizeDelta.x, HorizontalOrVerticalLayoutGroup.RowsHeight(rt));
             float fY = rt.localPosition.y, fMax = Mathf.Max(0f, rt.sizeDelta.y - ((RectTransform)transform).sizeDelta.y);
             float fOver = fY < 0f ? fY : fY > fMax ? fY - fMax : 0f;
             if (!bDragging && movementType == MovementType.Elastic && fOver != 0f) rt.localPosition -= new Vector3(0f, Mathf.Abs(fOver) < 1f ? fOver : fOver / 2f, 0f);
@@ -247,7 +247,12 @@ namespace UnityEngine.UI
         // The active children's heights.
         public float preferredHeight
         {
-            get { return transform.children.Where(t => t.gameObject.activeSelf).Sum(t => ((RectTransform)t).sizeDelta.y); }
+            get { return RowsHeight(transform); }
+        }
+
+        internal static float RowsHeight(Transform parent)
+        {
+            return parent.children.Where(t => t.gameObject.activeSelf).Sum(t => ((RectTransform)t).sizeDelta.y);
         }
     }
 
