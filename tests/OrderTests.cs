@@ -164,7 +164,7 @@ public class OrderTests : AppTest
         Assert.Null(Active("panelReShowWait"));
     }
 
-    static ORDER_DATA NewOrder(byte iMode, string sArgv)
+    internal static ORDER_DATA NewOrder(byte iMode, string sArgv)
     {
         return new ORDER_DATA { state = 1, type = 3, mode = iMode, argv = sArgv, dbIDClient = 7, dbIDServer = 1, nicknameClient = "客户A", birthdayClient = "2000.1.1", timeGenOrder = (uint)GlobalTools.GetUnixTimestamp10() };
     }

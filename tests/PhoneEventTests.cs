@@ -2,7 +2,7 @@ using agora_gaming_rtc;
 using UnityEngine;
 using Xunit;
 
-// J40 the back key, J41 leaving the app and coming back.
+// J40 the back key, J41 leaving the app and coming back (a call, an incoming order).
 public class PhoneEventTests : AppTest
 {
     [Fact]
@@ -34,5 +34,18 @@ public class PhoneEventTests : AppTest
         Live(9f);
         Assert.True(Shows("没有与灵币了，要继续本次聊天吗？"));
         Assert.Null(engine.channel);
+    }
+
+    [Fact]
+    public void AnOrderLeftLongerThanItsTimeShowsNoTimeLeft()
+    {
+        LogInWith(Me(1));
+        Reply("OnReceiveNewOrder", OrderTests.NewOrder(1, string.Empty));
+
+        StandIn.Pause(150f);
+
+        Assert.Equal("00:00", TextIn("panelOrder", "txtCountDown"));
+        Live(3f);
+        Assert.Equal("00:00", TextIn("panelOrder", "txtCountDown"));
     }
 }

@@ -72,7 +72,7 @@ public class UIOrder : MonoBehaviour {
             fTimePause = Time.realtimeSinceStartup;
         }
         else {
-            iTime -= (uint)(Time.realtimeSinceStartup - fTimePause);
+            iTime -= (uint)Mathf.Min(iTime, Time.realtimeSinceStartup - fTimePause);
             uint iMin = iTime / 60;
             uint iSec = iTime % 60;
             txtCountDown.text = "0" + iMin.ToString() + ":" + (iSec < 10 ? "0" + iSec.ToString() : iSec.ToString());
@@ -272,7 +272,9 @@ public class UIOrder : MonoBehaviour {
     /// 开始倒计时
     /// </summary>
     void StartCountDown() {
-        iTime--;
+        if (iTime > 0) {
+            iTime--;
+        }
         if (iTime <= 0) {
             txtCountDown.text = "00:00";
             this.CancelInvoke();
