@@ -3,6 +3,7 @@ using NIM;
 using NIMSDK;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Event = KBEngine.Event;
 
 public class CAppMgr : MonoBehaviour
 {

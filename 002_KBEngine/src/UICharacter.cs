@@ -6,6 +6,7 @@
 using KBEngine;
 using UnityEngine;
 using UnityEngine.UI;
+using Event = KBEngine.Event;
 
 public class UICharacter : MonoBehaviour
 {

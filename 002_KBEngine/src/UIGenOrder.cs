@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using KBEngine;
+using Event = KBEngine.Event;
 
 public class UIGenOrder : MonoBehaviour
 {

@@ -1,6 +1,7 @@
 using KBEngine;
 using UnityEngine;
 using UnityEngine.UI;
+using Event = KBEngine.Event;
 
 public class UIIllegalComment : MonoBehaviour
 {

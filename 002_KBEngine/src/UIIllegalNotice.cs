@@ -5,6 +5,7 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using Newtonsoft.Json.Linq;
 using System;
+using Event = KBEngine.Event;
 
 public class UIIllegalNotice : MonoBehaviour
 {

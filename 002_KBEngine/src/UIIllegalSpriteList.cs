@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using Newtonsoft.Json.Linq;
+using Event = KBEngine.Event;
 
 public class UIIllegalSpriteList : MonoBehaviour
 {

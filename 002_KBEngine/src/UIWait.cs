@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using KBEngine;
+using Event = KBEngine.Event;
 
 public class UIWait : MonoBehaviour
 {

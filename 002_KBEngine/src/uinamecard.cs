@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Event = KBEngine.Event;
 
 public delegate void OnClickBtmDlgBtnsHandler(ushort dlgNo, byte idx);
 public delegate void OnClickMdlDlg1BtnHandler(ushort dlgNo);
