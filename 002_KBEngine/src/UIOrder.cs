@@ -186,7 +186,7 @@ public class UIOrder : MonoBehaviour {
         prefabSexAndAge.GetComponent<SexAndAgeCtl>().InitData(GlobalData.nameCard.orderData.sexClient, GlobalTools.GetAgeByBirthDate(GlobalData.nameCard.orderData.birthdayClient).ToString());
         iTime = 120u - (GlobalTools.GetServerTime() - GlobalData.nameCard.orderData.timeGenOrder);
         if (iTime > 120u) {
-            iTime = 120u;
+            iTime = GlobalTools.GetServerTime() < GlobalData.nameCard.orderData.timeGenOrder ? 120u : 0u;
         }
         uint iMin = iTime / 60;
         uint iSec = iTime % 60;
