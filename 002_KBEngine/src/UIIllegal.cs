@@ -182,6 +182,10 @@ public class UIIllegal : MonoBehaviour {
     }
 
     public void OnReqIllegalList(KBEngine.ILLEGAL_ITEM_LIST lIllegal) {
+        foreach (GameObject go in goItemList) {
+            Destroy(go);
+        }
+        goItemList.Clear();
         if (lIllegal.Count == 0) {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
             GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
@@ -191,11 +195,6 @@ public class UIIllegal : MonoBehaviour {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
             GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
             goInstance.GetComponent<ErrorTipsCtl>().Show("OK");
-        
-            foreach (GameObject go in goItemList) {
-                Destroy(go);
-            }
-            goItemList.Clear();
 
             foreach (KBEngine.ILLEGAL_ITEM IllegalItem in lIllegal) {
                 GameObject go = Instantiate(prefabIllegalItem, transContent);

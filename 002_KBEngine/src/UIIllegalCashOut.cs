@@ -39,7 +39,6 @@ public class UIIllegalCashOut : MonoBehaviour {
             GameObject prefabTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
             GameObject instance = Instantiate(prefabTips, this.transform);
             instance.GetComponent<ErrorTipsCtl>().Show("无", 0.125f, 1.0f, 0.25f);
-            return;
         } else {
             GameObject prefabTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
             GameObject instance = Instantiate(prefabTips, this.transform);
