@@ -135,7 +135,8 @@ public class UICashAndCoin : MonoBehaviour
 
     void PreparePanel()
     {
-
+        btnCashLog.enabled = true;
+        btnCoinLog.enabled = true;
     }
 
     void ResetPanel()
