@@ -97,6 +97,7 @@ public class UIFlame : MonoBehaviour
     // 搜索按钮
     void OnClickSearchBtn()
     {
+        int iSearchID;
         bClickSearchBtn = true;
         if (inputFieldSearch.text.Length < 7)
         {
@@ -105,7 +106,7 @@ public class UIFlame : MonoBehaviour
             GameObject goTipsItem = Instantiate(goErrorTips, this.transform);
             goTipsItem.GetComponent<ErrorTipsCtl>().Show("请输入有效的ID哦~", 0.125f, 1f, 0.25f);
         }
-        else if (GlobalTools.IsLegalID(int.Parse(inputFieldSearch.text)) == false)
+        else if (!int.TryParse(inputFieldSearch.text, out iSearchID) || GlobalTools.IsLegalID(iSearchID) == false)
         {
             goNoneResult.SetActive(true);
         }
@@ -127,7 +128,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo1Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[0].curDBID > 0)
+        if (oFlameList.Count > 0 && oFlameList[0].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[0].curDBID);
             panelHomePage.SetActive(true);
@@ -139,7 +140,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo2Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[1].curDBID > 0)
+        if (oFlameList.Count > 1 && oFlameList[1].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[1].curDBID);
             panelHomePage.SetActive(true);
@@ -151,7 +152,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo3Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[2].curDBID > 0)
+        if (oFlameList.Count > 2 && oFlameList[2].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[2].curDBID);
             panelHomePage.SetActive(true);
@@ -163,7 +164,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo4Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[3].curDBID > 0)
+        if (oFlameList.Count > 3 && oFlameList[3].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[3].curDBID);
             panelHomePage.SetActive(true);
@@ -175,7 +176,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo5Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[4].curDBID > 0)
+        if (oFlameList.Count > 4 && oFlameList[4].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[4].curDBID);
             panelHomePage.SetActive(true);
@@ -187,7 +188,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo6Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[5].curDBID > 0)
+        if (oFlameList.Count > 5 && oFlameList[5].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[5].curDBID);
             panelHomePage.SetActive(true);
@@ -199,7 +200,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo7Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[6].curDBID > 0)
+        if (oFlameList.Count > 6 && oFlameList[6].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[6].curDBID);
             panelHomePage.SetActive(true);
@@ -211,7 +212,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo8Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[7].curDBID > 0)
+        if (oFlameList.Count > 7 && oFlameList[7].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[7].curDBID);
             panelHomePage.SetActive(true);
@@ -223,7 +224,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo9Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[8].curDBID > 0)
+        if (oFlameList.Count > 8 && oFlameList[8].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[8].curDBID);
             panelHomePage.SetActive(true);
@@ -235,7 +236,7 @@ public class UIFlame : MonoBehaviour
     void OnClickNo10Btn()
     {
         bClickSearchBtn = false;
-        if (oFlameList[9].curDBID > 0)
+        if (oFlameList.Count > 9 && oFlameList[9].curDBID > 0)
         {
             Event.fireIn("SearchSomeOneByDBID", oFlameList[9].curDBID);
             panelHomePage.SetActive(true);
