@@ -146,7 +146,8 @@ public class UICoinCharge : MonoBehaviour
         }
         else
         {
-            if (!GlobalTools.IsLegalID(int.Parse(inputFieldInviter.text)))
+            int iInviter;
+            if (!int.TryParse(inputFieldInviter.text, out iInviter) || !GlobalTools.IsLegalID(iInviter))
             {
                 strTips = "邀请人ID无效哦~";
             }

@@ -69,13 +69,14 @@ public class UIFlameBuy : MonoBehaviour
     // 购买按钮（发送购买需求给服务器）
     void OnClickBuyBtn()
     {
-        if (inputFieldHour.text == string.Empty)
+        byte iHour;
+        if (!byte.TryParse(inputFieldHour.text, out iHour))
         {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
             GameObject goTipsItem = Instantiate(goErrorTips, this.transform);
             goTipsItem.GetComponent<ErrorTipsCtl>().Show("请输入在位时长", 0.125f, 1f, 0.25f);
         }
-        else if (byte.Parse(inputFieldHour.text) == 0)
+        else if (iHour == 0)
         {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
             GameObject goTipsItem = Instantiate(goErrorTips, this.transform);
@@ -83,7 +84,7 @@ public class UIFlameBuy : MonoBehaviour
         }
         else
         {
-            Event.fireIn("BuyFlame", iPos, iSeq, byte.Parse(inputFieldHour.text));
+            Event.fireIn("BuyFlame", iPos, iSeq, iHour);
         }
     }
 
@@ -222,13 +223,14 @@ public class UIFlameBuy : MonoBehaviour
         }
 
         txtPrice.text = fPrice.ToString("0.00") + " 现金/小时";
-        if (inputFieldHour.text == string.Empty)
+        int iHour;
+        if (!int.TryParse(inputFieldHour.text, out iHour))
         {
             txtTotalFee.text = "--";
         }
         else
         {
-            txtTotalFee.text = (fPrice * int.Parse(inputFieldHour.text)).ToString("0.00");
+            txtTotalFee.text = (fPrice * iHour).ToString("0.00");
         }
 
         if (curShownFlame.curExpireTime <= GlobalTools.GetServerTime())

@@ -84,29 +84,30 @@ public class UIIllegalApplyFee : MonoBehaviour {
     }
 
     private bool IsAllFeeOk() {
-        if (String.IsNullOrEmpty(inputFieldRegisterLV1.text) || float.Parse(inputFieldRegisterLV1.text) < 0) {
+        float fFee;
+        if (!float.TryParse(inputFieldRegisterLV1.text, out fFee) || fFee < 0) {
             return false;
         }
-        if (String.IsNullOrEmpty(inputFieldRegisterLV2.text) || float.Parse(inputFieldRegisterLV2.text) < 0) {
+        if (!float.TryParse(inputFieldRegisterLV2.text, out fFee) || fFee < 0) {
             return false;
         }
-        if (String.IsNullOrEmpty(inputFieldRegisterLV3.text) || float.Parse(inputFieldRegisterLV3.text) < 0) {
+        if (!float.TryParse(inputFieldRegisterLV3.text, out fFee) || fFee < 0) {
             return false;
         }
-        if (String.IsNullOrEmpty(inputFieldRegisterLV4.text) || float.Parse(inputFieldRegisterLV4.text) < 0) {
+        if (!float.TryParse(inputFieldRegisterLV4.text, out fFee) || fFee < 0) {
             return false;
         }
 
-        if (String.IsNullOrEmpty(inputFieldLevelUpLV1.text) || float.Parse(inputFieldLevelUpLV1.text) < 0.01f) {
+        if (!float.TryParse(inputFieldLevelUpLV1.text, out fFee) || fFee < 0.01f) {
             return false;
         }
-        if (String.IsNullOrEmpty(inputFieldLevelUpLV2.text) || float.Parse(inputFieldLevelUpLV2.text) < 0.01f) {
+        if (!float.TryParse(inputFieldLevelUpLV2.text, out fFee) || fFee < 0.01f) {
             return false;
         }
-        if (String.IsNullOrEmpty(inputFieldLevelUpLV3.text) || float.Parse(inputFieldLevelUpLV3.text) < 0.01f) {
+        if (!float.TryParse(inputFieldLevelUpLV3.text, out fFee) || fFee < 0.01f) {
             return false;
         }
-        if (String.IsNullOrEmpty(inputFieldLevelUpLV4.text) || float.Parse(inputFieldLevelUpLV4.text) < 0.01f) {
+        if (!float.TryParse(inputFieldLevelUpLV4.text, out fFee) || fFee < 0.01f) {
             return false;
         }        
         return true;

@@ -98,7 +98,8 @@ public class UIIllegalMonitor : MonoBehaviour
             }
             else
             {
-                if (byte.Parse(inputFieldLevel.text) > 7 || byte.Parse(inputFieldLevel.text) < 1)
+                byte iLevel;
+                if (!byte.TryParse(inputFieldLevel.text, out iLevel) || iLevel > 7 || iLevel < 1)
                 {
                     sTips = "目标等级无效";
                 }
@@ -134,7 +135,8 @@ public class UIIllegalMonitor : MonoBehaviour
             }
             else
             {
-                if (int.Parse(inputFieldScore.text) < 0 || int.Parse(inputFieldScore.text) > 100)
+                int iScore;
+                if (!int.TryParse(inputFieldScore.text, out iScore) || iScore < 0 || iScore > 100)
                 {
                     sTips = "目标分数无效";
                 }
@@ -170,7 +172,8 @@ public class UIIllegalMonitor : MonoBehaviour
             }
             else
             {
-                if (byte.Parse(inputFieldState.text) != 0 && byte.Parse(inputFieldState.text) != 1) // 目标状态只能是0或1
+                byte iState;
+                if (!byte.TryParse(inputFieldState.text, out iState) || iState != 0 && iState != 1) // 目标状态只能是0或1
                 {
                     sTips = "目标状态无效";
                 }
@@ -206,7 +209,8 @@ public class UIIllegalMonitor : MonoBehaviour
             }
             else
             {
-                if (float.Parse(inputFieldCash.text) < -10000 || float.Parse(inputFieldCash.text) > 10000)
+                float fCash;
+                if (!float.TryParse(inputFieldCash.text, out fCash) || fCash < -10000 || fCash > 10000)
                 {
                     sTips = "目标现金无效";
                 }
@@ -242,7 +246,8 @@ public class UIIllegalMonitor : MonoBehaviour
             }
             else
             {
-                if (float.Parse(inputFieldCoin.text) < -10000 || float.Parse(inputFieldCoin.text) > 10000)
+                float fCoin;
+                if (!float.TryParse(inputFieldCoin.text, out fCoin) || fCoin < -10000 || fCoin > 10000)
                 {
                     sTips = "目标与灵币无效";
                 }
@@ -267,7 +272,8 @@ public class UIIllegalMonitor : MonoBehaviour
     {
         if (dropDownSelIDType.value == 0) // "与灵ID"
         {
-            if (inputFieldID.text.Length < 7 || !GlobalTools.IsLegalID(int.Parse(inputFieldID.text)))
+            int iID;
+            if (inputFieldID.text.Length < 7 || !int.TryParse(inputFieldID.text, out iID) || !GlobalTools.IsLegalID(iID))
             {
                 GameObject oErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
                 GameObject oErrorTipsObj = Instantiate(oErrorTips, transform);
@@ -282,7 +288,8 @@ public class UIIllegalMonitor : MonoBehaviour
         }
         else // "DBID"
         {
-            if (inputFieldID.text == string.Empty || int.Parse(inputFieldID.text) <= 0)
+            int iDBID;
+            if (!int.TryParse(inputFieldID.text, out iDBID) || iDBID <= 0)
             {
                 GameObject oErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
                 GameObject oErrorTipsObj = Instantiate(oErrorTips, transform);

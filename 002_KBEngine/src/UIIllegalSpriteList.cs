@@ -31,7 +31,8 @@ public class UIIllegalSpriteList : MonoBehaviour
 
     void OnClickShowOrHideBtn()
     {
-        if (inputFieldUserID.text.Length < 7 || !GlobalTools.IsLegalID(int.Parse(inputFieldUserID.text)))
+        int iUserID;
+        if (inputFieldUserID.text.Length < 7 || !int.TryParse(inputFieldUserID.text, out iUserID) || !GlobalTools.IsLegalID(iUserID))
         {
             GameObject oErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
             GameObject oErrorTipsObj = Instantiate(oErrorTips, transform);

@@ -81,19 +81,20 @@ public class UISetServerFee : MonoBehaviour
     private void OnClickModifyBtn()
     {
         string sTips = string.Empty;
-        if (inputFieldFeeText.text == string.Empty)
+        float fFee;
+        if (!float.TryParse(inputFieldFeeText.text, out fFee))
         {
             sTips = "还没有输入文字聊天费用哦~";
         }
-        else if (inputFieldFeeVoice.text == string.Empty)
+        else if (!float.TryParse(inputFieldFeeVoice.text, out fFee))
         {
             sTips = "还没有输入语音聊天费用哦~";
         }
-        else if (inputFieldFeeRTVoice.text == string.Empty)
+        else if (!float.TryParse(inputFieldFeeRTVoice.text, out fFee))
         {
             sTips = "还没有输入语音通话费用哦~";
         }
-        else if (inputFieldFeeRTVideo.text == string.Empty)
+        else if (!float.TryParse(inputFieldFeeRTVideo.text, out fFee))
         {
             sTips = "还没有输入视频通话费用哦~";
         }
@@ -145,11 +146,12 @@ public class UISetServerFee : MonoBehaviour
     
     private void OnFeeTextChanged(string sTxt)
     {
+        float fFee;
         if (sTxt == string.Empty)
         {
             return;
         }
-        if (float.Parse(sTxt) > fFeeMax)
+        if (float.TryParse(sTxt, out fFee) && fFee > fFeeMax)
         {
             inputFieldFeeText.text = fFeeMax.ToString();
         }
@@ -158,11 +160,12 @@ public class UISetServerFee : MonoBehaviour
     
     private void OnFeeVoiceChanged(string sTxt)
     {
+        float fFee;
         if (sTxt == string.Empty)
         {
             return;
         }
-        if (float.Parse(sTxt) > fFeeMax)
+        if (float.TryParse(sTxt, out fFee) && fFee > fFeeMax)
         {
             inputFieldFeeVoice.text = fFeeMax.ToString();
         }
@@ -170,11 +173,12 @@ public class UISetServerFee : MonoBehaviour
     
     private void OnFeeRTVoiceChanged(string sTxt)
     {
+        float fFee;
         if (sTxt == string.Empty)
         {
             return;
         }
-        if (float.Parse(sTxt) > fFeeMax)
+        if (float.TryParse(sTxt, out fFee) && fFee > fFeeMax)
         {
             inputFieldFeeRTVoice.text = fFeeMax.ToString();
         }
@@ -182,11 +186,12 @@ public class UISetServerFee : MonoBehaviour
     
     private void OnFeeRTVideoChanged(string sTxt)
     {
+        float fFee;
         if (sTxt == string.Empty)
         {
             return;
         }
-        if (float.Parse(sTxt) > fFeeMax)
+        if (float.TryParse(sTxt, out fFee) && fFee > fFeeMax)
         {
             inputFieldFeeRTVideo.text = fFeeMax.ToString();
         }
@@ -194,11 +199,12 @@ public class UISetServerFee : MonoBehaviour
     
     private void OnFeeTextEditEnded(string sTxt)
     {
+        float fFee;
         if (sTxt == string.Empty)
         {
             return;
         }
-        if (float.Parse(sTxt) < fFeeMin)
+        if (float.TryParse(sTxt, out fFee) && fFee < fFeeMin)
         {
             inputFieldFeeText.text = fFeeMin.ToString();
         }
@@ -206,11 +212,12 @@ public class UISetServerFee : MonoBehaviour
     
     private void OnFeeVoiceEditEnded(string sTxt)
     {
+        float fFee;
         if (sTxt == string.Empty)
         {
             return;
         }
-        if (float.Parse(sTxt) < fFeeMin)
+        if (float.TryParse(sTxt, out fFee) && fFee < fFeeMin)
         {
             inputFieldFeeVoice.text = fFeeMin.ToString();
         }
@@ -218,11 +225,12 @@ public class UISetServerFee : MonoBehaviour
     
     private void OnFeeRTVoiceEditEnded(string sTxt)
     {
+        float fFee;
         if (sTxt == string.Empty)
         {
             return;
         }
-        if (float.Parse(sTxt) < fFeeMin)
+        if (float.TryParse(sTxt, out fFee) && fFee < fFeeMin)
         {
             inputFieldFeeRTVoice.text = fFeeMin.ToString();
         }
@@ -230,11 +238,12 @@ public class UISetServerFee : MonoBehaviour
     
     private void OnFeeRTVideoEditEnded(string sTxt)
     {
+        float fFee;
         if (sTxt == string.Empty)
         {
             return;
         }
-        if (float.Parse(sTxt) < fFeeMin)
+        if (float.TryParse(sTxt, out fFee) && fFee < fFeeMin)
         {
             inputFieldFeeRTVideo.text = fFeeMin.ToString();
         }
