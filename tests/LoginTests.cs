@@ -132,4 +132,30 @@ public class LoginTests : AppTest
         Assert.Equal(new object[] { "41234567890", "abcdefgh" }, LastCall("ReqNameCard"));
         Assert.Single(server.accounts);
     }
+
+    // A free registration the server never answered, then the user's own phone: its own messages and card panel.
+    [Fact]
+    public void OwnLoginAfterAnUnansweredFreeRegistrationIsNotTakenForIt()
+    {
+        GameServer gs = server;
+        GameServer.instance = null;
+        StartApp();
+        Click("btnFreeRegLogin");
+        Run(2f);
+        GameServer.instance = gs;
+        Type("inputFieldTel", "13900139000");
+        Type("inputFieldPwd", "pwd12345");
+        Click("btnLogin");
+        Run(0.2f);
+        Assert.Equal("此手机号码尚未注册", TextOf("goError"));
+        Assert.Empty(gs.accounts);
+
+        gs.CreateAccount("13900139000", "pwd12345");
+        Click("btnLogin");
+        Run(0.2f);
+        Reply("OnReqNameCard", Card(string.Empty), 1700000000u);
+        Run(0.1f);
+        Assert.NotNull(Active("panelNamecard"));
+        Assert.Null(gs.LastCall("SetNameCard"));
+    }
 }

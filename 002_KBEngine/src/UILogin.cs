@@ -102,6 +102,7 @@ public class UILogin : MonoBehaviour
         }
 
         // ********** 开始登录 **********
+        bFreeRegLogin = sTel == GlobalPrefs.GetFreeRegLoginTelOrPwd(true);
         goError.SetActive(false);
         btnLogin.enabled = false;
         btnLogin.GetComponentInChildren<Text>().text = "正在登录...";
@@ -115,6 +116,8 @@ public class UILogin : MonoBehaviour
     void OnClickFreeRegLoginBtn()
     {
         transNebula.gameObject.SetActive(true);
+        iExeFrameNum = 0;
+        fRotFactor = 2.5f;
         InvokeRepeating("PlayNebulaEffect", 0f, 1f/iFps);
 
         bFreeRegLogin = true;
