@@ -1,5 +1,6 @@
 using KBEngine;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // J4 register, J5 reset password, J28 bind phone: the SMS code goes through the pre-login server.
@@ -55,6 +56,30 @@ public class SmsTests : AppTest
         Assert.Equal("此手机号码已被注册！", TextOf("goTelError"));
         Assert.Equal("old12345", server.accounts[TEL]);
         Assert.Null(Active("panelRegisterSuccess"));
+    }
+
+    // The SMS server is down: the get-code button of each panel can be tapped again.
+    [Theory]
+    [InlineData("btnRegister")]
+    [InlineData("btnForgetPwd")]
+    [InlineData("btnBindTel")]
+    public void CodeThatCannotBeSentLeavesGetCodeTappable(string sOpen)
+    {
+        sms.Stop();
+        if (sOpen == "btnBindTel")
+        {
+            OpenWu(0, "41234567890");
+            Click("btnSetting");
+        }
+        else
+        {
+            StartApp();
+        }
+        Click(sOpen);
+        Type("inputFieldTel", TEL);
+        Click("btnGetVerifyCode");
+
+        Assert.True(WaitFor(() => Active("btnGetVerifyCode").GetComponent<Button>().enabled));
     }
 
     [Fact]

@@ -202,6 +202,10 @@ public class UIBindTel : MonoBehaviour
         {
             InvokeRepeating("BeginCountDown", 0, 1);
         }
+        else
+        {
+            btnGetVerifyCode.enabled = true;
+        }
     }
 
     //检测验证码(无论对错)

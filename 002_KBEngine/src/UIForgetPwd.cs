@@ -205,6 +205,10 @@ public class UIForgetPwd : MonoBehaviour
         {
             InvokeRepeating("BeginCountDown", 0f, 1f);
         }
+        else
+        {
+            btnGetVerifyCode.enabled = true;
+        }
     }
 
     void OnCheckVerifyCode(bool bSuccess)

@@ -203,6 +203,10 @@ public class UIRegister : MonoBehaviour
         {
             InvokeRepeating("BeginCountDown", 0f, 1f);
         }
+        else
+        {
+            btnGetVerifyCode.enabled = true;
+        }
     }
 
     private void OnCheckVerifyCode(bool bSuccess)
