@@ -103,6 +103,26 @@ public class SmsTests : AppTest
         Assert.Equal(new object[] { TEL, "new12345" }, LastCall("ReqNameCard"));
     }
 
+    // The SMS server goes down as the login probe answers: the reset fails and OK can be tapped again.
+    [Fact]
+    public void ResetThatFailsGivesOkBack()
+    {
+        server.CreateAccount(TEL, "old12345");
+        OnEngineErrorHanlder down = iCode => sms.Stop();
+        EngineEvents.OnLoginFailed += down;
+        StartApp();
+        Click("btnForgetPwd");
+        GetCode(TEL);
+        Type("inputFieldPwd", "new12345");
+        Click("btnOk");
+
+        bool bBack = WaitFor(() => Active("btnOk").GetComponent<Button>().enabled);
+        EngineEvents.OnLoginFailed -= down;
+        Assert.True(bBack);
+        Assert.Equal("确定", TextOf("btnOk"));
+        Assert.Equal("old12345", server.accounts[TEL]);
+    }
+
     [Fact]
     public void ResetPasswordOfUnknownPhoneOrWrongCodeShowsTheError()
     {

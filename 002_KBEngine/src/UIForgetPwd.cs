@@ -196,6 +196,10 @@ public class UIForgetPwd : MonoBehaviour
                 btnOk.enabled = true;
                 btnOk.GetComponentInChildren<Text>().text = "确定";
                 break;
+            default:
+                btnOk.enabled = true;
+                btnOk.GetComponentInChildren<Text>().text = "确定";
+                break;
         }
     }
 
@@ -234,6 +238,11 @@ public class UIForgetPwd : MonoBehaviour
             GameObject goMdlDlg1 = Instantiate(objPrefabMdlDlg1, transform);
             goMdlDlg1.GetComponent<MdlDlg1Ctl>().Show("设置成功", "这次要记住了哟~", "嗯, 好", DlgDef.DLG5, true);
 
+            btnOk.enabled = true;
+            btnOk.GetComponentInChildren<Text>().text = "确定";
+        }
+        else
+        {
             btnOk.enabled = true;
             btnOk.GetComponentInChildren<Text>().text = "确定";
         }
