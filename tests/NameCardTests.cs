@@ -53,6 +53,38 @@ public class NameCardTests : AppTest
         Assert.Equal("10001", GlobalData.nameCard.userID);
     }
 
+    // A finger flicks the wheel 60 pixels a frame (up when positive) and lifts while still moving.
+    static void Flick(string sName, int iPixels)
+    {
+        GameObject go = Active(sName);
+        Input.mousePosition = new Vector3(0f, 0f, 0f);
+        StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        for (int i = 1; i <= 3; i++)
+        {
+            Input.mousePosition = new Vector3(0f, i * iPixels, 0f);
+            StandIn.Frame();
+        }
+        StandIn.Fire(go, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+    }
+
+    [Fact]
+    public void FlungWheelsCoastAndStop()
+    {
+        OpenNameCard();
+        Click("btnSelArea");
+        Run(0.1f);
+        Flick("Img_Province", 60);
+        Run(5f);
+        Assert.InRange(AreaPicker.iCurSelProvince, 4, 10);
+        Click("btnPanelSelAreaFinish");
+
+        Click("btnSelBirthday");
+        Run(0.1f);
+        Flick("Img_Year", -60);
+        Run(5f);
+        Assert.InRange(BirthdayPicker.iCurSelYear, DateTime.Now.Year - 10, DateTime.Now.Year - 4);
+    }
+
     [Fact]
     public void EmptyNicknameIsRefusedAndSkipFillsDefaultsAskingForAnAvatar()
     {

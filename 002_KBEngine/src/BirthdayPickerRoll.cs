@@ -66,6 +66,7 @@ public class BirthdayPickerRoll : MonoBehaviour , IPointerDownHandler, IPointerU
                     disDec = 0;
                 }
             }
+            fInertia *= 0.9f;//惯性逐帧衰减, 低于2时停下
 #endif
         }
         panelSelBirthday.GetComponent<BirthdayPicker>().UpdateTime();
