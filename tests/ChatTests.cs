@@ -92,6 +92,19 @@ public class ChatTests : AppTest
     }
 
     [Fact]
+    public void AFinishedOrderNoLongerChecksTheCoin()
+    {
+        EnterChat(InOrder(2, false, 2, 0.3f));
+
+        Click("btnFinishChat");
+        Click("btnLeft");
+        Reply("OnFinishOrder", InOrder(2, false, 3).orderData);
+        Live(10f);
+        Assert.NotNull(Active("panelComment"));
+        Assert.False(Shows("没有与灵币了"));
+    }
+
+    [Fact]
     public void EndOfTrialMinutesOffersAHangUp()
     {
         NAME_CARD card = InOrder(2, false, 2, 0.1f);

@@ -223,6 +223,7 @@ public class CChatMgr : MonoBehaviour
     {
         // 刷新本机订单缓存 并判断消息发自己方
         GlobalData.nameCard.orderData = orderData;
+        CancelInvoke();
 
         if (GlobalData.nameCard.dbID == orderData.dbIDClient)      // 付费方订单结束
         {

@@ -196,6 +196,7 @@ public class ChatSceneCtl : MonoBehaviour
     public void OnFinishOrder(ORDER_DATA orderData)
     {
         GlobalData.nameCard.orderData = orderData;
+        CancelInvoke();
         if (GlobalData.nameCard.dbID == orderData.dbIDClient)
         {
             panelText.SetActive(false);
