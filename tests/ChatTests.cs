@@ -163,6 +163,7 @@ public class ChatTests : AppTest
         Assert.Equal(string.Empty, TextOf("inputFieldMsg"));
 
         TalkAPI.Deliver(new NIMTextMessage { SenderID = GlobalTools.GetNIMLoginAct(2), TextContent = "在的" });
+        TalkAPI.Deliver(new NIMTextMessage { SenderID = GlobalTools.GetNIMLoginAct(3), TextContent = "别人" });
         string sVoice = NewFile("jd-voice.aac", 6000);
         TalkAPI.Deliver(new NIMAudioMessage { SenderID = GlobalTools.GetNIMLoginAct(2), AudioAttachment = new NIMAudioAttachment { RemoteUrl = "file://" + sVoice, Duration = 3000 } });
         Run(0.1f);

@@ -237,6 +237,10 @@ public class UIChatVoice : MonoBehaviour
 
     void NIMEvents_ReceiveTextMsg(string senderID, string txt)
     {
+        if (senderID != strOtherNIMAct)
+        {
+            return;
+        }
         Loom.QueueOnMainThread(() =>
         {
             AddTextMessage(txt, Msg_Type.Other);
@@ -245,6 +249,10 @@ public class UIChatVoice : MonoBehaviour
 
     void NIMEvents_ReceiveAudioMsg(string senderID, string url, int duration)
     {
+        if (senderID != strOtherNIMAct)
+        {
+            return;
+        }
         Loom.QueueOnMainThread(() =>
         {
             AddAudioMessage(url, duration, Msg_Type.Other);
