@@ -193,6 +193,16 @@ public class ChatTests : AppTest
         Assert.Equal(GlobalTools.GetNIMLoginAct(2), sent.ReceiverID);
         Assert.InRange(sent.AudioAttachment.Duration, 1900, 2200);
         Assert.Equal(new[] { "2''" }, Messages());
+
+        // A recording that fails is neither sent nor shown.
+        StandIn.Fire(btnSpeak, EventTriggerType.PointerDown);
+        Run(2f);
+        NIMAudio.AudioAPI.NextStopCode = 500;
+        StandIn.Fire(btnSpeak, EventTriggerType.PointerUp);
+        Run(0.1f);
+        Assert.Null(Active("imgRecording"));
+        Assert.Same(sent, TalkAPI.SentMessages.Last());
+        Assert.Equal(new[] { "2''" }, Messages());
     }
 
     [Fact]

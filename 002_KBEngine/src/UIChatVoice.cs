@@ -280,9 +280,12 @@ public class UIChatVoice : MonoBehaviour
             imgRecording.SetActive(false);
             ResidueTime = 120;
 
-            CNIM.LVSendAudio(strOtherNIMAct, file_path, file_ext, file_size, audio_duration);
+            if (rescode == 200)
+            {
+                CNIM.LVSendAudio(strOtherNIMAct, file_path, file_ext, file_size, audio_duration);
 
-            AddAudioMessage(file_path, audio_duration, Msg_Type.Mine);
+                AddAudioMessage(file_path, audio_duration, Msg_Type.Mine);
+            }
         });
     }
 

@@ -30,6 +30,9 @@ namespace NIMAudio
         private static float fPlayEnd;
         private static int iPlayNo;
 
+        // STAND-IN ENTRY: what the next recording's stop reports (200, or the code of a failed recording).
+        public static int NextStopCode = 200;
+
         // STAND-IN ENTRY: the file playing now, or null.
         public static string Playing
         {
@@ -102,11 +105,13 @@ namespace NIMAudio
             }
             string path = sCapturePath;
             sCapturePath = null;
+            int rescode = NextStopCode;
+            NextStopCode = 200;
             int iDuration = (int)Math.Round((Now - fCaptureStart) * 1000);
             File.WriteAllBytes(path, new byte[iDuration * BYTES_PER_MS]);
             if (onStopCapture != null)
             {
-                onStopCapture(200, path, "aac", iDuration * BYTES_PER_MS, iDuration);
+                onStopCapture(rescode, path, "aac", iDuration * BYTES_PER_MS, iDuration);
             }
         }
 
