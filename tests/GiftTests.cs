@@ -85,4 +85,16 @@ public class GiftTests : AppTest
         Assert.Equal("五彩糖", TextIn("goRecvGift", "txtGiftName"));
         Assert.Contains("<b>小明</b></color>向您赠送了<color=#ba76f3><b><i>五彩糖 X2</i></b></color>，价值<color=#ff4a4a><b><size=40><i>0.83</i>", TextIn("goRecvGift", "txtRollTips"));
     }
+
+    [Fact]
+    public void GiftsReceivedTogetherRollOneAfterAnother()
+    {
+        EnterChat(InOrder(2, true, 2, 0f));
+
+        Reply("OnRecvGift", (byte)1, (ushort)1, 0.8f, "小明", string.Empty);
+        Reply("OnRecvGift", (byte)2, (ushort)1, 0.8f, "小明", string.Empty);
+        Reply("OnRecvGift", (byte)3, (ushort)1, 0.8f, "小明", string.Empty);
+        Live(50f);
+        Assert.Equal("五彩糖", TextIn("goRecvGift", "txtGiftName"));
+    }
 }

@@ -83,6 +83,7 @@ public class UIRecvGift : MonoBehaviour
         if (transDanMu.GetComponent<Image>().fillAmount <= 0f) {
             CancelInvoke();
             txtRollTips.gameObject.SetActive(true);
+            bPlaying = false; PlayNext();
         }
     }
 
@@ -97,7 +98,6 @@ public class UIRecvGift : MonoBehaviour
             CancelInvoke();
             txtRollTips.gameObject.SetActive(false);
             InvokeRepeating("HideDanMuBg", 0f, 1f / iFps);
-            bPlaying = false; PlayNext();
         }
         txtRollTips.GetComponent<RectTransform>().anchoredPosition = transTips;
     }
