@@ -176,7 +176,7 @@ public class UIChatText : MonoBehaviour
         }
         else
         {
-            NosAPI.Download(GlobalData.nameCard.orderData.avatarServer, OnDownloadServerCompleted);
+            NosAPI.Download(GlobalData.nameCard.orderData.avatarClient, OnDownloadClientCompleted);
         }
     }
 
@@ -196,10 +196,6 @@ public class UIChatText : MonoBehaviour
                     StartCoroutine(GlobalTools.LoadImgByFilePath(filePath, prefabTextMsgOther.GetComponentInChildren<RawImage>(), false));
                 });
             }
-        }
-        else
-        {
-            NosAPI.Download(GlobalData.nameCard.orderData.avatarClient, OnDownloadClientCompleted);
         }
     }
 
