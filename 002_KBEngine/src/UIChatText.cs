@@ -235,6 +235,7 @@ public class UIChatText : MonoBehaviour
 
         // 将下载的图片放进缓冲区
         Texture2D textureNow = iWww.texture;
+        iWww.Dispose();
 
         img.sprite = Sprite.Create(textureNow, new Rect(0, 0, textureNow.width, textureNow.height), new Vector2(0.5f,0.5f));
     }

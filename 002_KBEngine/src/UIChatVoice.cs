@@ -450,6 +450,7 @@ public class UIChatVoice : MonoBehaviour
 		transBufferLine.gameObject.SetActive(false);
 
 		rawImgBg.texture = www.texture;
+		www.Dispose();
 
 		float fPanelWidth = 1334f * Screen.width / Screen.height;
 		float fPanelRate = 1334f / fPanelWidth;

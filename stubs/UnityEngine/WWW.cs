@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
@@ -53,6 +53,11 @@ namespace UnityEngine
                 if (bytes != null) tex.LoadImage(bytes);
                 return tex;
             }
+        }
+
+        // Frees the download; a texture taken from it stays.
+        public void Dispose()
+        {
         }
     }
 }
