@@ -153,7 +153,7 @@ public class UIChatRTVoice : MonoBehaviour
 
 	public void JoinChannel(string sChannel)
 	{
-		mRtcEngine.SetEnableSpeakerphone(false);
+		mRtcEngine.SetEnableSpeakerphone(bSpeakerphone);
 		mRtcEngine.JoinChannel(sChannel, null, 0);
 	}
 
