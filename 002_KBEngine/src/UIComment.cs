@@ -32,6 +32,7 @@ public class UIComment : MonoBehaviour
 
         DlgEvents.OnClickMdlDlg1Btn -= OnClickMdlDlg1Btn;
         inputFieldScore.onValueChanged.RemoveListener(OnScoreTextChanged);
+        CancelInvoke();
     }
 
     void OnClickSubmitBtn()
@@ -44,7 +45,8 @@ public class UIComment : MonoBehaviour
             return;
         }
 
-        if (inputFieldScore.text == string.Empty)
+        byte iScore;
+        if (!byte.TryParse(inputFieldScore.text, out iScore))
         {
             GameObject prefabErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
             GameObject objErrorTips = Instantiate(prefabErrorTips, transform);
@@ -52,7 +54,7 @@ public class UIComment : MonoBehaviour
             return;
         }
 
-        KBEngine.Event.fireIn("CommentOrder", byte.Parse(inputFieldScore.text), inputFieldContent.text);
+        KBEngine.Event.fireIn("CommentOrder", iScore, inputFieldContent.text);
     }
 
     void OnClickMdlDlg1Btn(ushort dlgNo)
