@@ -1,6 +1,7 @@
 using System.IO;
 using KBEngine;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // J15 album: a sprite's own album from UIWuS (browse, delete, upload) and another's from a home page (like).
@@ -66,6 +67,49 @@ public class AlbumTests : AppTest
         Assert.Equal("上传成功", Tip());
         Assert.Equal("1/2", TextOf("txtCurIndex"));
         Assert.Equal("新照片", TextOf("txtContent"));
+    }
+
+    [Fact]
+    public void BackFromUploadShowsTheAlbumPhotoAgainAndDropsTheJpegPicked()
+    {
+        NewFile("photo.png");
+        LogInWith(Me(1));
+        Click("btnWu");
+        Click("btnAlbum");
+        Reply("OnReqAlbum", Album("风景"));
+        Run(0.1f);
+        RawImage rawImg = In("panelAlbum", "rawImgPhoto").GetComponent<RawImage>();
+        Click("btnUpload");
+        NativeGallery.NextPickedFile = Path.Combine(Application.persistentDataPath, "picked.jpg");
+        File.WriteAllBytes(NativeGallery.NextPickedFile, new byte[] { 0xFF, 0xD8, 0xFF, 0xC0, 0, 17, 8, 0, 100, 0, 200, 0 });
+        Click("btnSelPhoto");
+        ChooseInBtmDlg("btn2");
+        Assert.Equal(200, rawImg.texture.width);
+
+        Click("btnBackArror");
+        Run(0.1f);
+        Assert.Equal(8, rawImg.texture.width);
+        Click("btnUpload");
+        Click("btnPublish");
+        Assert.Equal("还没有选择照片", Tip());
+    }
+
+    [Fact]
+    public void FailedUploadHidesTheUploadingOverlay()
+    {
+        LogInWith(Me(1));
+        Click("btnWu");
+        Click("btnAlbum");
+        Reply("OnReqAlbum", Album());
+        Run(0.1f);
+        NativeGallery.NextPickedFile = NewFile("gone.png");
+        Click("btnSelPhoto");
+        ChooseInBtmDlg("btn2");
+        Click("btnPublish");
+        File.Delete(Path.Combine(Application.persistentDataPath, "gone.png"));    // gone before the upload reads it
+        Run(0.1f);
+        Assert.Null(Active("goUploadingPhoto"));
+        Assert.Null(server.LastCall("UploadOnePhoto"));
     }
 
     [Fact]

@@ -120,6 +120,9 @@ public class UIAlbum : MonoBehaviour
                 emptyUploadPhoto.SetActive(false);
                 emptyViewPhoto.SetActive(true);
                 rawImgPhoto.color = new Color(1f, 1f, 1f);
+                sCurSelPhotoPath = string.Empty;
+                txtTips.text = "点击屏幕，上传照片";
+                RenderPhoto(iCurIdx);
             }
         }
         else
@@ -307,7 +310,7 @@ public class UIAlbum : MonoBehaviour
         }
         else if (dlgNo == DlgDef.DLG58 && idx == 2) // 相册
         {
-            NativeGallery.GetImageFromGallery(CameraAndGalleryCB, "选择一张图片", "image/png", 512);
+            NativeGallery.GetImageFromGallery(CameraAndGalleryCB, "选择一张图片", "image/*", 512);
         }
     }
 
@@ -387,6 +390,13 @@ public class UIAlbum : MonoBehaviour
                 item.content = inputFieldAddDesc.text;
                 item.likeCnt = 0;
                 listAlbum.Add(item);
+            });
+        }
+        else
+        {
+            Loom.QueueOnMainThread(() =>
+            {
+                goUploadingPhoto.SetActive(false);
             });
         }
     }
