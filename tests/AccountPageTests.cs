@@ -161,6 +161,26 @@ public class AccountPageTests : AppTest
     }
 
     [Fact]
+    public void SpriteHomePagePhotoTakesAJpegAndAFailedUploadHidesTheOverlay()
+    {
+        OpenWu(1);
+        Click("btnSetting");
+        NativeGallery.NextPickedFile = NewFile("jf-photo.jpg", 16);
+        Click("btnSetHomePagePhoto");
+        ChooseInBtmDlg("btn2");
+        Assert.Equal(1, Count("ModifyHomePagePhoto"));
+
+        string sFile = NativeGallery.NextPickedFile = NewFile("jf-gone.png", 16);
+        Click("btnSetHomePagePhoto");
+        Run(0.5f);
+        ClickIn(BTM_DLG, "btn2");
+        System.IO.File.Delete(sFile);    // gone before the upload reads it
+        Run(0.5f);
+        Assert.Null(Active("goUploadingPhoto"));
+        Assert.Equal(1, Count("ModifyHomePagePhoto"));
+    }
+
+    [Fact]
     public void SpriteCameraWithoutPermissionOffersTheSettings()
     {
         OpenWu(1);

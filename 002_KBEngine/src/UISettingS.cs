@@ -236,7 +236,7 @@ public class UISettingS : MonoBehaviour
         }
         else if (dlgNo == DlgDef.DLG13 && idx == 2)//相册
         {
-            NativeGallery.GetImageFromGallery(CameraAndGalleryCB, "选择一张图片", "image/png", limitI);
+            NativeGallery.GetImageFromGallery(CameraAndGalleryCB, "选择一张图片", "image/*", limitI);
         }
 
         if (dlgNo == DlgDef.DLG17)
@@ -309,6 +309,10 @@ public class UISettingS : MonoBehaviour
         else
         {
             //上传失败
+            Loom.QueueOnMainThread(() =>
+            {
+                goUploadingPhoto.SetActive(false);
+            });
         }
     }
 
@@ -319,21 +323,24 @@ public class UISettingS : MonoBehaviour
 
         if (iProgress < 100)
         {
-            goUploadingPhoto.GetComponentInChildren<Text>().text = "" + "正在上传" + "  " + iProgress + "%";
+            Loom.QueueOnMainThread(() =>
+            {
+                goUploadingPhoto.GetComponentInChildren<Text>().text = "" + "正在上传" + "  " + iProgress + "%";
+            });
         }
         else
         {
-            if (goUploadingPhoto.activeSelf == true)
+            Loom.QueueOnMainThread(() =>
             {
-                Loom.QueueOnMainThread(() =>
+                if (goUploadingPhoto.activeSelf == true)
                 {
                     goUploadingPhoto.SetActive(false);
                     GameObject preErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
                     GameObject newErrorTips = Instantiate(preErrorTips, this.transform) as GameObject;
                     ErrorTipsCtl ctlErrorTips = newErrorTips.GetComponent<ErrorTipsCtl>();
                     ctlErrorTips.Show("新的主页背景墙上传成功~", 0.125f, 1f, 0.25f);
-                });
-            }
+                }
+            });
         }
     }
 
@@ -385,6 +392,11 @@ public class UISettingS : MonoBehaviour
 
     private void CompressPictureCB(string path)
     {
+        if (path == null)
+        {
+            goUploadingPhoto.SetActive(false);
+            return;
+        }
         goUploadingPhoto.GetComponentInChildren<Text>().text = "" + "正在上传" + "  0%";
         NosAPI.Upload2(path, "Avatar", FileUploadCallback, ProgressCallback, null);
     }
