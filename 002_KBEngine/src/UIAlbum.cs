@@ -409,7 +409,10 @@ public class UIAlbum : MonoBehaviour
         int percent = (int)(prgData.CurrentSize * 1.0f / prgData.TotalSize * 100);
         if (percent < 100)
         {
-            goUploadingPhoto.GetComponentInChildren<Text>().text = "正在上传  " + percent.ToString() + "%";
+            Loom.QueueOnMainThread(() =>
+            {
+                goUploadingPhoto.GetComponentInChildren<Text>().text = "正在上传  " + percent.ToString() + "%";
+            });
         }
     }
 
@@ -581,6 +584,11 @@ public class UIAlbum : MonoBehaviour
     /// </summary>
     private void CompressPictureCB(string path)
     {
+        if (path == null)
+        {
+            goUploadingPhoto.SetActive(false);
+            return;
+        }
         goUploadingPhoto.GetComponentInChildren<Text>().text = "正在上传  0%";
         NIM.Nos.NosAPI.Upload2(path, "Avatar", FileUploadCallback, ProgressCallback, null);
     }
