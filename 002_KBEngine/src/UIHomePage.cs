@@ -443,6 +443,7 @@ public class UIHomePage : MonoBehaviour
         transBufferLine.gameObject.SetActive(false);
 
         rawImgPhoto.texture = www.texture;
+        www.Dispose();
 
         float fPanelWidth = 1334f * Screen.width / Screen.height;
         float fPanelRate = 1334f / fPanelWidth;
