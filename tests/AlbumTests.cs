@@ -130,4 +130,20 @@ public class AlbumTests : AppTest
         Assert.Equal("已经喜欢过了哟~", Tip());
         Assert.Single(server.calls, c => c.Key == "ILikeThisPhoto");
     }
+
+    [Fact]
+    public void LikeWorksAgainWhenTheAlbumClosedBeforeTheReply()
+    {
+        NewFile("photo.png");
+        LogInWith(Me());
+        OpenHomePage(Sprite(), null, Album("风景"));
+        Click("btnAlbum");
+        Run(0.1f);
+        Click("btnLike");
+        Click("btnBackArror");
+        Click("btnAlbum");
+        Run(0.1f);
+        Click("btnLike");
+        Assert.Equal(2, Count("ILikeThisPhoto"));
+    }
 }

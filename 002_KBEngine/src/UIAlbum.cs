@@ -65,6 +65,7 @@ public class UIAlbum : MonoBehaviour
         KBEngine.Event.registerOut("OnILikeThisPhoto", this, "OnILikeThisPhoto");
         KBEngine.Event.registerOut("OnDeleteOnePhoto", this, "OnDeleteOnePhoto");
         KBEngine.Event.registerOut("OnUploadOnePhoto", this, "OnUploadOnePhoto");
+        btnLike.enabled = true;
 
         PreparePanel();
     }
