@@ -34,11 +34,6 @@ namespace UnityEngine
             }
         }
 
-        // Nothing stays open: the read is done when the WWW is made. Its textures stay usable.
-        public void Dispose()
-        {
-        }
-
         public bool isDone
         {
             get { return true; }
