@@ -186,6 +186,20 @@ public class MainBootTests : AppTest
     }
 
     [Fact]
+    public void AvatarFileThatCannotBeUploadedIsNotTriedAgainAndTheBannerGoes()
+    {
+        GlobalData.avatarFilePath = Path.Combine(Application.persistentDataPath, "ja-gone.jpg");
+
+        LogInWith(Me());
+        Run(2.2f);
+        NewFile("ja-gone.jpg");
+        Run(0.2f);
+
+        Assert.Null(server.LastCall("UpdateAvatar"));
+        Assert.Null(Active("imgNetworkError"));
+    }
+
+    [Fact]
     public void AvatarFromThePoolIsSentAtOnce()
     {
         GlobalData.avatarFilePath = "https://avatar.example/1.jpg";

@@ -425,7 +425,7 @@ public class CMainMgr : MonoBehaviour
             }
             else
             {
-                NIM.Nos.NosAPI.Upload2(GlobalData.avatarFilePath, "Avatar", new NIM.Nos.UploadResultHandler(FileUploadCallback), null, null);
+                imgNetworkError.SetActive(false);
             }
         });
     }
