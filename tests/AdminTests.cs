@@ -147,6 +147,24 @@ public class AdminTests : AppTest
     }
 
     [Fact]
+    public void AvatarPoolUploadThatFailsGivesTheButtonBack()
+    {
+        OpenPage(4);
+        NativeGallery.NextPickedFile = NewFile("pool.png");
+        ClickIn("goEmptyAvatarPool", "btnSelAvatar");
+        string sPicked = GlobalData.avatarFilePath;
+        System.IO.File.Delete(sPicked);
+        ClickIn("goEmptyAvatarPool", "btnUploadAvatar");
+        Run(0.3f);
+
+        Assert.Equal("补  充", TextIn("goEmptyAvatarPool", "btnUploadAvatar"));
+        System.IO.File.WriteAllBytes(sPicked, new byte[3]);
+        ClickIn("goEmptyAvatarPool", "btnUploadAvatar");
+        Run(0.3f);
+        Assert.NotNull(LastCall("AddAvatarToPool"));
+    }
+
+    [Fact]
     public void NoticeIsPublishedAndClearedAfterConfirming()
     {
         OpenPage(5);
