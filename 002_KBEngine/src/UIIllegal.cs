@@ -261,7 +261,10 @@ public class UIIllegal : MonoBehaviour {
                 KBEngine.Event.fireIn("AddAvatarToPool", avatar);
             });
         } else {
-            NIM.Nos.NosAPI.Upload2(GlobalData.avatarFilePath, "Avatar", FileUploadCallback, null, null);
+            Loom.QueueOnMainThread(() => {
+                btnUploadAvatar.GetComponentInChildren<Text>().text = "补  充";
+                btnUploadAvatar.enabled = true;
+            });
         }
     }
 }
