@@ -99,6 +99,48 @@ public class AccountPageTests : AppTest
     }
 
     [Fact]
+    public void CardEditButtonComesBackAfterAFailedUploadAndOnReopening()
+    {
+        OpenWu();
+        NativeGallery.NextPickedFile = NewFile("jf-avatar.png");
+        Click("btnModNameCard");
+        Click("btnSetAvatar");
+        ChooseInBtmDlg("btn2");
+        System.IO.File.Delete(GlobalData.avatarFilePath);
+        Click("btnOk");
+        Run(0.2f);
+        Assert.Null(server.LastCall("ModifyNameCard"));
+        Assert.Equal("我写好了", TextOf("btnOk"));
+
+        ClickIn("panelModifyNamecard", "btnBack");
+        Click("btnModNameCard");
+        Click("btnOk");
+        Assert.Equal("正在上传...", TextOf("btnOk"));
+        ClickIn("panelModifyNamecard", "btnBack");
+        Click("btnModNameCard");
+        Assert.Equal("我写好了", TextOf("btnOk"));
+        Click("btnOk");
+        Assert.Equal(2, Count("ModifyNameCard"));
+    }
+
+    [Fact]
+    public void PoolAvatarThatCannotBeFetchedKeepsTheSavedAvatar()
+    {
+        OpenWu();
+        string sMine = GlobalTools.GetMyAvatarFilePath();
+        System.IO.File.WriteAllBytes(sMine, new byte[] { 1, 2, 3 });
+        Click("btnModNameCard");
+        Click("btnSetAvatar");
+        ChooseInBtmDlg("btn1");
+        Reply("OnGetRandomAvatarFromPool", "https://avatars.example/pool_1.png");
+        Click("btnOk");
+        Run(0.2f);
+
+        Assert.Equal("https://avatars.example/pool_1.png", LastCall("ModifyNameCard")[0]);
+        Assert.Equal(new byte[] { 1, 2, 3 }, System.IO.File.ReadAllBytes(sMine));
+    }
+
+    [Fact]
     public void FreeAccountSettingsOpenBindPhoneForPasswordChange()
     {
         OpenWu(0, "41234567890");

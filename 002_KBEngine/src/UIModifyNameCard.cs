@@ -213,6 +213,14 @@ public class UIModifyNameCard : MonoBehaviour
                 Modify(avatar);
             });
         }
+        else
+        {
+            Loom.QueueOnMainThread(() =>
+            {
+                btnOk.enabled = true;
+                btnOk.GetComponentInChildren<Text>().text = "我写好了";
+            });
+        }
     }
 
     /// <summary>
@@ -241,6 +249,8 @@ public class UIModifyNameCard : MonoBehaviour
     /// </summary>
     private void ResetPanel()
     {
+        btnOk.enabled = true;
+        btnOk.GetComponentInChildren<Text>().text = "我写好了";
     }
 
     /// <summary>
@@ -266,8 +276,11 @@ public class UIModifyNameCard : MonoBehaviour
 
         yield return www;
 
-        var bytes = www.texture.EncodeToPNG();
-        File.WriteAllBytes(GlobalTools.GetMyAvatarFilePath(), bytes);
+        if (www.error == null)
+        {
+            var bytes = www.texture.EncodeToPNG();
+            File.WriteAllBytes(GlobalTools.GetMyAvatarFilePath(), bytes);
+        }
         GlobalData.avatarFilePath = string.Empty;
 
         Modify(sUrl);
