@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using KBEngine;
 using UnityEngine;
 using UnityEngine.UI;
@@ -256,5 +257,32 @@ public class TabTests : AppTest
         Assert.StartsWith("file://", (string)args[1]);
         Assert.Null(Active("panelStayStep"));
         Assert.Equal("发布成功~", Tip());
+    }
+
+    [Fact]
+    public void AFootStepWhoseVoiceFailsToUploadCanBePublishedAgain()
+    {
+        LogInWith(Me(2));
+        Click("btnJin");
+        Run(0.1f);
+        ClickIn("panelJin", "btnStayStep");
+        Type("inputFieldContent", "路过留念");
+        GameObject btnRecord = In("panelStayStep", "btnRecord");
+        StandIn.Fire(btnRecord, UnityEngine.EventSystems.EventTriggerType.PointerDown);
+        Run(1.5f);
+        StandIn.Fire(btnRecord, UnityEngine.EventSystems.EventTriggerType.PointerUp);
+        Run(0.1f);
+        UIStayStep stayStep = Active("panelStayStep").GetComponent<UIStayStep>();
+        string sVoice = (string)typeof(UIStayStep).GetField("sFilePath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(stayStep);
+        byte[] voice = System.IO.File.ReadAllBytes(sVoice);
+        System.IO.File.Delete(sVoice);
+
+        ClickIn("panelStayStep", "btnPublish");
+        Run(0.1f);
+        Assert.Equal("发布", TextIn("panelStayStep", "btnPublish"));
+        System.IO.File.WriteAllBytes(sVoice, voice);
+        ClickIn("panelStayStep", "btnPublish");
+        Run(0.1f);
+        Assert.Equal("路过留念", LastCall("AddOneFootStep")[0]);
     }
 }

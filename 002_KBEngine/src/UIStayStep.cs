@@ -267,6 +267,11 @@ public class UIStayStep : MonoBehaviour
     {
         if (rescode != 200)
         {
+            Loom.QueueOnMainThread(()=>
+            {
+                btnPublish.GetComponentInChildren<Text>().text = "发布";
+                btnPublish.enabled = true;
+            });
             return;
         }
 
