@@ -189,6 +189,7 @@ public class MainBootTests : AppTest
     public void AvatarFileThatCannotBeUploadedIsNotTriedAgainAndTheBannerGoes()
     {
         GlobalData.avatarFilePath = Path.Combine(Application.persistentDataPath, "ja-gone.jpg");
+        File.Delete(Application.persistentDataPath + "/10001Avatar.png");
 
         LogInWith(Me());
         Run(2.2f);
@@ -197,6 +198,25 @@ public class MainBootTests : AppTest
 
         Assert.Null(server.LastCall("UpdateAvatar"));
         Assert.Null(Active("imgNetworkError"));
+        Assert.False(File.Exists(GlobalTools.GetMyAvatarFilePath()));
+    }
+
+    [Fact]
+    public void AnAvatarAddressThatCannotBeReachedIsNotSavedAsMine()
+    {
+        string sMine = Application.persistentDataPath + "/10001Avatar.png";
+        File.WriteAllBytes(sMine, new byte[] { 1, 2, 3 });
+        NAME_CARD card = Me();
+        card.avatar = "https://avatars.example/me.png";
+
+        LogInWith(card);
+        Run(0.2f);
+        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(sMine));
+
+        File.Delete(sMine);
+        Click("btnWu");
+        Run(0.2f);
+        Assert.False(File.Exists(sMine));
     }
 
     [Fact]

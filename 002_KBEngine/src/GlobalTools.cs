@@ -218,10 +218,14 @@ public class GlobalTools
     {
         WWW www = new WWW(sUrl);
         yield return www;
+        if (www.error != null)
+        {
+            yield break;
+        }
         rawImg.texture = www.texture;
         if (bSaveAsAvatar)
         {
-            var bytes = www.texture.EncodeToPNG();
+            var bytes = ((Texture2D)rawImg.texture).EncodeToPNG();
             File.WriteAllBytes(GetMyAvatarFilePath(), bytes);
         }
     }
@@ -244,10 +248,14 @@ public class GlobalTools
     {
         WWW www = new WWW("file://" + sFilePath);
         yield return www;
+        if (www.error != null)
+        {
+            yield break;
+        }
         rawImg.texture = www.texture;
         if (bSaveAsAvatar)
         {
-            var bytes = www.texture.EncodeToPNG();
+            var bytes = ((Texture2D)rawImg.texture).EncodeToPNG();
             File.WriteAllBytes(GetMyAvatarFilePath(), bytes);
         }
     }
@@ -256,6 +264,10 @@ public class GlobalTools
     {
         WWW www = new WWW(sUrl);
         yield return www;
+        if (www.error != null)
+        {
+            yield break;
+        }
         var bytes = www.texture.EncodeToPNG();
         File.WriteAllBytes(GetMyAvatarFilePath(), bytes);
     }
@@ -264,6 +276,10 @@ public class GlobalTools
     {
         WWW www = new WWW("file://" + sFilePath);
         yield return www;
+        if (www.error != null)
+        {
+            yield break;
+        }
         var bytes = www.texture.EncodeToPNG();
         File.WriteAllBytes(GetMyAvatarFilePath(), bytes);
     }
