@@ -27,7 +27,7 @@ public class GlobalTools
 
     public static GameObject GetGameObjectInChildren(string gameObjectName, Transform parent)
     {
-        GameObject gameObj = _GetGameObjectInChildren(gameObjectName, parent);
+        GameObject gameObj = parent == null ? GameObject.Find(gameObjectName) : _GetGameObjectInChildren(gameObjectName, parent);
         if (gameObj == null)
         {
             Debug.LogErrorFormat("没有找到名为{0}的游戏物体", gameObjectName);
@@ -346,7 +346,7 @@ public class GlobalTools
     public static bool IsBindTel()
     {
         string sAct = GlobalPrefs.GetAutoLoginTelOrPwd(true);
-        if (sAct[0] != '4')
+        if (sAct != string.Empty && sAct[0] != '4')
         {
             return true;
         }
