@@ -100,7 +100,11 @@ public class LingItemCtl : MonoBehaviour
         WWW www = new WWW(sUrl);
         yield return www;
 
-        rawImg.texture = www.texture;
-        rawImg.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+        if (www.error == null)
+        {
+            rawImg.texture = www.texture;
+            rawImg.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+        }
+        www.Dispose();
     }
 }
