@@ -157,9 +157,13 @@ public class XiItemCtl : MonoBehaviour
         WWW www = new WWW(sUrl);
         yield return www;
 
+        if (www.error != null)
+        {
+            yield break;
+        }
         rawImg.texture = www.texture;
 
-        byte[] pngData = www.texture.EncodeToPNG();
+        byte[] pngData = ((Texture2D)rawImg.texture).EncodeToPNG();
         File.WriteAllBytes(sPath, pngData);
     }
 }
