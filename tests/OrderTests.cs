@@ -34,6 +34,11 @@ public class OrderTests : AppTest
         ClickIn("panelFree", "btnNext");
         Assert.Equal("1.00", TextIn("panelGenOrder", "txtPrice"));
         ClickIn("panelGenOrder", "btnGenOrder");
+        // Cancelled before the reply came: opened again, it orders again.
+        ClickIn("panelGenOrder", "btnCancel");
+        ClickIn("panelFree", "btnNext");
+        server.calls.Clear();
+        ClickIn("panelGenOrder", "btnGenOrder");
         Assert.Equal(new object[] { 100UL, (byte)1, (byte)1, string.Empty }, LastCall("GenPelveVexOrder"));
 
         Reply("OnGenPelveVexOrder", (byte)1);

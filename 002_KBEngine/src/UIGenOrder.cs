@@ -130,6 +130,7 @@ public class UIGenOrder : MonoBehaviour
 
     private void PreparePanel()
     {
+        btnGenOrder.enabled = true;
         switch (UIChooseChatMode.iChatType)
         {
             case 1:
