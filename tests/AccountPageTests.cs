@@ -294,5 +294,15 @@ public class AccountPageTests : AppTest
         Run(3f);
         Assert.Null(Active("panelModifyCharacter"));
         Assert.NotNull(Active("panelSetting"));
+
+        // Back pressed while the answer fades: opened again, it can finish again.
+        Click("btnSelCharacter");
+        Click("btnFinish");
+        Reply("OnModifyCharacter", "可爱、高冷");
+        StandIn.Press(KeyCode.Escape);
+        Click("btnSelCharacter");
+        server.calls.Clear();
+        Click("btnFinish");
+        Assert.NotNull(LastCall("ModifyCharacter"));
     }
 }

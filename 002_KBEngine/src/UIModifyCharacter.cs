@@ -66,6 +66,8 @@ public class UIModifyCharacter : MonoBehaviour {
     // 准备界面
     void PreparePanel()
     {
+        btnBack.enabled = true;
+        btnFinish.enabled = true;
         goPrefab = Instantiate(prefabSelCharacter, this.transform);
     }
 
