@@ -208,6 +208,26 @@ public class TabTests : AppTest
         Assert.NotNull(Active("panelJin"));
     }
 
+    // A voice that can't be fetched still lets Next on; Next with no step left shows the one that comes.
+    [Fact]
+    public void JinNextGoesOnPastAFailedVoiceAndWaitsForTheNextStep()
+    {
+        LogInWith(Me());
+        Click("btnJin");
+        Run(0.1f);
+        STEP_ITEM lost = Step(33, "旧灵", "无声的脚印", 1700000100u);
+        lost.voiceUrl = new System.Uri(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "no-such-step.aac")).AbsoluteUri;
+        Reply("OnGetFootSteps", new STEP_ITEM_LIST { lost });
+        Run(0.2f);
+        Assert.Equal("无声的脚印", TextIn("panelJin", "txtContent"));
+
+        ClickIn("panelJin", "btnNext");
+        Reply("OnGetFootSteps", new STEP_ITEM_LIST { Step(34, "新灵", "新的脚印", 1700000200u) });
+        Run(0.2f);
+        Assert.Equal("新的脚印", TextIn("panelJin", "txtContent"));
+        Assert.True(StandIn.Click(In("panelJin", "btnNext")));
+    }
+
     [Fact]
     public void AnEmptyFeedShowsTheEasterEgg()
     {

@@ -286,6 +286,15 @@ public class UIJin : MonoBehaviour
     {
         if (rescode != 200)
         {
+            // 语音下载失败，不播放，但仍算加载完一项
+            Loom.QueueOnMainThread(() =>
+            {
+                ++iLoadingStep;
+                if(iLoadingStep == 2)
+                {
+                    EnableNextStepBtn(true);
+                }
+            });
             return;
         }
         Loom.QueueOnMainThread(() =>
@@ -381,6 +390,8 @@ public class UIJin : MonoBehaviour
         }
         else  // 如果这里不处理，那么当在脚印costview中快速点击下一步的时候，没有数据会导致list崩溃，所以这里需要处理
         {
+            // 数据回来后直接显示第一条
+            bFirstEnable = true;
             if (bReqing == false)
             {
                 bReqing = true;
