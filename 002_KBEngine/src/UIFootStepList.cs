@@ -174,6 +174,10 @@ public class UIFootStepList : MonoBehaviour
                     EnableNextStepBtn(true);
                 }
             }
+            else if (++iLoadingStep == 2)
+            {
+                EnableNextStepBtn(true);
+            }
         });
     }
 
@@ -243,6 +247,7 @@ public class UIFootStepList : MonoBehaviour
         yield return www;
 
         rawImg.texture = www.texture;
+        www.Dispose();
 
         ++iLoadingStep;
 
