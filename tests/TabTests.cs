@@ -116,6 +116,25 @@ public class TabTests : AppTest
         Assert.Equal(new object[] { 40 }, LastCall("ReqSpriteList"));
     }
 
+    // The finger pulls the list down past the refresh line, holds still, then lets go.
+    [Fact]
+    public void AListHeldStillBeforeLettingGoRefreshes()
+    {
+        LogInWith(Me());
+        LoadTwoBatches();
+        GameObject goList = Active("ScrollView");
+        Input.mousePosition = new Vector3(0f, 0f, 0f);
+        StandIn.Fire(goList, UnityEngine.EventSystems.EventTriggerType.BeginDrag);
+        Input.mousePosition = new Vector3(0f, -300f, 0f);
+        StandIn.Fire(goList, UnityEngine.EventSystems.EventTriggerType.Drag);
+        System.Threading.Thread.Sleep(50);
+        StandIn.Fire(goList, UnityEngine.EventSystems.EventTriggerType.EndDrag);
+
+        Run(0.5f);
+
+        Assert.Equal(new object[] { -1 }, LastCall("ReqSpriteList"));
+    }
+
     [Fact]
     public void MessagesListMetSpritesAndOpenTheirHomePage()
     {

@@ -121,14 +121,14 @@ public class UILing : MonoBehaviour
 
     private void OnEndDragScrollView(BaseEventData oArg)
     {
-        //如果最后的拖拽差量为0，视为停住而非松手
+        //松手了
+        bDraging = false;
+
+        //如果最后的拖拽差量为0，视为停住后松手，不加惯性
         long iCurTime = GlobalTools.GetUnixTimestamp13();
         long iTimeDiff = iCurTime - iStopDragTime;
         if(iTimeDiff > 30)
             return;
-
-        //松手了
-        bDraging = false;
 
         if(!bEnableInertia)
             return;
