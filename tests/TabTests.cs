@@ -116,6 +116,49 @@ public class TabTests : AppTest
         Assert.Equal(new object[] { 40 }, LastCall("ReqSpriteList"));
     }
 
+    // The nicknames of the rows shown, top to bottom.
+    static string[] LingRows()
+    {
+        UILing ling = Host.Active("panelLing").GetComponent<UILing>();
+        return ling.transContent.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<LingItemCtl>().txtNickname.text).ToArray();
+    }
+
+    static string[] Names(int iFrom, int iCount)
+    {
+        return Enumerable.Range(iFrom, iCount).Select(i => "灵" + i).ToArray();
+    }
+
+    [Fact]
+    public void AShortLastBatchShowsItsRowsInOrderAndTheListPagesBackAndForth()
+    {
+        LogInWith(Me());
+        LoadTwoBatches();
+        DragLingTo(40 * 237f - 1334f + 175f + 30f);
+
+        Reply("OnReqSpriteList", 45, Sprites(40, 5));
+        Assert.Equal(Names(20, 25), LingRows());
+
+        DragLingTo(-30f);
+        Run(0.5f);
+        Assert.Equal(Names(0, 40), LingRows());
+        DragLingTo(40 * 237f - 1334f + 175f + 30f);
+        Run(0.5f);
+        Assert.Equal(Names(20, 25), LingRows());
+        Assert.Equal(new object[] { 40 }, LastCall("ReqSpriteList"));
+    }
+
+    [Fact]
+    public void AnEmptyListRefreshesWhenPulledDown()
+    {
+        LogInWith(Me());
+        Reply("OnReqSpriteList", 0, new SPRITE_LIST());
+        Reply("OnReqSpriteList", 0, new SPRITE_LIST());
+
+        DragLingTo(-150f);
+
+        Assert.Equal(new object[] { -1 }, LastCall("ReqSpriteList"));
+    }
+
     // The finger pulls the list down past the refresh line, holds still, then lets go.
     [Fact]
     public void AListHeldStillBeforeLettingGoRefreshes()

@@ -185,13 +185,13 @@ public class UILing : MonoBehaviour
             return;
 
         //如果正在刷新、加载，将返回
-        if(bDraging || bDownRefreshing || bUpLoading || bDownLoading || bClearOld || bSpriteNotEnough)
+        if(bDraging || bDownRefreshing || bUpLoading || bDownLoading || bClearOld)
             return;
 
         //往上/下拉触发剩余生成新精灵，0.4秒后交换
         float iContentHei = transContent.GetComponent<RectTransform>().sizeDelta.y;
         float iPosY = transContent.GetComponent<RectTransform>().localPosition.y;
-        if((1334 - iContentHei) + iPosY - iScrollViewOffset > iPullToLoadRange)
+        if(!(bSpriteNotEnough && iDataIdx + iBatchCnt > lSpriteData.Count - 1) && (1334 - iContentHei) + iPosY - iScrollViewOffset > iPullToLoadRange)
         {
             bUpLoading = true;
             HookTheScrollView(1);
@@ -207,7 +207,7 @@ public class UILing : MonoBehaviour
             {
                 for(int i = iDataIdx + iBatchCnt; i < iDataIdx + iBatchCnt * 2; i++)
                 {
-                    CreateLingItem(lSpriteData[i], 0);
+                    CreateLingItem(i < lSpriteData.Count ? lSpriteData[i] : null, 0);
                 }
                 Invoke("LoadNextBatch", 0.4f);
             }
@@ -294,6 +294,10 @@ public class UILing : MonoBehaviour
             {
                 CreateLingItem(oData, 0);
             }
+            for(int i = listSprite.Count; i < iBatchCnt; i++)
+            {
+                CreateLingItem(null, 0);
+            }
             iDataIdx += iBatchCnt;
 
             SwapEachOther(0);
@@ -374,7 +378,10 @@ public class UILing : MonoBehaviour
             }
         }
 
-         goSpriteItem.GetComponent<LingItemCtl>().InitData(oData);
+        //没有数据的行隐藏
+        goSpriteItem.SetActive(oData != null);
+        if(oData != null)
+            goSpriteItem.GetComponent<LingItemCtl>().InitData(oData);
     }
 
     //钩子控制滚动条，当初始加载/加载后，此时滚动条不能拖动，需加载完毕再解锁
