@@ -146,7 +146,9 @@ public class UIChatText : MonoBehaviour
     void NIMEvents_ReceiveTextMsg(string senderID, string txt)
     {
         if (senderID != strOtherNIMAct)
+        {
             return;
+        }
         Loom.QueueOnMainThread(() => {
             AddTextMessage(txt, TextMsg_Type.Other);
         });
