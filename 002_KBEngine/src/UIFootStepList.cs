@@ -166,15 +166,11 @@ public class UIFootStepList : MonoBehaviour
                 bPlaying = true;
                 eType = OperTypeAfterStopPlay.RePlay;
                 AudioAPI.PlayAudio(filePath, NIMAudioType.kNIMAudioAAC);
-
-                ++iLoadingStep;
-
-                if (iLoadingStep == 2)
-                {
-                    EnableNextStepBtn(true);
-                }
             }
-            else if (++iLoadingStep == 2)
+
+            ++iLoadingStep;
+
+            if (iLoadingStep == 2)
             {
                 EnableNextStepBtn(true);
             }

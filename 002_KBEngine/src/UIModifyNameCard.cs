@@ -215,11 +215,7 @@ public class UIModifyNameCard : MonoBehaviour
         }
         else
         {
-            Loom.QueueOnMainThread(() =>
-            {
-                btnOk.enabled = true;
-                btnOk.GetComponentInChildren<Text>().text = "我写好了";
-            });
+            Loom.QueueOnMainThread(ResetPanel);
         }
     }
 
