@@ -237,15 +237,10 @@ public class UIForgetPwd : MonoBehaviour
             GameObject objPrefabMdlDlg1 = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
             GameObject goMdlDlg1 = Instantiate(objPrefabMdlDlg1, transform);
             goMdlDlg1.GetComponent<MdlDlg1Ctl>().Show("设置成功", "这次要记住了哟~", "嗯, 好", DlgDef.DLG5, true);
+        }
 
-            btnOk.enabled = true;
-            btnOk.GetComponentInChildren<Text>().text = "确定";
-        }
-        else
-        {
-            btnOk.enabled = true;
-            btnOk.GetComponentInChildren<Text>().text = "确定";
-        }
+        btnOk.enabled = true;
+        btnOk.GetComponentInChildren<Text>().text = "确定";
     }
 
     void ResetPanel()
