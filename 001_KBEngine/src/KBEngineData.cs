@@ -1,33 +1,14 @@
-/*
- * Declares plain data records for the KBEngine namespace: public fields only, with no methods, so
- * callers read and write fields directly. NAME_CARD contains one ORDER_DATA, and each type ending
- * in _LIST is a generic List of one record type that adds no members. Every string field starts as
- * string.Empty and NAME_CARD.orderData starts as a new ORDER_DATA, so a freshly constructed record
- * holds no null references while its numbers start at zero.
- */
 namespace KBEngine
 {
-	/// <summary>
-	/// Keeps both parties of one order in flat fields with Client and Server suffixes rather than
-	/// in two nested records.
-	/// </summary>
 	public class ORDER_DATA
 	{
 		public string argv = string.Empty;
 		public byte state;
-		/// <summary>
-		/// The three times are uint, so subtracting a later value from an earlier one wraps instead
-		/// of going negative: 100 minus 160 gives 4294967236.
-		/// </summary>
 		public uint timeGenOrder;
 		public uint timeStartCharge;
 		public uint timeStopCharge;
 		public byte bTimeOut;
 		public byte iTryChatMinu;
-		/// <summary>
-		/// Money and fees throughout are float, which cannot hold 0.1 exactly, so repeated sums
-		/// drift by small fractions.
-		/// </summary>
 		public float price;
 		public ulong dbIDClient;
 		public ulong dbIDServer;
@@ -47,10 +28,6 @@ namespace KBEngine
 		public byte sexClient;
 	}
 
-	/// <summary>
-	/// The four fee fields and the counters sit beside the embedded order, so one NAME_CARD carries
-	/// both profile and current-order data.
-	/// </summary>
 	public class NAME_CARD
 	{
 		public ulong dbID;
@@ -76,10 +53,6 @@ namespace KBEngine
 		public float feeVoice;
 		public float feeRTVoice;
 		public float feeRTVideo;
-		/// <summary>
-		/// Each NAME_CARD builds its own ORDER_DATA, but assigning another card's orderData shares
-		/// that one object, because ORDER_DATA is a class.
-		/// </summary>
 		public ORDER_DATA orderData = new ORDER_DATA();
 		public uint totalServeTime;
 		public uint totalServeCount;
@@ -93,10 +66,6 @@ namespace KBEngine
 		public uint timeLastSignIn;
 	}
 
-	/// <summary>
-	/// Shares five field names and types with ILLEGAL_ITEM. No inheritance links the two types, so
-	/// a field added to one does not appear in the other.
-	/// </summary>
 	public class CASH_OUT
 	{
 		public byte bApplyCashOut;
@@ -119,10 +88,6 @@ namespace KBEngine
 		public string voiceUrl = string.Empty;
 	}
 
-	/// <summary>
-	/// Being a List subclass, this type can be passed anywhere a List&lt;STEP_ITEM&gt; is expected.
-	/// The same holds for every _LIST type below.
-	/// </summary>
 	public class STEP_ITEM_LIST : System.Collections.Generic.List<STEP_ITEM>
 	{
 	}
@@ -212,9 +177,6 @@ namespace KBEngine
 	{
 	}
 
-	/// <summary>
-	/// Unlike the other lists, this one holds bare float values with no record type around them.
-	/// </summary>
 	public class APPLY_FEE_LIST : System.Collections.Generic.List<float>
 	{
 	}
@@ -233,10 +195,6 @@ namespace KBEngine
 	{
 	}
 
-	/// <summary>
-	/// Most counters come in pairs, a name ending in Add beside a total. The fields are uint, and
-	/// C# arithmetic is unchecked by default, so a total wraps from 4294967295 to 0.
-	/// </summary>
 	public class WATCH_DOG
 	{
 		public uint iOrderUserCnt;
