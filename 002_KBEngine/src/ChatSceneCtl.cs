@@ -239,11 +239,11 @@ public class ChatSceneCtl : MonoBehaviour
     public void FinishOrder()
     {
         string strContent = string.Empty;
-        int iSecond = (int)(GlobalTools.GetServerTime() - GlobalData.nameCard.orderData.timeStartCharge) / 60;
-        if (iSecond < 30)
+        int iMinute = (int)(GlobalTools.GetServerTime() - GlobalData.nameCard.orderData.timeStartCharge) / 60;
+        if (iMinute < 30)
         {
             if(GlobalData.nameCard.dbID == GlobalData.nameCard.orderData.dbIDClient)
-                strContent = "结束将按30分钟计费(当前"+ iSecond + "分钟)";
+                strContent = "结束将按30分钟计费(当前"+ iMinute + "分钟)";
             else
                 strContent = "不足30分钟结束将扣除您" + (GlobalData.nameCard.orderData.price * 30).ToString("0.00") + "现金";
         }
