@@ -19,9 +19,9 @@ public class UIChatEmotion : MonoBehaviour
     public Button btnLast;//上一页
     public Button btnNext;//下一页
 
-    private int i;
+    private int iShowTick;
     private byte iCurSelIdx = 1;//当前选择的方式索引
-    private int j = 1;
+    private int iShowStep = 1;
 
 
     private void OnEnable()
@@ -246,29 +246,29 @@ public class UIChatEmotion : MonoBehaviour
         }
 
         //一个一个展开
-        if (i < j)
+        if (iShowTick < iShowStep)
         {
             btn1.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn1.GetComponentInChildren<Text>().color.a + 0.05f);
         }
-        else if (i < (j * 5))
+        else if (iShowTick < (iShowStep * 5))
         {
             btn1.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn1.GetComponentInChildren<Text>().color.a + 0.05f);
             btn2.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn2.GetComponentInChildren<Text>().color.a + 0.05f);
         }
-        else if (i < (j * 9))
+        else if (iShowTick < (iShowStep * 9))
         {
             btn1.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn1.GetComponentInChildren<Text>().color.a + 0.05f);
             btn2.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn2.GetComponentInChildren<Text>().color.a + 0.05f);
             btn3.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn3.GetComponentInChildren<Text>().color.a + 0.05f);
         }
-        else if (i < (j * 13))
+        else if (iShowTick < (iShowStep * 13))
         {
             btn1.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn1.GetComponentInChildren<Text>().color.a + 0.05f);
             btn2.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn2.GetComponentInChildren<Text>().color.a + 0.05f);
             btn3.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn3.GetComponentInChildren<Text>().color.a + 0.05f);
             btn4.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn4.GetComponentInChildren<Text>().color.a + 0.05f);
         }
-        else if (i < (j * 17))
+        else if (iShowTick < (iShowStep * 17))
         {
             btn1.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn1.GetComponentInChildren<Text>().color.a + 0.05f);
             btn2.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn2.GetComponentInChildren<Text>().color.a + 0.05f);
@@ -276,7 +276,7 @@ public class UIChatEmotion : MonoBehaviour
             btn4.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn4.GetComponentInChildren<Text>().color.a + 0.05f);
             btn5.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn5.GetComponentInChildren<Text>().color.a + 0.05f);
         }
-        else if (i < (j * 21))
+        else if (iShowTick < (iShowStep * 21))
         {
             btn1.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn1.GetComponentInChildren<Text>().color.a + 0.05f);
             btn2.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn2.GetComponentInChildren<Text>().color.a + 0.05f);
@@ -295,14 +295,14 @@ public class UIChatEmotion : MonoBehaviour
             btn6.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn6.GetComponentInChildren<Text>().color.a + 0.05f);
             btn7.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, btn7.GetComponentInChildren<Text>().color.a + 0.05f);
         }
-        i++;
+        iShowTick++;
     }
 
 
     void PreparePanel()
     {
-        i = 0;
-        j = 1;
+        iShowTick = 0;
+        iShowStep = 1;
         //最初状态为完全透明
         btn1.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, 0);
         btn2.GetComponentInChildren<Text>().color = new Color(244 / 255.0f, 244 / 255.0f, 244 / 255.0f, 0);
