@@ -332,25 +332,25 @@ public class UIChatRTVideo : MonoBehaviour
         int iMinut = iTime / 60;
         int iSecond = iTime % 60;
 
-        string sDot = string.Empty;
+        string sTime = string.Empty;
         if (iMinut < 10)
         {
-            sDot = "0";
+            sTime = "0";
         }
 
-        sDot = sDot + iMinut.ToString() + ":";
+        sTime = sTime + iMinut.ToString() + ":";
 
         if (iSecond < 10)
         {
-            sDot = sDot + "0" + iSecond.ToString();
+            sTime = sTime + "0" + iSecond.ToString();
         }
         else
         {
-            sDot += iSecond.ToString();
+            sTime += iSecond.ToString();
         }
 
         // 主叫 和 被叫都有timer
-        txtTime.text = sDot;
+        txtTime.text = sTime;
 
     }
 
