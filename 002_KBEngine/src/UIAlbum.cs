@@ -463,8 +463,7 @@ public class UIAlbum : MonoBehaviour
     {
         if (!dLikedIdx.ContainsKey(GlobalData.spriteData.userID))
         {
-            List<byte> listI = new List<byte>();
-            dLikedIdx.Add(GlobalData.spriteData.userID, listI);
+            dLikedIdx.Add(GlobalData.spriteData.userID, new List<byte>());
         }
         rawImgPhoto.color = new Color(0f, 0f, 0f);
     }
