@@ -72,7 +72,7 @@ public class UICharacter : MonoBehaviour
     {
         // Created on every enable and destroyed on every disable, so only one instance exists at a
         // time.
-        goPrefab = GameObject.Instantiate(prefabSelCharacter, this.transform) as GameObject;
+        goPrefab = GameObject.Instantiate(prefabSelCharacter, this.transform);
     }
     
     private void ResetPanel()
