@@ -23,8 +23,6 @@ public class UICharacter : MonoBehaviour
         btnLastStep.onClick.AddListener(OnClickLastStepBtn);
         btnNextStep.onClick.AddListener(OnClickNextStepBtn);
 
-        // KBEngine calls the method named by this string on this object, so OnGetApplyFee must
-        // keep that name.
         Event.registerOut("OnGetApplyFee", this, "OnGetApplyFee");
 
         PreparePanel();
