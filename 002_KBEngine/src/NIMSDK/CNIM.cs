@@ -234,8 +234,6 @@ public class CNIM : MonoBehaviour
         else if (args.Message.MessageContent.MessageType == NIM.NIMMessageType.kNIMMessageTypeAudio)
         {
             NIMAudioMessage audioMessage = args.Message.MessageContent as NIMAudioMessage;
-            // Subscribers receive the local attachment path from the SDK, passed as the url
-            // argument of NIMReceiveAudioMsgCB.
             string strFilePath = TalkAPI.GetAttachmentPathFromMsg(audioMessage);
             NIMSDK.NIMEvents.NIMReceiveAudioMsgCB(audioMessage.SenderID, strFilePath, audioMessage.AudioAttachment.Duration);
         }
@@ -299,10 +297,10 @@ namespace NIMSDK
         }
 
         public static event OnNIMReceiveAudioMsgHandler OnNIMReceiveAudioMsg;
-        public static void NIMReceiveAudioMsgCB(string senderID, string url, int duration)
+        public static void NIMReceiveAudioMsgCB(string senderID, string filePath, int duration)
         {
             if (NIMEvents.OnNIMReceiveAudioMsg != null)
-                NIMEvents.OnNIMReceiveAudioMsg(senderID, url, duration);
+                NIMEvents.OnNIMReceiveAudioMsg(senderID, filePath, duration);
         }
     }
 }

@@ -7,5 +7,5 @@ namespace NIMSDK {
     public delegate void OnNIMLoginSuccessHandler();
     public delegate void OnNIMLoginOutSuccessHandler();
     public delegate void OnNIMReceiveTextMsgHandler(string senderID, string txt);
-    public delegate void OnNIMReceiveAudioMsgHandler(string senderID, string url, int duration);
+    public delegate void OnNIMReceiveAudioMsgHandler(string senderID, string filePath, int duration);
 }
