@@ -24,8 +24,7 @@ public class CNIM : MonoBehaviour
     /// <summary>
     /// Computed on first read and cached in _appDataPath. On iOS the path is under
     /// persistentDataPath. On Android it is under /sdcard when that folder exists, and under
-    /// persistentDataPath otherwise. On Windows it is a relative folder. On any other platform
-    /// nothing is assigned, so the getter returns null on every call.
+    /// persistentDataPath otherwise. On Windows it is a relative folder.
     /// </summary>
     public static string AppDataPath
     {
@@ -83,8 +82,6 @@ public class CNIM : MonoBehaviour
     // DoLogin
     public static void DoLogin(string NIMAccount, string NIMPassword)
     {
-        // SDK callbacks and the NOS tag list are set up again before each login, not once in
-        // Awake.
         ClientAPI.RegisterSdkCallbacks();
         InitNOSTags();
         ClientAPI.Login(GlobalData.NIMAPPKEY, NIMAccount, NIMPassword, HandleLoginResult);
@@ -109,7 +106,6 @@ public class CNIM : MonoBehaviour
                 }
                 else
                 {
-                    // A failed login is only logged. No event fires, so subscribers are not told.
                     Debug.LogError("NIM登录失败, result.Code = " + result.Code);
                 }
                 break;
@@ -125,7 +121,6 @@ public class CNIM : MonoBehaviour
 
     static private void OnAppLoginOutCompleted(NIM.NIMLogoutResult result)
     {
-        // Fires the logged-out event whatever the result code is, again through the main thread.
         Loom.QueueOnMainThread(() => { NIMSDK.NIMEvents.NIMLoginOutSuccessCB(); });
     }
 
@@ -170,8 +165,6 @@ public class CNIM : MonoBehaviour
             audioMessage.SessionType = NIM.Session.NIMSessionType.kNIMSessionTypeP2P;
             audioMessage.ReceiverID = NIMAccount;
             audioMessage.TimeStamp = GlobalTools.GetUnixTimestamp13();
-            // Only the local file path is set. RemoteUrl stays empty, and the size, extension and
-            // duration are copied from the caller unchanged.
             audioMessage.LocalFilePath = sFilePath;
             NIM.NIMAudioAttachment att = new NIM.NIMAudioAttachment();
             {
@@ -270,8 +263,7 @@ namespace NIMSDK
 {
     /// <summary>
     /// Static relay from the SDK handlers in CNIM to the rest of the app. Each CB method checks for
-    /// subscribers first, so raising an event with none attached does nothing. Because the events
-    /// are static, a subscriber stays referenced until it unsubscribes.
+    /// subscribers first, so raising an event with none attached does nothing.
     /// </summary>
     public class NIMEvents
     {
