@@ -65,7 +65,7 @@ public class UIChatText : MonoBehaviour
 
     void OnEnable()
     {
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         NIMEvents.OnNIMReceiveTextMsg += NIMEvents_ReceiveTextMsg;
 
@@ -76,7 +76,7 @@ public class UIChatText : MonoBehaviour
 
     void OnDisable()
     {
-        Screen.sleepTimeout = -2;
+        Screen.sleepTimeout = SleepTimeout.SystemSetting;
 
         NIMEvents.OnNIMReceiveTextMsg -= NIMEvents_ReceiveTextMsg;
 
