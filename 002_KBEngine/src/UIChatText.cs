@@ -131,8 +131,8 @@ public class UIChatText : MonoBehaviour
         if(inputFieldMsg.text.Trim() == string.Empty)
         {
             GameObject prefabErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject nErrorTips = Instantiate(prefabErrorTips, transform);
-            nErrorTips.GetComponent<ErrorTipsCtl>().Show("不能发送空白消息哦~", 0.125f, 1f, 0.25f);
+            GameObject goErrorTips = Instantiate(prefabErrorTips, transform);
+            goErrorTips.GetComponent<ErrorTipsCtl>().Show("不能发送空白消息哦~", 0.125f, 1f, 0.25f);
         }
         else
         {
@@ -224,20 +224,20 @@ public class UIChatText : MonoBehaviour
 
     public IEnumerator LoadImgByUrl(string sUrl, Image img)
     {
-        WWW iWww = new WWW(sUrl);
-        while (!iWww.isDone)
+        WWW www = new WWW(sUrl);
+        while (!www.isDone)
         {
-            transBufferLine.GetComponent<RectTransform>().sizeDelta = new Vector2(-(750 - 750 * iWww.progress), 5);
+            transBufferLine.GetComponent<RectTransform>().sizeDelta = new Vector2(-(750 - 750 * www.progress), 5);
             yield return null;
         }
-        yield return iWww;
+        yield return www;
 
         transBuffer.gameObject.SetActive(false);
         transBufferLine.gameObject.SetActive(false);
 
         // 将下载的图片放进缓冲区
-        Texture2D textureNow = iWww.texture;
-        iWww.Dispose();
+        Texture2D textureNow = www.texture;
+        www.Dispose();
 
         img.sprite = Sprite.Create(textureNow, new Rect(0, 0, textureNow.width, textureNow.height), new Vector2(0.5f,0.5f));
     }
