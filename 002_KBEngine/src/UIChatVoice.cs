@@ -414,8 +414,8 @@ public class UIChatVoice : MonoBehaviour
 
 	private string GetResidueTimeString()
 	{
-		int iMinute = (int)(ResidueTime / 60);
-		int iSecond = (int)(ResidueTime % 60);
+		int iMinute = ResidueTime / 60;
+		int iSecond = ResidueTime % 60;
 
 		string sRet = "0";
 
