@@ -117,8 +117,8 @@ public class UIHomePage : MonoBehaviour
         }
         else
         {
-            GameObject spriteError = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject goError = Instantiate(spriteError, transform);
+            GameObject prefabError = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
+            GameObject goError = Instantiate(prefabError, transform);
             goError.GetComponent<ErrorTipsCtl>().Show("Ta没有留下任何足迹~", 0.125f, 1f, 0.25f);
         }
     }
@@ -136,8 +136,8 @@ public class UIHomePage : MonoBehaviour
         }
         else
         {
-            GameObject spriteError = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject goError = Instantiate(spriteError, transform);
+            GameObject prefabError = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
+            GameObject goError = Instantiate(prefabError, transform);
             goError.GetComponent<ErrorTipsCtl>().Show("你没有查看权限哦~", 0.125f, 1f, 0.25f);
         }
     }
@@ -181,8 +181,8 @@ public class UIHomePage : MonoBehaviour
             }
             else if (idx == 2)
             {
-                GameObject spriteError = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-                GameObject goError = Instantiate(spriteError, transform);
+                GameObject prefabError = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
+                GameObject goError = Instantiate(prefabError, transform);
                 goError.GetComponent<ErrorTipsCtl>().Show("举报成功，已提交管理员审核！", 0.125f, 1f, 0.25f);
             }
         }
