@@ -69,7 +69,7 @@ public class UIIllegal : MonoBehaviour {
         btnSelAvatar.onClick.RemoveListener(OnClickSelAvatarBtn);
         btnUploadAvatar.onClick.RemoveListener(OnClickUploadAvatarBtn);
 
-        KBEngine.Event.deregisterOut((object)this);
+        KBEngine.Event.deregisterOut(this);
 
         DlgEvents.OnClickMdlDlg2BtnRight -= OnClickMdlDlg2BtnRight;
     }
@@ -118,12 +118,12 @@ public class UIIllegal : MonoBehaviour {
     void OnClickLocalPreviewBtn() {
         if (inputFieldPelveVexNotice.text.Trim() == string.Empty) {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-            GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+            GameObject goInstance = Instantiate(goErrorTips, transform);
             goInstance.GetComponent<ErrorTipsCtl>().Show("请输入公告内容");
         }
         else {
             GameObject goMdlDlg1 = Resources.Load("Dialogs/Prefab_MdlDlg1") as GameObject;
-            GameObject goInstance = Instantiate(goMdlDlg1, transform) as GameObject;
+            GameObject goInstance = Instantiate(goMdlDlg1, transform);
             goInstance.GetComponent<MdlDlg1Ctl>().Show("<color=#ff0027ff>与灵公告</color>", inputFieldPelveVexNotice.text, "<color=#000000ff>好的</color>", DlgDef.DLG48);
         }
     }
@@ -131,19 +131,19 @@ public class UIIllegal : MonoBehaviour {
     void OnClickSetPelveVexNoticeBtn() {
         if (inputFieldPelveVexNotice.text.Trim() == string.Empty) {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-            GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+            GameObject goInstance = Instantiate(goErrorTips, transform);
             goInstance.GetComponent<ErrorTipsCtl>().Show("请输入公告内容");
         }
         else {
             GameObject goMdlDlg2 = Resources.Load("Dialogs/Prefab_MdlDlg2") as GameObject;
-            GameObject goInstance = Instantiate(goMdlDlg2, transform) as GameObject;
+            GameObject goInstance = Instantiate(goMdlDlg2, transform);
             goInstance.GetComponent<MdlDlg2Ctl>().Show("警告", "要发布这条公告吗？", "取消", "<color=#ff0027ff>确定</color>", DlgDef.DLG49);
         }
     }
 
     void OnClickClearPelveVexNoticeBtn() {
         GameObject goMdlDlg2 = Resources.Load("Dialogs/Prefab_MdlDlg2") as GameObject;
-        GameObject goInstance = Instantiate(goMdlDlg2, transform) as GameObject;
+        GameObject goInstance = Instantiate(goMdlDlg2, transform);
         goInstance.GetComponent<MdlDlg2Ctl>().Show("警告", "要清除现在的公告吗？", "取消", "<color=#ff0027ff>确定</color>", DlgDef.DLG50);
     }
 
@@ -163,7 +163,7 @@ public class UIIllegal : MonoBehaviour {
         }
         else {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-            GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+            GameObject goInstance = Instantiate(goErrorTips, transform);
             goInstance.GetComponent<ErrorTipsCtl>().Show("没有选择头像");
         }
     }
@@ -188,12 +188,12 @@ public class UIIllegal : MonoBehaviour {
         goItemList.Clear();
         if (lIllegal.Count == 0) {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-            GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+            GameObject goInstance = Instantiate(goErrorTips, transform);
             goInstance.GetComponent<ErrorTipsCtl>().Show("无");
         }
         else {
             GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-            GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+            GameObject goInstance = Instantiate(goErrorTips, transform);
             goInstance.GetComponent<ErrorTipsCtl>().Show("OK");
 
             foreach (KBEngine.ILLEGAL_ITEM IllegalItem in lIllegal) {
@@ -222,7 +222,7 @@ public class UIIllegal : MonoBehaviour {
         }
 
         GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-        GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+        GameObject goInstance = Instantiate(goErrorTips, transform);
         goInstance.GetComponent<ErrorTipsCtl>().Show(sInfo);
     }
 
@@ -232,13 +232,13 @@ public class UIIllegal : MonoBehaviour {
         txtAvatarPool.text = oWatchDog.iAvatarPoolCnt.ToString();
 
         GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-        GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+        GameObject goInstance = Instantiate(goErrorTips, transform);
         goInstance.GetComponent<ErrorTipsCtl>().Show("刷新成功");
     }
 
     public void OnSetPelveVexNotice() {
         GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-        GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+        GameObject goInstance = Instantiate(goErrorTips, transform);
         goInstance.GetComponent<ErrorTipsCtl>().Show("公告修改成功");
     }
 
@@ -246,7 +246,7 @@ public class UIIllegal : MonoBehaviour {
         txtCurAvatarCnt.text = uCurAvatarCnt.ToString();
 
         GameObject goErrorTips = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-        GameObject goInstance = Instantiate(goErrorTips, transform) as GameObject;
+        GameObject goInstance = Instantiate(goErrorTips, transform);
         goInstance.GetComponent<ErrorTipsCtl>().Show("成功放入池子");
         
         btnUploadAvatar.GetComponentInChildren<Text>().text = "补  充";
