@@ -216,10 +216,10 @@ public class UIHomePage : MonoBehaviour
         prefabSexAndAge.GetComponent<SexAndAgeCtl>().InitData(nameCard.sex, GlobalTools.GetAgeByBirthDate(nameCard.birthday).ToString());
         txtCharacter.text = nameCard.character;
         txtArea.text = nameCard.area;
-        txtFeeText.text = ((float)nameCard.feeText / 2).ToString() + "与灵币/半小时";
-        txtFeeVoice.text = nameCard.spriteLevel > 1 ? ((float)nameCard.feeVoice / 2).ToString() + "与灵币/半小时" : "--";
-        txtFeeRTVoice.text = nameCard.spriteLevel > 2 ? ((float)nameCard.feeRTVoice / 2).ToString() + "与灵币/半小时" : "--";
-        txtFeeRTVideo.text = nameCard.spriteLevel > 3 ? ((float)nameCard.feeRTVideo / 2).ToString() + "与灵币/半小时" : "--";
+        txtFeeText.text = (nameCard.feeText / 2).ToString() + "与灵币/半小时";
+        txtFeeVoice.text = nameCard.spriteLevel > 1 ? (nameCard.feeVoice / 2).ToString() + "与灵币/半小时" : "--";
+        txtFeeRTVoice.text = nameCard.spriteLevel > 2 ? (nameCard.feeRTVoice / 2).ToString() + "与灵币/半小时" : "--";
+        txtFeeRTVideo.text = nameCard.spriteLevel > 3 ? (nameCard.feeRTVideo / 2).ToString() + "与灵币/半小时" : "--";
         txtOrder.text = GenOrderColumnTxt(nameCard.totalServeCount, nameCard.totalOrderCount);
         if (nameCard.sign != string.Empty)
         {
