@@ -47,7 +47,7 @@ public class UIIllegalWatchDog : MonoBehaviour
     private void OnClickResetWatchDogBtn()
     {
         GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg2", typeof(GameObject)) as GameObject;
-        GameObject go_MdlDlg2 = Instantiate(resourceDlg, this.transform) as GameObject;
+        GameObject go_MdlDlg2 = Instantiate(resourceDlg, this.transform);
         MdlDlg2Ctl scr_MdlDlg2 = go_MdlDlg2.GetComponent<MdlDlg2Ctl>();
         scr_MdlDlg2.Show("提示", "确定还原？",
             "取消", "<color=#ff0027ff>确定</color>", DlgDef.DLG61, true);
@@ -71,7 +71,7 @@ public class UIIllegalWatchDog : MonoBehaviour
     public void OnResetWatchDog()
     {
         GameObject resourceErrorTip = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-        GameObject go_ErrTips1 = Instantiate(resourceErrorTip, this.transform) as GameObject;
+        GameObject go_ErrTips1 = Instantiate(resourceErrorTip, this.transform);
         ErrorTipsCtl scr_ErrTips1 = go_ErrTips1.GetComponent<ErrorTipsCtl>();
         scr_ErrTips1.Show("还原成功", 0.125f, 1f, 0.25f);
     }
@@ -95,7 +95,7 @@ public class UIIllegalWatchDog : MonoBehaviour
 
         txtLastResetTime.text = "上次还原时间：  " + GlobalTools.ConvertStringToDateTime(oWatchDog.iResetTime.ToString());
         GameObject resourceErrorTip = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-        GameObject go_ErrTips1 = Instantiate(resourceErrorTip, this.transform) as GameObject;
+        GameObject go_ErrTips1 = Instantiate(resourceErrorTip, this.transform);
         ErrorTipsCtl scr_ErrTips1 = go_ErrTips1.GetComponent<ErrorTipsCtl>();
         scr_ErrTips1.Show("刷新成功", 0.125f, 1f, 0.25f);
     }
