@@ -148,7 +148,7 @@ public class UIJin : MonoBehaviour
                 //没有记录可读
                 panelJinLoading.SetActive(false);
                 GameObject preMdlDlg = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-                GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform) as GameObject;
+                GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform);
                 mdlDlg.GetComponent<ErrorTipsCtl>().Show("嘻嘻，你发现了一个彩蛋~", 0.125f, 1.0f, 0.25f);
             }
             else
@@ -437,7 +437,7 @@ public class UIJin : MonoBehaviour
         panelHomePage.SetActive(false);
         //
         GameObject preMdlDlg = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-        GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform) as GameObject;
+        GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform);
         mdlDlg.GetComponent<ErrorTipsCtl>().Show("帐号已重置", 0.125f, 1.0f, 0.25f);
     }
 }
