@@ -84,7 +84,7 @@ public class UIModifyNameCard : MonoBehaviour
     private void OnClickSetAvatarBtn()
     {
         GameObject obj = Resources.Load("Dialogs/Prefab_BtmDlg", typeof(GameObject)) as GameObject;
-        GameObject dlg = Instantiate(obj, transform) as GameObject;
+        GameObject dlg = Instantiate(obj, transform);
         dlg.GetComponent<BtmDlgCtl>().MoveIn("随机生成", "相册", "取消", new Color(0f / 255f, 122f / 255f, 255f / 255f, 255f / 255f), new Color(254f / 255f, 44f / 255f, 85f / 255f, 255f / 255f), new Color(0f / 255f, 122f / 255f, 255f / 255f, 255f / 255f), DlgDef.DLG14, false);
     }
 
@@ -94,7 +94,7 @@ public class UIModifyNameCard : MonoBehaviour
     private void OnClickSelSexBtn()
     {
         GameObject obj = Resources.Load("Dialogs/Prefab_BtmDlg", typeof(GameObject)) as GameObject;
-        GameObject dlg = Instantiate(obj, transform) as GameObject;
+        GameObject dlg = Instantiate(obj, transform);
         dlg.GetComponent<BtmDlgCtl>().MoveIn("男生", "女生", "取消", new Color(0f / 255f, 122f / 255f, 255f / 255f, 255f / 255f), new Color(254f / 255f, 44f / 255f, 85f / 255f, 255f / 255f), new Color(0f / 255f, 122f / 255f, 255f / 255f, 255f / 255f), DlgDef.DLG18, true);	// 选择性别
     }
 
@@ -149,7 +149,7 @@ public class UIModifyNameCard : MonoBehaviour
         {
             // 错误提示
             GameObject obj = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject dlg = Instantiate(obj, transform) as GameObject;
+            GameObject dlg = Instantiate(obj, transform);
             dlg.GetComponent<ErrorTipsCtl>().Show(sCheck, 0.125f, 1f, 0.25f);
 
             return;
@@ -194,7 +194,7 @@ public class UIModifyNameCard : MonoBehaviour
 
         // 错误提示
         GameObject obj = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-        GameObject dlg = Instantiate(obj, transform.parent) as GameObject;
+        GameObject dlg = Instantiate(obj, transform.parent);
         dlg.GetComponent<ErrorTipsCtl>().Show("修改成功~", 0.125f, 1f, 0.25f);
     }
 
