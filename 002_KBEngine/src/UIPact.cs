@@ -47,7 +47,7 @@ public class UIPact : MonoBehaviour
         if (!GlobalTools.IsBindTel())
         {
             GameObject prefab = (Resources.Load("Dialogs/Prefab_MdlDlg2", typeof(GameObject)) as GameObject);
-            GameObject mdl = GameObject.Instantiate(prefab, this.transform) as GameObject;
+            GameObject mdl = GameObject.Instantiate(prefab, this.transform);
             mdl.GetComponent<MdlDlg2Ctl>().Show("提示", "当前为临时帐号登录，绑定手机号码后可继续申请！", "取消", "<color=#ff0027ff>去绑定</color>", DlgDef.DLG64, true);
             // Returning here keeps this panel open. The bind panel appears only if the dialog's
             // right button is pressed.
