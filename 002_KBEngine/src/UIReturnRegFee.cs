@@ -53,19 +53,19 @@ public class UIReturnRegFee : MonoBehaviour
         if (GlobalData.nameCard.residueRegFee <= 0d)
         {
             GameObject obj = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject dlg = Instantiate(obj, transform) as GameObject;
+            GameObject dlg = Instantiate(obj, transform);
             dlg.GetComponent<ErrorTipsCtl>().Show("所有的注册费用都返还您了哦~", 0.125f, 1f, 0.25f);
         }
         else if (GlobalData.nameCard.totalServeTime / 60d < 200d)
         {
             GameObject obj = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject dlg = Instantiate(obj, transform) as GameObject;
+            GameObject dlg = Instantiate(obj, transform);
             dlg.GetComponent<ErrorTipsCtl>().Show("累计服务时长达到200小时才可以申请哦~", 0.125f, 1f, 0.25f);
         }
         else if (GlobalData.nameCard.averageScore < 90f)
         {
             GameObject obj = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject dlg = Instantiate(obj, transform) as GameObject;
+            GameObject dlg = Instantiate(obj, transform);
             dlg.GetComponent<ErrorTipsCtl>().Show("评分至少达到90分才可以申请哦~", 0.125f, 1f, 0.25f);
         }
         else
@@ -86,7 +86,7 @@ public class UIReturnRegFee : MonoBehaviour
         GlobalData.nameCard.cash = fCash;
 
         GameObject obj = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-        GameObject dlg = Instantiate(obj, transform) as GameObject;
+        GameObject dlg = Instantiate(obj, transform);
         dlg.GetComponent<MdlDlg1Ctl>().Show("注册费用返还成功", "已返还至您的现金账户，请查收~", "好的", DlgDef.DLG4, true);
     }
 
