@@ -105,8 +105,7 @@ public class UIOrder : MonoBehaviour {
             // 订单关闭
             GameObject prefabMdlDlg1 = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
             GameObject goMdlDlg1 = Instantiate(prefabMdlDlg1, this.transform);
-            Transform transMdlDlg1 = goMdlDlg1.transform;
-            transMdlDlg1.GetComponent<MdlDlg1Ctl>().Show("订单关闭", "很抱歉，由于客户离线，订单已被系统关闭！", "好的", DlgDef.DLG26);
+            goMdlDlg1.GetComponent<MdlDlg1Ctl>().Show("订单关闭", "很抱歉，由于客户离线，订单已被系统关闭！", "好的", DlgDef.DLG26);
         }
         else if (orderData.state == 2) {
             // 转入聊界面
@@ -126,10 +125,9 @@ public class UIOrder : MonoBehaviour {
         // 警告提示框
         GameObject prefabMdlDlg1 = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
         GameObject goMdlDlg1 = Instantiate(prefabMdlDlg1, this.transform);
-        Transform transMdlDlg1 = goMdlDlg1.transform;
         string strTimeStamp = GlobalTools.ConvertStringToDateTime(GlobalTools.GetServerTime().ToString());
         string strMdlTips = strTimeStamp + " 您的订单超时未响应，根据《精灵客服公约》第四条约定，与灵已扣除您" + fCash.ToString("0.00") + "现金，并关闭您的接单状态!";
-        transMdlDlg1.GetComponent<MdlDlg1Ctl>().Show("订单超时", strMdlTips, "我知道了", DlgDef.DLG44);
+        goMdlDlg1.GetComponent<MdlDlg1Ctl>().Show("订单超时", strMdlTips, "我知道了", DlgDef.DLG44);
     }
 
     /// <summary>
@@ -143,8 +141,7 @@ public class UIOrder : MonoBehaviour {
         // 弹出对话框回到物界面
         GameObject prefabMdlDlg1 = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
         GameObject goMdlDlg1 = Instantiate(prefabMdlDlg1, this.transform);
-        Transform transMdlDlg1 = goMdlDlg1.transform;
-        transMdlDlg1.GetComponent<MdlDlg1Ctl>().Show("订单关闭", "很抱歉，由于客户离线，订单已被系统关闭！", "好的", DlgDef.DLG26);
+        goMdlDlg1.GetComponent<MdlDlg1Ctl>().Show("订单关闭", "很抱歉，由于客户离线，订单已被系统关闭！", "好的", DlgDef.DLG26);
     }
 
     /// <summary>
