@@ -103,9 +103,8 @@ public class UIReShowWait : MonoBehaviour {
         // 弹框提示
         GameObject prefabMdlDlg2 = Resources.Load("Dialogs/Prefab_MdlDlg2", typeof(GameObject)) as GameObject;
         GameObject goMdlDlg2 = Instantiate(prefabMdlDlg2, this.transform);
-        Transform transMdlDlg2 = goMdlDlg2.transform;
         string strMdlTips = "已为您补偿" + fCoin.ToString("0.00") + "与灵币，请查收！您可选择是否投诉本次服务";
-        transMdlDlg2.GetComponent<MdlDlg2Ctl>().Show("订单超时", strMdlTips, "不投诉", "投诉", DlgDef.DLG27);
+        goMdlDlg2.GetComponent<MdlDlg2Ctl>().Show("订单超时", strMdlTips, "不投诉", "投诉", DlgDef.DLG27);
     }
 
     public void OnComplain(float fScore) {
