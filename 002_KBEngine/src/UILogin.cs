@@ -253,7 +253,7 @@ public class UILogin : MonoBehaviour
                 string sTel = GlobalPrefs.GetAutoLoginTelOrPwd(true);
                 string sName = "客户" + sTel.Substring(sTel.Length - 4, 4);
 
-                byte iGender = 0;
+                byte iGender = (byte)SexType.Girl;
 
                 BirthdayPicker.iCurSelYear = DateTime.Now.Year;
                 BirthdayPicker.iCurSelMonth = DateTime.Now.Month;

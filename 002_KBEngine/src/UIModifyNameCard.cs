@@ -228,7 +228,7 @@ public class UIModifyNameCard : MonoBehaviour
         {
             StartCoroutine(GlobalTools.LoadImgByUrl(GlobalData.nameCard.avatar, rawimgAvatar, false));
             inputFieldNickname.text = GlobalData.nameCard.nickname;
-            btnSelSex.GetComponentInChildren<Text>().text = GlobalData.nameCard.sex == 0 ? "女生" : "男生";
+            btnSelSex.GetComponentInChildren<Text>().text = GlobalData.nameCard.sex == (byte)SexType.Girl ? "女生" : "男生";
             string[] strBirthday = GlobalData.nameCard.birthday.Split('.');
             BirthdayPicker.iCurSelYear = int.Parse(strBirthday[0]);
             BirthdayPicker.iCurSelMonth = int.Parse(strBirthday[1]);
@@ -256,7 +256,7 @@ public class UIModifyNameCard : MonoBehaviour
     private void Modify(string sAvatar)
     {
         string sNickname = inputFieldNickname.text;
-        byte bSex = btnSelSex.GetComponentInChildren<Text>().text.Contains("女生") == true ? (byte)0 : (byte)1;
+        byte bSex = btnSelSex.GetComponentInChildren<Text>().text.Contains("女生") == true ? (byte)SexType.Girl : (byte)SexType.Boy;
         string sBirthday = BirthdayPicker.iCurSelYear + "." + BirthdayPicker.iCurSelMonth + "." + BirthdayPicker.iCurSelDay;
         string sArea = btnSelArea.GetComponentInChildren<Text>().text;
         string sSign = inputFieldSign.text;

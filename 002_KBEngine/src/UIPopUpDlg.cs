@@ -134,7 +134,7 @@ public class UIPopUpDlg : MonoBehaviour {
     /// </summary>
     void PreparePanel() {
         // 见面礼
-        string strSex = GlobalData.nameCard.sex == 0 ? "小哥哥" : "小姐姐";
+        string strSex = GlobalData.nameCard.sex == (byte)SexType.Girl ? "小哥哥" : "小姐姐";
         txtMeetGiftTips.text = "快去找心仪的客服" + strSex + "下单叭~";
     }
 
