@@ -240,13 +240,13 @@ public class UISendGift : MonoBehaviour
             {
                 GameObject prefab = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
                 GameObject panel = GameObject.Instantiate(prefab, transform.parent);
-                panel.GetComponent<ErrorTipsCtl>().Show("请先挑选礼物~", fHighLightAlpha, 1.0f, 0.25f);
+                panel.GetComponent<ErrorTipsCtl>().Show("请先挑选礼物~", 0.125f, 1.0f, 0.25f);
             }
             else if(GlobalData.spriteData.userID == GlobalData.nameCard.userID)
             {
                 GameObject prefab = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
                 GameObject panel = GameObject.Instantiate(prefab, transform.parent);
-                panel.GetComponent<ErrorTipsCtl>().Show("不可以送自己礼物哦~", fHighLightAlpha, 1.0f, 0.25f);
+                panel.GetComponent<ErrorTipsCtl>().Show("不可以送自己礼物哦~", 0.125f, 1.0f, 0.25f);
             }
             else if (GlobalData.nameCard.coin < GetCoinOfSelGift())
             {
@@ -263,7 +263,7 @@ public class UISendGift : MonoBehaviour
             {
                 GameObject prefab = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
                 GameObject panel = GameObject.Instantiate(prefab, transform.parent);
-                panel.GetComponent<ErrorTipsCtl>().Show("请先挑选礼物~", fHighLightAlpha, 1.0f, 0.25f);
+                panel.GetComponent<ErrorTipsCtl>().Show("请先挑选礼物~", 0.125f, 1.0f, 0.25f);
             }
             else if (!IsCoinEnough())
             {
@@ -653,7 +653,7 @@ public class UISendGift : MonoBehaviour
 
             GameObject prefab = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
             GameObject panel = GameObject.Instantiate(prefab, transform.parent);
-            panel.GetComponent<ErrorTipsCtl>().Show("送出成功：" + GlobalGift.dName[iType] + " X" + GetSelGiftCnt().ToString(), fHighLightAlpha, 1.0f, 0.25f);
+            panel.GetComponent<ErrorTipsCtl>().Show("送出成功：" + GlobalGift.dName[iType] + " X" + GetSelGiftCnt().ToString(), 0.125f, 1.0f, 0.25f);
         }
 
         RefreshCurCoin();
