@@ -119,7 +119,7 @@ public class UIXi : MonoBehaviour
 
     public static int GetUpsetSpriteRemainLifeByMinute(uint iMeetTime, uint iTotalChatMinute)
     {
-        uint iEndTime = (uint)(iMeetTime + iTotalChatMinute * 60 * 60);
+        uint iEndTime = iMeetTime + iTotalChatMinute * 60 * 60;
         int iDelay = (int)(GlobalTools.GetServerTime() - iEndTime) / 60;    // HomePage.cs 中服务器到目前服务器经过了几分钟
         int iAlreadyMinute = (int)(1451520f / Mathf.Min(Mathf.Max(iTotalChatMinute, 144f), 504f));
         return iAlreadyMinute - iDelay;
