@@ -157,7 +157,7 @@ public class UIHomePage : MonoBehaviour
     {
         ShowChooseChatModePanel(4);
 
-        if (GlobalPrefs.IsShowOnceTips(3, GlobalData.nameCard.userID))
+        if (GlobalPrefs.IsShowOnceTips((byte)GlobalConst.eDeleayTipsType.CloseCamera, GlobalData.nameCard.userID))
         {
             panelShowOnce.SetActive(true);
             panelShowOnce.GetComponent<UIShowOnce>().SetType(2);
@@ -364,7 +364,7 @@ public class UIHomePage : MonoBehaviour
     }
     void CheckPelveVexPromise()
     {
-        if (GlobalPrefs.IsShowOnceTips(2, GlobalData.nameCard.userID))
+        if (GlobalPrefs.IsShowOnceTips((byte)GlobalConst.eDeleayTipsType.RepeatOrder, GlobalData.nameCard.userID))
         {
             panelShowOnce.SetActive(true);
             panelShowOnce.GetComponent<UIShowOnce>().SetType(1);

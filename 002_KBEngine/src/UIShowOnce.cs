@@ -30,9 +30,9 @@ public class UIShowOnce : MonoBehaviour
         if(tgDontShow.isOn)
         {
             if(iType == 1)
-                GlobalPrefs.DisableShowOnceTips(2, GlobalData.nameCard.userID);
+                GlobalPrefs.DisableShowOnceTips((byte)GlobalConst.eDeleayTipsType.RepeatOrder, GlobalData.nameCard.userID);
             else if(iType == 2)
-                GlobalPrefs.DisableShowOnceTips(3, GlobalData.nameCard.userID);
+                GlobalPrefs.DisableShowOnceTips((byte)GlobalConst.eDeleayTipsType.CloseCamera, GlobalData.nameCard.userID);
         }
         this.gameObject.SetActive(false);
     }

@@ -196,9 +196,9 @@ public class UIWuC : MonoBehaviour
     #region Private functions
     private void CheckShouldGuideShow()
     {
-        if (GlobalPrefs.IsShowOnceTips(1))
+        if (GlobalPrefs.IsShowOnceTips((byte)GlobalConst.eDeleayTipsType.WuC))
         {
-            GlobalPrefs.DisableShowOnceTips(1);
+            GlobalPrefs.DisableShowOnceTips((byte)GlobalConst.eDeleayTipsType.WuC);
 
             transGuide.gameObject.SetActive(true);
             btnSignIn.enabled = false;
