@@ -147,7 +147,7 @@ public class UIFirstCharge : MonoBehaviour
     //fCoin 购币后最新余额
     public void OnFirstCharge(byte firstChargeType, float fCoin)
     {
-        string sFriend = (GlobalData.nameCard.sex == 0) ? "小哥哥" : "小姐姐";
+        string sFriend = (GlobalData.nameCard.sex == (byte)SexType.Girl) ? "小哥哥" : "小姐姐";
         string sContent = string.Empty;
         if (fCurSelMoney >= 50)
         {

@@ -215,7 +215,7 @@ public class UINamecard : MonoBehaviour
 
         string nickname = inputFieldNickname.text;
 
-        byte sex = (byte)(btnSelSex.GetComponentInChildren<Text>().text.Contains("女生") ? 0 : 1);
+        byte sex = btnSelSex.GetComponentInChildren<Text>().text.Contains("女生") ? (byte)SexType.Girl : (byte)SexType.Boy;
 
         string birthday = BirthdayPicker.iCurSelYear + "." + BirthdayPicker.iCurSelMonth + "." + BirthdayPicker.iCurSelDay;
 
