@@ -247,7 +247,7 @@ public class UIChatVoice : MonoBehaviour
         });
     }
 
-    void NIMEvents_ReceiveAudioMsg(string senderID, string url, int duration)
+    void NIMEvents_ReceiveAudioMsg(string senderID, string filePath, int duration)
     {
         if (senderID != strOtherNIMAct)
         {
@@ -255,7 +255,7 @@ public class UIChatVoice : MonoBehaviour
         }
         Loom.QueueOnMainThread(() =>
         {
-            AddAudioMessage(url, duration, Msg_Type.Other);
+            AddAudioMessage(filePath, duration, Msg_Type.Other);
         });
     }
 
