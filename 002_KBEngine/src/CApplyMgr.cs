@@ -80,13 +80,13 @@ public class CApplyMgr : MonoBehaviour
         if (failedCode == 9)
         {
             GameObject prefab = (Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject);
-            GameObject mdl = GameObject.Instantiate(prefab, this.transform) as GameObject;
+            GameObject mdl = GameObject.Instantiate(prefab, this.transform);
             mdl.GetComponent<MdlDlg1Ctl>().Show("警告", "您的帐号已在其它设备登录，如非本人操作，密码可能已泄露，请立即修改！", "确定", DlgDef.DLG22, true);
         }
         else if (failedCode == 11)
         {
             GameObject prefab = (Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject);
-            GameObject mdl = GameObject.Instantiate(prefab, this.transform) as GameObject;
+            GameObject mdl = GameObject.Instantiate(prefab, this.transform);
             mdl.GetComponent<MdlDlg1Ctl>().Show("通知", "与灵服务器正在维护，请稍后登录，谢谢支持！", "确定", DlgDef.DLG42, true);
         }
     }

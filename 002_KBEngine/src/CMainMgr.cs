@@ -83,7 +83,7 @@ public class CMainMgr : MonoBehaviour
         if (dlgNo == DlgDef.DLG39)
         {
             GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg2", typeof(GameObject)) as GameObject;
-            GameObject go_MdlDlg2 = Instantiate(resourceDlg, this.transform) as GameObject;
+            GameObject go_MdlDlg2 = Instantiate(resourceDlg, this.transform);
             MdlDlg2Ctl scr_MdlDlg2 = go_MdlDlg2.GetComponent<MdlDlg2Ctl>();
             scr_MdlDlg2.Show("提示", "这将使您的帐号恢复至初始状态",
                 "取消", "确定", DlgDef.DLG62, true);
@@ -172,7 +172,7 @@ public class CMainMgr : MonoBehaviour
         scrAppMgr.StopCheckNetwork();
 
         GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
         MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
         scr_MdlDlg1.Show("新版本来了", "<color=#000000ff>请前往与灵App官方网站下载并安装最新版本登录，谢谢~</color>\n官网链接：www.app-site.example",
             "<color=#ff0027ff>立即前往</color>", DlgDef.DLG29, false);
@@ -187,7 +187,7 @@ public class CMainMgr : MonoBehaviour
         if (failedCode == 9)
         {
             GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
             MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
             scr_MdlDlg1.Show("警告", "您的帐号已在其它设备登录，如非本人操作，密码可能已泄露，请立即修改！",
                 "确定", DlgDef.DLG22, true);
@@ -195,7 +195,7 @@ public class CMainMgr : MonoBehaviour
         else if (failedCode == 11)
         {
             GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
             MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
             scr_MdlDlg1.Show("通知", "与灵服务器正在维护，请稍后登录，谢谢支持！",
                 "确定", DlgDef.DLG42, true);
@@ -237,7 +237,7 @@ public class CMainMgr : MonoBehaviour
         }
 
         GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
         MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
         scr_MdlDlg1.Show("自动登录失败", msg,
             "退出", DlgDef.DLG28, true);
@@ -270,7 +270,7 @@ public class CMainMgr : MonoBehaviour
     public void OnMoneyGivenMe()
     {
         GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
         MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
         scr_MdlDlg1.Show("通知", "您申请提现的现金已到账，请于支付宝查收！",
             "好的", DlgDef.DLG0, true);
@@ -288,7 +288,7 @@ public class CMainMgr : MonoBehaviour
         if (GlobalData.nameCard.dbID == GlobalData.nameCard.orderData.dbIDServer)
         {
             GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
             MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
             string commentInfo = string.Format("<color=#ff0027ff>评分：{0}分</color>\n", iScore);
             string timeInfo = string.Format("<color=#ff0027ff>时长：{0}分钟</color>\n", (nameCard.orderData.timeStopCharge - nameCard.orderData.timeStartCharge) / 60);
@@ -333,7 +333,7 @@ public class CMainMgr : MonoBehaviour
         if (addValue > 0f)
         {
             GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
             MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
             string notice = "恭喜您收到" + addValue.ToString("0.00") + (iType == 1 ? "现金" : "与灵币") + "的邀请人奖励!";
             scr_MdlDlg1.Show("<color=#ff0027ff>邀请人奖励</color>", notice,
@@ -348,7 +348,7 @@ public class CMainMgr : MonoBehaviour
         if (sNotice != string.Empty)
         {
             GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
             MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
             scr_MdlDlg1.Show("<color=#ff0027ff>与灵公告</color>", sNotice,
                 "<color=#000000ff>好的</color>", DlgDef.DLG0, true);
@@ -361,7 +361,7 @@ public class CMainMgr : MonoBehaviour
         string sCnt = sNickname + "向您赠送了<color=#ff0027><b>" + GlobalGift.dName[iType] + " X" + iCnt.ToString() + "</b></color>，价值" + fMoney.ToString("0.00") + "现金，已到账请查收！";
 
         GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
         MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
         scr_MdlDlg1.Show("收到礼物", sCnt,
             "好的", DlgDef.DLG67, true);
@@ -375,7 +375,7 @@ public class CMainMgr : MonoBehaviour
     public void OnResetMyData()
     {
         GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+        GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
         MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
         scr_MdlDlg1.Show("恭喜", "您的帐号已重置成功！",
             "重新登录", DlgDef.DLG63, true);
@@ -458,7 +458,7 @@ public class CMainMgr : MonoBehaviour
             string sDeviceTime = "是否发现您手机上的部分应用使用时出现异常？将您的<color=#ff0027ff>手机时间调整到" + sServerTime + "左右</color>可以解决问题哦~";
 
             GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform) as GameObject;
+            GameObject go_MdlDlg1 = Instantiate(resourceDlg, this.transform);
             MdlDlg1Ctl scr_MdlDlg1 = go_MdlDlg1.GetComponent<MdlDlg1Ctl>();
             scr_MdlDlg1.Show("温馨提示", sDeviceTime,
                 "原来如此", DlgDef.DLG0, true);
@@ -515,7 +515,7 @@ public class CMainMgr : MonoBehaviour
             }
 
             GameObject resourceDlg = Resources.Load("Dialogs/Prefab_MdlDlg2", typeof(GameObject)) as GameObject;
-            GameObject go_MdlDlg2 = Instantiate(resourceDlg, this.transform) as GameObject;
+            GameObject go_MdlDlg2 = Instantiate(resourceDlg, this.transform);
             MdlDlg2Ctl scr_MdlDlg2 = go_MdlDlg2.GetComponent<MdlDlg2Ctl>();
             scr_MdlDlg2.Show("帐号异常", sMsg,
                 "<color=#ff0027ff>重置帐号</color>", "退出", DlgDef.DLG39, true);

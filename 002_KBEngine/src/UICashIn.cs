@@ -102,14 +102,14 @@ public class UICashIn : MonoBehaviour
         if (uint.Parse(strChargeCount) == 0)
         {
             GameObject preErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject newErrorTips = Instantiate(preErrorTips, this.transform.parent) as GameObject;
+            GameObject newErrorTips = Instantiate(preErrorTips, this.transform.parent);
             ErrorTipsCtl ctlErrorTips = newErrorTips.GetComponent<ErrorTipsCtl>();
             ctlErrorTips.Show("还没有输入充值金额哦~", 0.125f, 1f, 0.25f);
         }
         else
         {
             GameObject preBtmDlg = Resources.Load("Dialogs/Prefab_BtmDlg", typeof(GameObject)) as GameObject;
-            GameObject newBtmDlg = Instantiate(preBtmDlg, this.transform) as GameObject;
+            GameObject newBtmDlg = Instantiate(preBtmDlg, this.transform);
             BtmDlgCtl ctlBtmDlg = newBtmDlg.GetComponent<BtmDlgCtl>();
             ctlBtmDlg.MoveIn("支付宝支付", "微信支付", "取消", new Color(0f, 0.478f, 1f, 1f), new Color(0f, 0.478f, 1f, 1f), new Color(0f, 0.478f, 1f, 1f), DlgDef.DLG16, true);
         }
@@ -251,7 +251,7 @@ public class UICashIn : MonoBehaviour
         GlobalData.nameCard.cash = fCash;
 
         GameObject preMdlDlg1 = Resources.Load("Dialogs/Prefab_MdlDlg1", typeof(GameObject)) as GameObject;
-        GameObject newMdlDlg1 = Instantiate(preMdlDlg1, this.transform) as GameObject;
+        GameObject newMdlDlg1 = Instantiate(preMdlDlg1, this.transform);
         MdlDlg1Ctl ctlMdlDlg1 = newMdlDlg1.GetComponent<MdlDlg1Ctl>();
         ctlMdlDlg1.Show("充值成功", "恭喜，您已成功充值" + fCashChange + "现金", "好的", DlgDef.DLG2, true);
     }

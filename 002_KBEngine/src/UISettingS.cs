@@ -112,7 +112,7 @@ public class UISettingS : MonoBehaviour
     {
         //弹出pad对话框：拍照、相册、取消
         GameObject preBtmDlg = Resources.Load("Dialogs/Prefab_BtmDlg", typeof(GameObject)) as GameObject;
-        GameObject newBtmDlg = Instantiate(preBtmDlg, this.transform) as GameObject;
+        GameObject newBtmDlg = Instantiate(preBtmDlg, this.transform);
         BtmDlgCtl ctlBtmDlg = newBtmDlg.GetComponent<BtmDlgCtl>();
         ctlBtmDlg.MoveIn("拍照", "相册", "取消", new Color(0f, 0.478f, 1f, 1f), new Color(0f, 0.478f, 1f, 1f), new Color(0f, 0.478f, 1f, 1f), DlgDef.DLG13, false);
     }
@@ -128,7 +128,7 @@ public class UISettingS : MonoBehaviour
     {
         //打开修改密码对话框
         GameObject preMdlDlg2 = Resources.Load("Dialogs/Prefab_MdlDlg2", typeof(GameObject)) as GameObject;
-        GameObject newMdlDlg2 = Instantiate(preMdlDlg2, this.transform) as GameObject;
+        GameObject newMdlDlg2 = Instantiate(preMdlDlg2, this.transform);
         MdlDlg2Ctl ctlMdlDlg2 = newMdlDlg2.GetComponent<MdlDlg2Ctl>();
         ctlMdlDlg2.Show("提示", "修改密码将退出登录，要继续吗？", "取消", "继续", DlgDef.DLG9, true);
     }
@@ -144,7 +144,7 @@ public class UISettingS : MonoBehaviour
     {
         //弹出pad对话框：电话 + 短信、只短信、取消
         GameObject preBtmDlg = Resources.Load("Dialogs/Prefab_BtmDlg", typeof(GameObject)) as GameObject;
-        GameObject newBtmDlg = Instantiate(preBtmDlg, this.transform) as GameObject;
+        GameObject newBtmDlg = Instantiate(preBtmDlg, this.transform);
         BtmDlgCtl ctlBtmDlg = newBtmDlg.GetComponent<BtmDlgCtl>();
         ctlBtmDlg.MoveIn("电话 + 短信", "只短信", "取消", new Color(0.996f, 0.172f, 0.333f, 1f), new Color(0f, 0.478f, 1f, 1f), new Color(0f, 0.478f, 1f, 1f), DlgDef.DLG17, false);
     }
@@ -179,7 +179,7 @@ public class UISettingS : MonoBehaviour
     {
         //打开退出登录对话框
         GameObject preMdlDlg2 = Resources.Load("Dialogs/Prefab_MdlDlg2", typeof(GameObject)) as GameObject;
-        GameObject newMdlDlg2 = Instantiate(preMdlDlg2, this.transform) as GameObject;
+        GameObject newMdlDlg2 = Instantiate(preMdlDlg2, this.transform);
         MdlDlg2Ctl ctlMdlDlg2 = newMdlDlg2.GetComponent<MdlDlg2Ctl>();
         ctlMdlDlg2.Show("与灵", "要退出登录吗？", "取消", "确定", DlgDef.DLG10, true);
     }
@@ -200,7 +200,7 @@ public class UISettingS : MonoBehaviour
         else
         {
             GameObject preErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-            GameObject newErrorTips = Instantiate(preErrorTips, this.transform) as GameObject;
+            GameObject newErrorTips = Instantiate(preErrorTips, this.transform);
             ErrorTipsCtl ctlErrorTips = newErrorTips.GetComponent<ErrorTipsCtl>();
             ctlErrorTips.Show("手机号码格式错误", 0.125f, 1f, 0.25f);
         }
@@ -217,14 +217,14 @@ public class UISettingS : MonoBehaviour
                 if (NativeCamera.CanOpenSettings())
                 {
                     GameObject preMdlDlg2 = Resources.Load("Dialogs/Prefab_MdlDlg2", typeof(GameObject)) as GameObject;
-                    GameObject newMdlDlg2 = Instantiate(preMdlDlg2, this.transform) as GameObject;
+                    GameObject newMdlDlg2 = Instantiate(preMdlDlg2, this.transform);
                     MdlDlg2Ctl ctlMdlDlg2 = newMdlDlg2.GetComponent<MdlDlg2Ctl>();
                     ctlMdlDlg2.Show("与灵", "请在手机设置中打开与灵相机权限~", "取消", "打开设置", DlgDef.DLG11, true);
                 }
                 else
                 {
                     GameObject preErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-                    GameObject newErrorTips = Instantiate(preErrorTips, this.transform) as GameObject;
+                    GameObject newErrorTips = Instantiate(preErrorTips, this.transform);
                     ErrorTipsCtl ctlErrorTips = newErrorTips.GetComponent<ErrorTipsCtl>();
                     ctlErrorTips.Show("请在手机设置中打开与灵相机权限~", 0.125f, 1f, 0.25f);
                 }
@@ -291,7 +291,7 @@ public class UISettingS : MonoBehaviour
         goSetOrderNoticeTel.SetActive(false);
 
         GameObject preErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-        GameObject newErrorTips = Instantiate(preErrorTips, this.transform) as GameObject;
+        GameObject newErrorTips = Instantiate(preErrorTips, this.transform);
         ErrorTipsCtl ctlErrorTips = newErrorTips.GetComponent<ErrorTipsCtl>();
         ctlErrorTips.Show("修改成功~", 0.125f, 1f, 0.25f);
     }
@@ -336,7 +336,7 @@ public class UISettingS : MonoBehaviour
                 {
                     goUploadingPhoto.SetActive(false);
                     GameObject preErrorTips = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-                    GameObject newErrorTips = Instantiate(preErrorTips, this.transform) as GameObject;
+                    GameObject newErrorTips = Instantiate(preErrorTips, this.transform);
                     ErrorTipsCtl ctlErrorTips = newErrorTips.GetComponent<ErrorTipsCtl>();
                     ctlErrorTips.Show("新的主页背景墙上传成功~", 0.125f, 1f, 0.25f);
                 }

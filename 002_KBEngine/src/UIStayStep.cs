@@ -99,7 +99,7 @@ public class UIStayStep : MonoBehaviour
         if (tips_text != string.Empty)
         {
             GameObject preMdlDlg = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-            GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform) as GameObject;
+            GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform);
             mdlDlg.GetComponent<ErrorTipsCtl>().Show(tips_text, 0.125f, 1.0f, 0.25f);
             return;
         }
@@ -176,13 +176,13 @@ public class UIStayStep : MonoBehaviour
             else if(rescode == 104)
             {
                 GameObject preMdlDlg = Resources.Load("Dialogs/Prefab_MdlDlg2") as GameObject;
-                GameObject mdlDlg = Instantiate(preMdlDlg, transform) as GameObject;
+                GameObject mdlDlg = Instantiate(preMdlDlg, transform);
                 mdlDlg.GetComponent<MdlDlg2Ctl>().Show("与灵", "请在手机设置中打开与灵录音权限~", "取消", "打开设置", DlgDef.DLG43, true);
             }
             else
             {
                 GameObject preMdlDlg = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-                GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform) as GameObject;
+                GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform);
                 mdlDlg.GetComponent<ErrorTipsCtl>().Show("录制失败", 0.125f, 1.0f, 0.25f);
             }
         });
@@ -205,7 +205,7 @@ public class UIStayStep : MonoBehaviour
                 DeleteVoiceFile();
                 //
                 GameObject preMdlDlg = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-                GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform) as GameObject;
+                GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform);
                 mdlDlg.GetComponent<ErrorTipsCtl>().Show("录音时长不能少于1秒", 0.125f, 1.0f, 0.25f);
             }
             else
@@ -293,7 +293,7 @@ public class UIStayStep : MonoBehaviour
             }
 
             GameObject preMdlDlg = Resources.Load("Dialogs/Img_ErrorTips") as GameObject;
-            GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform.parent) as GameObject;
+            GameObject mdlDlg = GameObject.Instantiate(preMdlDlg, this.transform.parent);
             mdlDlg.GetComponent<ErrorTipsCtl>().Show("发布成功~", 0.125f, 1.0f, 0.25f);
         });
     }

@@ -42,7 +42,7 @@ public class UIViewPact : MonoBehaviour
     /// </summary>
     private void PreparePanel()
     {
-        goPrefab = Instantiate(prefabPact, transform) as GameObject;
+        goPrefab = Instantiate(prefabPact, transform);
     }
 
     /// <summary>

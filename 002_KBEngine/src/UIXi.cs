@@ -67,12 +67,12 @@ public class UIXi : MonoBehaviour
         {
             if (bToLeft == true)
             {
-                GameObject item2 = Instantiate(prefabXiItemLeft, transContent) as GameObject;
+                GameObject item2 = Instantiate(prefabXiItemLeft, transContent);
                 item2.GetComponent<XiItemCtl>().InitData(item);
             }
             else
             {
-                GameObject item2 = Instantiate(prefabXiItemRight, transContent) as GameObject;
+                GameObject item2 = Instantiate(prefabXiItemRight, transContent);
                 item2.GetComponent<XiItemCtl>().InitData(item);
             }
             bToLeft = !bToLeft;
@@ -81,12 +81,12 @@ public class UIXi : MonoBehaviour
         {
             if (bToLeft == true)
             {
-                GameObject item2 = Instantiate(prefabXiItemLeft, transContent) as GameObject;
+                GameObject item2 = Instantiate(prefabXiItemLeft, transContent);
                 item2.GetComponent<XiItemCtl>().InitData(item);
             }
             else
             {
-                GameObject item2 = Instantiate(prefabXiItemRight, transContent) as GameObject;
+                GameObject item2 = Instantiate(prefabXiItemRight, transContent);
                 item2.GetComponent<XiItemCtl>().InitData(item);
             }
             bToLeft = !bToLeft;
@@ -151,7 +151,7 @@ public class UIXi : MonoBehaviour
 
         // 错误提示
         GameObject obj = Resources.Load("Dialogs/Img_ErrorTips", typeof(GameObject)) as GameObject;
-        GameObject dlg = Instantiate(obj, transform) as GameObject;
+        GameObject dlg = Instantiate(obj, transform);
         dlg.GetComponent<ErrorTipsCtl>().Show("帐号已重置", 0.125f, 1f, 0.25f);
     }
 }
