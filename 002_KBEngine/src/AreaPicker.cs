@@ -81,7 +81,7 @@ public class AreaPicker : MonoBehaviour
         foreach (GameObject item in oProvinceList)
         {
             string sNumber = item.name;
-            float fAlpha = (1f - Mathf.Abs(4 - float.Parse(sNumber)) / 4f) / 1f;
+            float fAlpha = (1f - Mathf.Abs(4 - float.Parse(sNumber)) / 4f);
             item.GetComponent<Text>().color = new Color(item.GetComponent<Text>().color.r, item.GetComponent<Text>().color.g, item.GetComponent<Text>().color.b, fAlpha);
             item.GetComponent<Text>().fontSize = 32 - Mathf.Abs(4 - int.Parse(sNumber)) * 2;
         }
@@ -91,7 +91,7 @@ public class AreaPicker : MonoBehaviour
         foreach (GameObject item in oCityList)
         {
             string sNumber = item.name;
-            float fAlpha = (1f - Mathf.Abs(4 - float.Parse(sNumber)) / 4f) / 1f;
+            float fAlpha = (1f - Mathf.Abs(4 - float.Parse(sNumber)) / 4f);
             item.GetComponent<Text>().color = new Color(item.GetComponent<Text>().color.r, item.GetComponent<Text>().color.g, item.GetComponent<Text>().color.b, fAlpha);
             item.GetComponent<Text>().fontSize = 32 - Mathf.Abs(4 - int.Parse(sNumber)) * 2;
         }

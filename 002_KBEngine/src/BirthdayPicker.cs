@@ -165,7 +165,7 @@ public class BirthdayPicker : MonoBehaviour
             string sName = y.name;
             // Alpha falls from 1 at the child named 4 to 0.5 at 2 and 6, and to 0 at 0 and 8. The
             // font shrinks by 2 per step from 32.
-            float fAlpha = (1 - Mathf.Abs(4 - float.Parse(sName)) / 4) / (1);
+            float fAlpha = (1 - Mathf.Abs(4 - float.Parse(sName)) / 4);
             y.GetComponent<Text>().color = new Color(y.GetComponent<Text>().color.r, y.GetComponent<Text>().color.g, y.GetComponent<Text>().color.b, fAlpha);
             y.GetComponent<Text>().fontSize = 32 - Mathf.Abs(4 - int.Parse(sName)) * 2;
         }
@@ -176,7 +176,7 @@ public class BirthdayPicker : MonoBehaviour
         foreach (GameObject m in oMonthList)
         {
             string sName = m.name;
-            float fAlpha = (1 - Mathf.Abs(4 - float.Parse(sName)) / 4) / (1);
+            float fAlpha = (1 - Mathf.Abs(4 - float.Parse(sName)) / 4);
             m.GetComponent<Text>().color = new Color(m.GetComponent<Text>().color.r, m.GetComponent<Text>().color.g, m.GetComponent<Text>().color.b, fAlpha);
             m.GetComponent<Text>().fontSize = 32 - Mathf.Abs(4 - int.Parse(sName)) * 2;
         }
@@ -187,7 +187,7 @@ public class BirthdayPicker : MonoBehaviour
         foreach (GameObject d in oDayList)
         {
             string sName = d.name;
-            float fAlpha = (1 - Mathf.Abs(4 - float.Parse(sName)) / 4) / (1);
+            float fAlpha = (1 - Mathf.Abs(4 - float.Parse(sName)) / 4);
             d.GetComponent<Text>().color = new Color(d.GetComponent<Text>().color.r, d.GetComponent<Text>().color.g, d.GetComponent<Text>().color.b, fAlpha);
             d.GetComponent<Text>().fontSize = 32 - Mathf.Abs(4 - int.Parse(sName)) * 2;
         }
