@@ -211,7 +211,7 @@ public class UIFootStepList : MonoBehaviour
 
         STEP_ITEM stepItem = listSteps[iCurIdx];
 
-        btnBG.GetComponent<Image>().sprite = Resources.Load("FootStep/FootStep" + GlobalData.spriteData.spriteLevel.ToString(), typeof(Sprite)) as Sprite; ;
+        btnBG.GetComponent<Image>().sprite = Resources.Load("FootStep/FootStep" + GlobalData.spriteData.spriteLevel.ToString(), typeof(Sprite)) as Sprite;
 
         NosAPI.Download(stepItem.voiceUrl, OnDownloadCompleted, null, null);   // 语音
         StartCoroutine(LoadImgByUrl(GlobalData.spriteData.avatar, rawImageAvatar)); // 头像

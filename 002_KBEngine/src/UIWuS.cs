@@ -274,7 +274,7 @@ public class UIWuS : MonoBehaviour
         btnSignIn.enabled = true;
         if (HadSignInToday()) {
             btnSignIn.GetComponentInChildren<Text>().text = "已签";
-            btnSignIn.GetComponent<Image>().color = new Color(200/255f, 200 / 255f, 200 / 255f); ;
+            btnSignIn.GetComponent<Image>().color = new Color(200/255f, 200 / 255f, 200 / 255f);
         } else {
             btnSignIn.GetComponentInChildren<Text>().text = "签到";
             System.Random rand = new System.Random(GlobalStory.GetRandomSeed());
