@@ -298,9 +298,9 @@ public class UIFirstCharge : MonoBehaviour
             else
             {
                 fCurSelMoney = iMoney;
-                GameObject goExitLogin = Resources.Load("Dialogs/Prefab_BtmDlg", typeof(GameObject)) as GameObject;
-                GameObject goTmpExitLogin = Instantiate(goExitLogin, transform);
-                goTmpExitLogin.GetComponent<BtmDlgCtl>().MoveIn("支付宝支付", "微信支付", "取消", new Color(0f, 0.478f, 1f, 1), new Color(0f, 0.478f, 1f, 1), new Color(0f, 0.478f, 1f, 1), DlgDef.DLG51, true);
+                GameObject prefabBtmDlg = Resources.Load("Dialogs/Prefab_BtmDlg", typeof(GameObject)) as GameObject;
+                GameObject goBtmDlg = Instantiate(prefabBtmDlg, transform);
+                goBtmDlg.GetComponent<BtmDlgCtl>().MoveIn("支付宝支付", "微信支付", "取消", new Color(0f, 0.478f, 1f, 1), new Color(0f, 0.478f, 1f, 1), new Color(0f, 0.478f, 1f, 1), DlgDef.DLG51, true);
             }
         }
     }
